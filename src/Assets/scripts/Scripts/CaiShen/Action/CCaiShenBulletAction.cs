@@ -1,0 +1,41 @@
+using DG.Tweening;
+using UnityEngine;
+
+namespace Calratec
+{
+    public class CCaiShenBulletAction : CBulletAction, BulletRuleInterface
+    {
+ 
+        // 子弹
+        public CCaiShenBulletAction(string name, CBulletData data, Vector3 pos, Quaternion rotate, GameObject target)
+            : base(name, data, pos, rotate, target)
+        {
+            BulletInterface_ = this;
+        }
+
+        // 刷新
+        public void BulletUpdate()
+        {
+            if (Target_ != null)
+            {
+                Obj.transform.LookAt(Target_.transform.position + new Vector3(0, initPosition.y, 0));
+                Obj.transform.Translate(Data_.Speed_ * Time.deltaTime * Vector3.forward);
+            }
+            else
+            {
+                Destroy();
+            }
+
+        }
+        // 子弹碰撞器碰撞
+        public void OnBoxColliderHandleEvent(GameObject col)
+        {
+            if (Target_ != null && Target_.gameObject == col)
+            {
+                CheckBuff();
+                Destroy();
+            }
+      
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Buff类型
+/// </summary>
+public enum EBuffNomalKind 
+{
+    None
+}

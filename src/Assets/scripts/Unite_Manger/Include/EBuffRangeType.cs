@@ -1,0 +1,8 @@
+/// <summary>
+/// Buff影响范围
+/// </summary>
+public enum EBuffRangeType 
+{
+    Single,//单体
+    Group,//群体
+}

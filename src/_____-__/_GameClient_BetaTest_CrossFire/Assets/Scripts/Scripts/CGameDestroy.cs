@@ -1,0 +1,14 @@
+using System;
+
+public class CGameDestroy
+{
+    public CGameDestroy()
+    {
+
+    }
+
+    public void DestroyAll()
+    {
+        GC.Collect();
+    }
+}
