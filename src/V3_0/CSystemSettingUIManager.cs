@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using LitJson;
 
 using Calratec;
-using CsObj;
 
 using NtUniSdk.Unity3d;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NtGameData;
 using Calratec;
 
 public class CSystemMainSceneUIManager : CBaseWindow ,IChoseSceneItemInterface

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Calratec;
-using Game;
 
 public class CSystemNewEnemyUIManager : CBaseWindow
 {

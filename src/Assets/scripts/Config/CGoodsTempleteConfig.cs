@@ -123,7 +123,7 @@ public class CGoodsTempleteConfig : ISingleton<CGoodsTempleteConfig>
         {
             return GoodsTempleteTable_[itemId];
         }
-        Calratec.Logger.w("The Goods " + itemId + " Is Error!");
+        Logger.w("The Goods " + itemId + " Is Error!");
         return null;
     }
     public CGoodsTemplete GetGoodsTempleteByTowerid(int towerid)

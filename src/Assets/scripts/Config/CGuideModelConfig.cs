@@ -153,7 +153,7 @@ public class CGuideModelConfig : ISingleton<CGuideModelConfig>
         {
             return GuideModelDataTable_[itemId];
         }
-        Calratec.Logger.w("The GuideModel " + itemId + " Is Error!");
+        Logger.w("The GuideModel " + itemId + " Is Error!");
         return null;
     }
 

@@ -127,7 +127,7 @@ public class CGuideNodeConfig : ISingleton<CGuideNodeConfig>
         {
             return GuideNodeDataTable_[itemId];
         }
-        Calratec.Logger.w("The GuideNode " + itemId + " Is Error!");
+        Logger.w("The GuideNode " + itemId + " Is Error!");
         return null;
     }
 }

@@ -137,7 +137,7 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
         {
             return LevelEnemyTable_[itemId];
         }
-        Calratec.Logger.w("The Enemy " + itemId + " Is Error!");
+        Logger.w("The Enemy " + itemId + " Is Error!");
         return null;
     }
 

@@ -174,7 +174,7 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
         {
             return LotteryTable_[itemId];
         }
-        Calratec.Logger.w("the Lottery " + itemId + " is error!");
+        Logger.w("the Lottery " + itemId + " is error!");
         return null;
     }
 

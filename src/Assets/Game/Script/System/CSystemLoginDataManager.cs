@@ -1,6 +1,5 @@
 using LitJson;
 using Calratec;
-using Sellelio.Common;
 using Sellelio.Unity.Net.Client;
 using System;
 using pb_message;

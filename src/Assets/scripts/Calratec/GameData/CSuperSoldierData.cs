@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 
-using UnityEngine.SocialPlatforms;
 using CodeStage.AntiCheat.ObscuredTypes;
 namespace Calratec
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 
-using UnityEngine.SocialPlatforms;
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 namespace Calratec

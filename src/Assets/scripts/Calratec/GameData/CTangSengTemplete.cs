@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 
-using UnityEngine.SocialPlatforms;
 namespace Calratec
 {
 	public class CTangSengTemplete

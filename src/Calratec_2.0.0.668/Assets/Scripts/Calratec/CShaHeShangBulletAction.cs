@@ -1,5 +1,3 @@
-using LS2Framework;
-using TelsaLia;
 using UnityEngine;
 
 namespace Calratec

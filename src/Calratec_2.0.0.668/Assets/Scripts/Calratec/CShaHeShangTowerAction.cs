@@ -1,4 +1,3 @@
-using TelsaLia;
 using UnityEngine;
 
 namespace Calratec

@@ -30,7 +30,7 @@ public class CGameMain : MonoBehaviour
         StartCoroutine(CheckIp());
     }
 
-    public void OnGetPlayerIpHandleEvent(Sxd.Unity.Net.Client.ProtobufCommand command)
+    public void OnGetPlayerIpHandleEvent(Sellelio.Unity.Net.Client.ProtobufCommand command)
     {
         pb_message.GetProxyMsg msg = command.Object as pb_message.GetProxyMsg;
 
