@@ -1,4 +1,5 @@
-// Stand-ins for NGUI's TweenPosition (transform.localPosition), TweenScale (transform.localScale) and TweenAlpha (the
+// Stand-ins for NGUI's TweenPosition (transform.localPosition), TweenScale (transform.localScale), TweenRotation
+// (transform.localRotation, by Euler angles) and TweenAlpha (the
 // alpha of the object's widget or panel, or else of the first one under it): each moves its value from `from` to `to`
 // as its UITweener runs. Begin(go, duration, to) starts go's tween of that kind from the current value.
 using UnityEngine;
@@ -36,6 +37,23 @@ public class TweenScale : UITweener
         TweenScale comp = Begin<TweenScale>(go, duration);
         comp.from = comp.value;
         comp.to = scale;
+        comp.EndBegin();
+        return comp;
+    }
+}
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor, bool isFinished) { transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor); }
+
+    public static TweenRotation Begin(GameObject go, float duration, Vector3 eulers)
+    {
+        TweenRotation comp = Begin<TweenRotation>(go, duration);
+        comp.from = Vector3.zero;
+        comp.to = eulers;
         comp.EndBegin();
         return comp;
     }

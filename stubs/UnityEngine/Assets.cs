@@ -29,7 +29,7 @@ namespace UnityEngine
                 for (int i = 0; i < blockWidth; i++)
                     if (x + i >= 0 && x + i < width && y + j >= 0 && y + j < height) pixels_[(y + j) * width + x + i] = colors[j * blockWidth + i];
         }
-        public void Apply() { }
+        public void Apply(bool updateMipmaps) { }
         // Nothing is drawn in the stand-in, so there is no picture to encode.
         public byte[] EncodeToJPG() { return new byte[0]; }
     }

@@ -7,6 +7,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 1f;
+        public float depth;
         // The camera tagged MainCamera.
         public static Camera main
         {
@@ -18,18 +19,18 @@ namespace UnityEngine
                 return null;
             }
         }
-        // An orthographic view centred on the camera, orthographicSize half the screen's height.
+        // An orthographic view along the camera's forward axis, orthographicSize half the screen's height.
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             float unit = Screen.height / (2f * orthographicSize);
-            Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) * unit + Screen.width / 2f, (p.y - c.y) * unit + Screen.height / 2f, p.z - c.z);
+            Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+            return new Vector3(v.x * unit + Screen.width / 2f, v.y * unit + Screen.height / 2f, v.z);
         }
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float unit = Screen.height / (2f * orthographicSize);
-            Vector3 c = transform.position;
-            return new Vector3((p.x - Screen.width / 2f) / unit + c.x, (p.y - Screen.height / 2f) / unit + c.y, p.z + c.z);
+            Vector3 v = new Vector3((p.x - Screen.width / 2f) / unit, (p.y - Screen.height / 2f) / unit, p.z);
+            return transform.position + transform.rotation * v;
         }
     }
 

@@ -85,7 +85,14 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live_.ToArray()) if (!mb.destroyed_) CallMethod(mb, "OnApplicationPause", paused);
         }
 
-        // Everything goes: the end of a run, or a test's clean start.
+        // The end of a run: OnApplicationQuit, then every object is destroyed.
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in live_.ToArray()) if (!mb.destroyed_) CallMethod(mb, "OnApplicationQuit", null);
+            foreach (GameObject g in roots_.ToArray()) g.DestroyNow();
+        }
+
+        // Everything goes: a test's clean start.
         public static void Reset()
         {
             foreach (GameObject g in roots_.ToArray()) g.DestroyNow();

@@ -24,7 +24,7 @@ public class COrderEgameConfig : ISingleton<COrderEgameConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
 		OrderTable_.Clear();
@@ -60,7 +60,7 @@ public class COrderEgameConfig : ISingleton<COrderEgameConfig>
 
     void LoadConfig(UnityEngine.AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 		OrderTable_.Clear();
         UnityEngine.TextAsset val = asset.mainAsset as UnityEngine.TextAsset;

@@ -22,7 +22,7 @@ public class COrderG10086Config : ISingleton<COrderG10086Config>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
 		OrderTable_.Clear();
@@ -58,7 +58,7 @@ public class COrderG10086Config : ISingleton<COrderG10086Config>
 
     void LoadConfig(UnityEngine.AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 		OrderTable_.Clear();
         UnityEngine.TextAsset val = asset.mainAsset as UnityEngine.TextAsset;

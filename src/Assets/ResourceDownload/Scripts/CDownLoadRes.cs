@@ -5,12 +5,6 @@ using System.Collections;
 /// Dowload resourc for netork platform
 /// </summary>
 /// 
-public enum EDownLoadResult
-{
-    EN_DOWNLOAD_SUCESS = 0,
-    EN_DOWNLOAD_FAILED,
-    EN_LOAD_NOT_EXIST
-};
 
 public struct SAssetResult
 {

@@ -31,7 +31,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
 
     void LoadConfig (byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             Logger.e ("没有找到文件" + strAssetPath_);
             return;
         }
@@ -90,7 +90,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
 
     void LoadConfig (AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             Logger.e ("没有找到文件" + strAssetPath_);
             return;
         }

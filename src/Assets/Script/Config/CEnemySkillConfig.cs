@@ -23,7 +23,7 @@ public class CEnemySkillConfig : ISingleton<CEnemySkillConfig>
 
     void LoadConfig (byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 
@@ -67,7 +67,7 @@ public class CEnemySkillConfig : ISingleton<CEnemySkillConfig>
 
     void LoadConfig (AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 

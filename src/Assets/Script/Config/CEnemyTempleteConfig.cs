@@ -22,7 +22,7 @@ public class CEnemyTempleteConfig : ISingleton<CEnemyTempleteConfig>
 
     void LoadConfig (byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
         EnemyTempleteTable_.Clear ();
@@ -69,7 +69,7 @@ public class CEnemyTempleteConfig : ISingleton<CEnemyTempleteConfig>
 
     void LoadConfig (AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
         EnemyTempleteTable_.Clear ();

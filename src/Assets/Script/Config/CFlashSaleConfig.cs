@@ -22,7 +22,7 @@ public class CFlashSaleConfig : ISingleton<CFlashSaleConfig>
 
     void LoadConfig (byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 
@@ -62,7 +62,7 @@ public class CFlashSaleConfig : ISingleton<CFlashSaleConfig>
 
     void LoadConfig (AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 

@@ -22,7 +22,7 @@ public class CFoodsConfig : ISingleton<CFoodsConfig>
 
     void LoadConfig (byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 
@@ -52,7 +52,7 @@ public class CFoodsConfig : ISingleton<CFoodsConfig>
 
     void LoadConfig (AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.DOWNLOAD_ALL_OK) {
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             return;
         }
 

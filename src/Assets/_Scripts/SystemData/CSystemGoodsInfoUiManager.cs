@@ -189,7 +189,7 @@ public class CSystemGoodsInfoUiManager : CBaseWindow
     //载入英雄，模型
     private void OnTowerComplete(SAssetResult obj, EDownLoadResult result)
 	{
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_SUCCESS )
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS )
         {
 			towerPrefab_ = obj.AssetBundleObj.Load(obj.strName+"_3",typeof(GameObject));
 			towerObj_ = UnityEngine.Object.Instantiate(towerPrefab_) as GameObject;

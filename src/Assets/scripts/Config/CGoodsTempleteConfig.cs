@@ -25,7 +25,7 @@ public class CGoodsTempleteConfig : ISingleton<CGoodsTempleteConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -70,7 +70,7 @@ public class CGoodsTempleteConfig : ISingleton<CGoodsTempleteConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -25,7 +25,7 @@ public class CGuideModelConfig : ISingleton<CGuideModelConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -85,7 +85,7 @@ public class CGuideModelConfig : ISingleton<CGuideModelConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -25,7 +25,7 @@ public class CGuideNodeConfig : ISingleton<CGuideNodeConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -72,7 +72,7 @@ public class CGuideNodeConfig : ISingleton<CGuideNodeConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

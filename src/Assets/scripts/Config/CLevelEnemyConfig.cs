@@ -25,7 +25,7 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -76,7 +76,7 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -28,7 +28,7 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -97,7 +97,7 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
     {
         // 下载本地配置表
         if (null == asset ||
-            EDownLoadResult.EN_Success != reuslt)
+            EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

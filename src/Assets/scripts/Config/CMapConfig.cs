@@ -20,7 +20,7 @@ public class CMapConfig : ISingleton<CMapConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         MapTable_.Clear();
@@ -84,7 +84,7 @@ public class CMapConfig : ISingleton<CMapConfig>
 
     void LoadConfig(UnityEngine.AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         MapTable_.Clear();

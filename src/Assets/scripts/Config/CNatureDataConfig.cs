@@ -20,7 +20,7 @@ public class CNatureDataConfig : ISingleton<CNatureDataConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         NatureTable_.Clear();
@@ -53,7 +53,7 @@ public class CNatureDataConfig : ISingleton<CNatureDataConfig>
 
     void LoadConfig(UnityEngine.AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         NatureTable_.Clear();
         UnityEngine.TextAsset val = asset.mainAsset as UnityEngine.TextAsset;

@@ -20,7 +20,7 @@ public class CNovicesRewardConfig : ISingleton<CNovicesRewardConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         NovicesRewardTable_.Clear();
@@ -52,7 +52,7 @@ public class CNovicesRewardConfig : ISingleton<CNovicesRewardConfig>
 
     void LoadConfig(UnityEngine.AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Successful)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         NovicesRewardTable_.Clear();
         UnityEngine.TextAsset val = asset.mainAsset as UnityEngine.TextAsset;

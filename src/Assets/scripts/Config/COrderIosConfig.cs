@@ -26,7 +26,7 @@ public class COrderIosConfig : ISingleton<COrderIosConfig>
     }
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -72,7 +72,7 @@ public class COrderIosConfig : ISingleton<COrderIosConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

@@ -25,7 +25,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
     }
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -71,7 +71,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

@@ -25,7 +25,7 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
     /// </summary>
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -198,7 +198,7 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
     /// </summary>
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

@@ -22,7 +22,7 @@ public class CSkillTempleteConfig : ISingleton<CSkillTempleteConfig> {
     /// </summary>
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -67,7 +67,7 @@ public class CSkillTempleteConfig : ISingleton<CSkillTempleteConfig> {
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if(asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if(asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

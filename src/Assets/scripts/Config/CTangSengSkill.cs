@@ -23,7 +23,7 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
     /// </summary>
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -61,7 +61,7 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EDR_SUCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

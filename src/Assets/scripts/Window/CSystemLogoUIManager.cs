@@ -50,7 +50,7 @@ public class CSystemLogoUIManager : MonoBehaviour
 
     private void OnAudioCompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if ((obj.AssetBundleObj != null) && (result == EDownLoadResult.EN_Success))
+        if ((obj.AssetBundleObj != null) && (result == EDownLoadResult.EN_DOWNLOAD_SUCESS))
         {
             foreach (UnityEngine.Object obj2 in obj.AssetBundleObj.LoadAll())
             {
@@ -64,7 +64,7 @@ public class CSystemLogoUIManager : MonoBehaviour
 
     private void FontsCompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if ((obj.AssetBundleObj != null) && (result == EDownLoadResult.EN_Success))
+        if ((obj.AssetBundleObj != null) && (result == EDownLoadResult.EN_DOWNLOAD_SUCESS))
         {
             CGlobleConfig.IsReadyCommon = true;
             UnityEngine.Object obj2 = obj.AssetBundleObj.Load(obj.strName, typeof(GameObject));

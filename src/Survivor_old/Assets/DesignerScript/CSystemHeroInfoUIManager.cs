@@ -473,7 +473,7 @@ public class CSystemHeroInfoUIManager : CBaseWindow
 
     private void OnModelInit(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DLRESULT_SUCCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             this.ModelPrefab = obj.AssetBundleObj.Load(this.HeroData_.GetTemplete().SkinName_3_, typeof(GameObject));
             obj.AssetBundleObj.Unload(false);

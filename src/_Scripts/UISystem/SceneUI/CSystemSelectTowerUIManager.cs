@@ -163,7 +163,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow
     // 获取小地图贴图
     private void CompleteCallBack(SAssetResult obj,EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.Success)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             this.SmallMap = obj.AssetBundleObj.Load("Texture_SceneMap_Small_" + CSystemSelectTowerDataManager.Instance().GetSceneNumber() + "_" + CSystemSelectTowerDataManager.Instance().GetLevelNumber(), typeof(Texture2D)) as Texture2D;
             obj.AssetBundleObj.Unload(false);
@@ -893,7 +893,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow
     // 模型资源初始化
     private void OnModelInit(SAssetResult obj,EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.Success)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             this.TowerInfo.IntiInfo(this.SelectTower);
             this.ModelPrefab = obj.AssetBundleObj.Load(this.SelectTower.SkinName_3_, typeof(GameObject));

@@ -33,7 +33,7 @@ public class CAchievementConfig : ISingleton<CAchievementConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCEED)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         AchievementTable_.Clear();
 
@@ -109,7 +109,7 @@ public class CAchievementConfig : ISingleton<CAchievementConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || reuslt != EDownLoadResult.SUCCEED)
+        if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         AchievementTable_.Clear();
 

@@ -20,7 +20,7 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCEED)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         MapTable_.Clear();
 
@@ -56,7 +56,7 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || reuslt != EDownLoadResult.SUCCEED)
+        if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         MapTable_.Clear();
 

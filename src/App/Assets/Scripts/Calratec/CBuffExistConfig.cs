@@ -22,7 +22,7 @@ public class CBuffExistConfig : ISingleton<CBuffExistConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCEED)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         BuffList_.Clear();
         ExistList_.Clear();
@@ -62,7 +62,7 @@ public class CBuffExistConfig : ISingleton<CBuffExistConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || reuslt != EDownLoadResult.SUCCEED)
+        if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         BuffList_.Clear();
         ExistList_.Clear();

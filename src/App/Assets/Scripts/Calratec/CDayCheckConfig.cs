@@ -24,7 +24,7 @@ public class CDayCheckConfig : ISingleton<CDayCheckConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCEED)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         MapTable_.Clear();
         GoodsList_.Clear();
@@ -60,7 +60,7 @@ public class CDayCheckConfig : ISingleton<CDayCheckConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || reuslt != EDownLoadResult.SUCCEED)
+        if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         MapTable_.Clear();
         GoodsList_.Clear();

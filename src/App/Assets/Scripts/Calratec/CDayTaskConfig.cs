@@ -21,7 +21,7 @@ public class CDayTaskConfig : ISingleton<CDayTaskConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCEED)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         TaskTable_.Clear();
 
@@ -87,7 +87,7 @@ public class CDayTaskConfig : ISingleton<CDayTaskConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || reuslt != EDownLoadResult.SUCCEED)
+        if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         TaskTable_.Clear();
 

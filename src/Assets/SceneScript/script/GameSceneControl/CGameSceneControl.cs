@@ -1123,7 +1123,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
     /// </summary>
     private void OnTowerResourceComplete(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.enSucceed)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             string name = obj.strName;
 
@@ -1173,7 +1173,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
 
     private void OnCrystalComplete(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.enSucceed)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Object o = obj.AssetBundleObj.Load(obj.strName + "_1", typeof(GameObject));
             ISingleton<CSceneResourceDataManager>.Instance().AddAssetBundle(o.name, o);
@@ -1192,7 +1192,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
 
     private void OnTowerBoxComplete(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.enSucceed)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Object towerBoxObj = obj.AssetBundleObj.Load(obj.strName , typeof(GameObject));
             ISingleton<CSceneResourceDataManager>.Instance().AddAssetBundle(towerBoxObj.name, towerBoxObj);
@@ -1227,7 +1227,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
 
     private void OnNatureResourceComplete(AssetBundle Obj, EDownLoadResult result)
     {
-        if (Obj != null && result == EDownLoadResult.enSucceed)
+        if (Obj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             ISingleton<CSceneResourceDataManager>.Instance().AddAssetBundle(Obj.mainAsset.name, Obj.mainAsset);
             Obj.Unload(false);
@@ -1260,7 +1260,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
 
     private void OnBuffResourceComplete(AssetBundle Obj, EDownLoadResult result)
     {
-        if (Obj != null && result == EDownLoadResult.enSucceed)
+        if (Obj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Object[] objectlist = Obj.LoadAll();
             for (int i = 1; i < objectlist.Length; i++)

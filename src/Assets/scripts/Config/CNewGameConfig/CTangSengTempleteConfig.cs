@@ -24,7 +24,7 @@ public class CTangSengTempleteConfig : ISingleton<CTangSengTempleteConfig>
     {
         if (asset == null)
             return;
-        if (reuslt != EDownLoadResult.SUCCLESS)
+        if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         TangSengTable_.Clear();
@@ -101,7 +101,7 @@ public class CTangSengTempleteConfig : ISingleton<CTangSengTempleteConfig>
 	{      
 		if (asset == null)
 			return;
-		if (reuslt != EDownLoadResult.SUCCLESS)
+		if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 			return;
 
 		TangSengTable_.Clear();

@@ -24,7 +24,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
     {
         if (asset == null)
             return;
-        if (reuslt != EDownLoadResult.SUCCLESS)
+        if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         TaskTable_.Clear();
@@ -58,7 +58,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
     {      
 		if (asset == null)
 			return;
-		if (reuslt != EDownLoadResult.SUCCLESS)
+		if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 			return;
 
 		TaskTable_.Clear();

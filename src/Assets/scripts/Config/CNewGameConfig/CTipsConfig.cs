@@ -22,7 +22,7 @@ public class CTipsConfig : ISingleton<CTipsConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCLESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;
@@ -51,7 +51,7 @@ public class CTipsConfig : ISingleton<CTipsConfig>
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.SUCCLESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;

@@ -24,7 +24,7 @@ public class CTowerAttackConfig : ISingleton<CTowerAttackConfig>
     {
         if (asset == null)
             return;
-        if (reuslt != EDownLoadResult.SUCCLESS)
+        if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         
         TowerAttackTable_.Clear();
@@ -68,7 +68,7 @@ public class CTowerAttackConfig : ISingleton<CTowerAttackConfig>
     {      
 		if (asset == null)
 			return;
-		if (reuslt != EDownLoadResult.SUCCLESS)
+		if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 			return;
 
 		TowerAttackTable_.Clear();

@@ -149,13 +149,13 @@ public class CGameDataConfig : ISingleton<CGameDataConfig> {
         string json = ReadData(PlayerDevicePath+CheckIsLogin());
         JsonData data = JsonMapper.ToObject(json);
         CPlayerData playerDeviceData = new CPlayerData();
-        playerDeviceData.Account_id = data[0].ToString();
-        playerDeviceData.Old_Account_id = data[1].ToString();
-        playerDeviceData.UseID = long.Parse(data[2].ToString());
-        playerDeviceData.SessionId = data[3].ToString();
-        playerDeviceData.CreateTime = data[4].ToString();
-        playerDeviceData.LastLogoutTime = data[5].ToString();
-        playerDeviceData.LoginTime = data[6].ToString();
+        playerDeviceData.Account_id = data["Account_id"].ToString();
+        playerDeviceData.Old_Account_id = data["Old_Account_id"].ToString();
+        playerDeviceData.UseID = long.Parse(data["UseID"].ToString());
+        playerDeviceData.SessionId = data["SessionId"].ToString();
+        playerDeviceData.CreateTime = data["CreateTime"].ToString();
+        playerDeviceData.LastLogoutTime = data["LastLogoutTime"].ToString();
+        playerDeviceData.LoginTime = data["LoginTime"].ToString();
         Debug.Log("player.Accound_id == "+playerDeviceData.Account_id + "   "+data[0].ToString());
         return playerDeviceData;
     }
@@ -237,6 +237,12 @@ public class CGameDataConfig : ISingleton<CGameDataConfig> {
     {
         string json = ReadData(CrystalDataPath+CheckIsLogin());
         return JsonMapper.ToObject<CTangSengData>(json);
+    }
+
+    public Queue<string> ReadLastOrderIds()
+    {
+        string json = ReadData(LastOrderIds+CheckIsLogin());
+        return new Queue<string>(JsonMapper.ToObject<Dictionary<string, string>>(json).Keys);
     }
 
     public CPlayerIosOrderMessage ReadLastIOSOrderIds()

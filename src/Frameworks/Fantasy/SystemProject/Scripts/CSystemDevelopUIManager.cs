@@ -432,7 +432,7 @@ public class CSystemDevelopUIManager : CBaseWindow {
 	}
 
 	void OnCrystalComplete(SAssetResult obj, EDownLoadResult result) {
-		if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DL_RESULT_OK) {
+		if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS) {
 			TangSengPrefab_ = obj.AssetBundleObj.Load(obj.strName + "_1", typeof(GameObject));
 			TangSengPrefab2_ = obj.AssetBundleObj.Load(obj.strName + "_2", typeof(GameObject));
 			obj.AssetBundleObj.Unload(false);

@@ -145,7 +145,7 @@ public class CSystemEnemyPreviewUIManager : CBaseWindow
 
     private void OnModelInit(SAssetResult obj,EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_RESULT_SUCC)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             CEnemyTemplete Enemy = ISingleton<CSystemEnemyPreviewDataManager>.Instance().GetSelectEnemy();
             if (Enemy != null)

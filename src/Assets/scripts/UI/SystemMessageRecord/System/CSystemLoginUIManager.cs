@@ -409,7 +409,7 @@ public class CSystemLoginUIManager : CBaseWindow
 
 	void OnAudioCompleteCallBack(SAssetResult obj,EDownLoadResult result)
 	{
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCCESS)
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			UnityEngine.Object[] content;
 			content = obj.AssetBundleObj.LoadAll();

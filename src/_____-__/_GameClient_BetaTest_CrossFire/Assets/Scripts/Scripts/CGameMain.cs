@@ -162,6 +162,7 @@ public class CGameMain : MonoBehaviour
 
                 Logger.i("游戏初始化成功！");
 
+                IsCanNetWork_ = true;
                 CNetWorkManager.GetInstance().URL = "127.0.0.1";
                 CNetWorkManager.GetInstance().PORT = 7091;
 

@@ -18,7 +18,7 @@ public class CameraConfig : ISingleton<CameraConfig>
 
     private void LoadConfig(UnityEngine.Object asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         Logger.i("CameraTable");
         CameraTable_.Clear();

@@ -19,7 +19,7 @@ using Calratec;
         }
         void LoadConfig(byte[] asset, EDownLoadResult reuslt)
         {
-            if (asset == null || reuslt != EDownLoadResult.Success)
+            if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 return;
 
             this.TowerTempleteTable_.Clear();
@@ -93,7 +93,7 @@ using Calratec;
 		{
 			if (asset == null)
 				return;
-			if (reuslt != EDownLoadResult.Success)
+			if (reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 				return;
 			this.TowerTempleteTable_.Clear();
 			TextAsset textasset = (TextAsset)asset.mainAsset;

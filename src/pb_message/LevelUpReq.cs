@@ -1,0 +1,77 @@
+#pragma warning disable 1591, 0612, 3021
+#region Designer generated code
+
+using pb = global::ProtoBuf;
+using scg = global::System.Collections.Generic;
+namespace pb_message {
+  
+  [global::ProtoBuf.ProtoContract(Name = "LevelUpReq")]
+  [global::System.Serializable]
+  public class LevelUpReq : pb::IExtensible
+{
+      
+    private string _account_id = string.Empty;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = "account_id", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string account_id
+    {
+      get { return _account_id; }
+      set { _account_id = value; }
+    }
+    private string _old_accountid = string.Empty;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = "old_accountid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string old_accountid
+    {
+      get { return _old_accountid; }
+      set { _old_accountid = value; }
+    }
+    private string _c_time = string.Empty;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = "c_time", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string c_time
+    {
+      get { return _c_time; }
+      set { _c_time = value; }
+    }
+    private int _baoshi;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name = "baoshi", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int baoshi
+    {
+      get { return _baoshi; }
+      set { _baoshi = value; }
+    }
+    private int _exp;
+    [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name = "exp", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int exp
+    {
+      get { return _exp; }
+      set { _exp = value; }
+    }
+    private int _level_num;
+    [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name = "level_num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int level_num
+    {
+      get { return _level_num; }
+      set { _level_num = value; }
+    }
+    private int _point_num;
+    [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name = "point_num", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int point_num
+    {
+      get { return _point_num; }
+      set { _point_num = value; }
+    }
+    private pb::IExtension extensionObject;
+    global::ProtoBuf.IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}
+#endregion
+
+#pragma warning restore 1591, 0612, 3021
