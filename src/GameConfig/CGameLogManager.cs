@@ -290,7 +290,7 @@ namespace Calratec
             }
         }
 
-        public void CreateResourceChangeLog(int type , string des, string costitem, int costlife, int getlife, string getitem, string heroid)
+        public void CreateResourceChangeLog(int type , string des, string costitem, int costlife = 0, int getlife = 0, string getitem = "[]", string heroid = "")
         {
             CResourceChangeLog log = new CResourceChangeLog();
             string str_reson = "";

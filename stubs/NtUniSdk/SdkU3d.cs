@@ -13,9 +13,10 @@ namespace NtUniSdk.Unity3d
     {
         /// <summary>Name of the GameObject holding SdkU3dCallbackMessage (src never says; set it to match the scene).</summary>
         public static string callbackObjectName = "SdkU3dCallbackMessage";
-        public static string appChannel = "netease";
-        public static string channel = "netease";
-        public static string payChannel = "netease";
+        // The game's own channel, which its login (CSystemLoginDataManager) and order tables (COrderConfig) name.
+        public static string appChannel = "zenvalor";
+        public static string channel = "zenvalor";
+        public static string payChannel = "zenvalor";
         public static string platform = "pc";
         public static string sdkVersion = "1.0.0";
         /// <summary>Device id and guest uid: derived from this machine and user, so the same across runs.</summary>

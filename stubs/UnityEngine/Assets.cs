@@ -74,7 +74,7 @@ namespace UnityEngine
         // Missing art or prefab: a blank asset of the asked type, with the asked name.
         internal static Object Blank(string name, Type type)
         {
-            if (type == typeof(GameObject) || type == typeof(Object)) return new GameObject(name, true);
+            if (type == typeof(GameObject) || type == typeof(Object)) { var go = new GameObject(name, true); Prefabs.ApplyView(go); return go; }
             if (typeof(Component).IsAssignableFrom(type)) return new GameObject(name, true).AddComponent(type);
             Object o = typeof(Texture2D) == type ? new Texture2D(1, 1) : (Object)Activator.CreateInstance(type, true);
             o.name = name;

@@ -1,5 +1,6 @@
-// The engine stand-in's part of what a prefab held: serialized references wired to blank children, and the copy that
-// Instantiate makes of serialized fields (Unity's serializer is native).
+// The engine stand-in's part of what a prefab held: serialized references wired to blank children, the plain view file
+// of a prefab that the code looks into, and the copy that Instantiate makes of serialized fields (Unity's serializer is
+// native).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,6 +51,34 @@ namespace UnityEngine
                 }
             }
             finally { wiring_.Remove(c.GetType()); }
+        }
+
+        // A blank prefab takes the objects and components that its view file, <dataPath>/Views/<name>.txt, lists: one line
+        // each, "path/of/child: Component Component" (a component type by its name).
+        internal static void ApplyView(GameObject asset)
+        {
+            string file = System.IO.Path.Combine(Application.dataPath, "Views", asset.name + ".txt");
+            if (!System.IO.File.Exists(file)) return;
+            foreach (string raw in System.IO.File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] parts = line.Split(':');
+                Transform t = asset.transform;
+                foreach (string name in parts[0].Trim().Split('/'))
+                {
+                    Transform next = t.Find(name);
+                    if (next == null) { next = new GameObject(name, true).transform; next.SetParentRaw(t); }
+                    t = next;
+                }
+                if (parts.Length < 2) continue;
+                foreach (string typeName in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName) ?? a.GetType("UnityEngine." + typeName)).FirstOrDefault(x => x != null);
+                    if (type == null) Debug.LogError("view " + asset.name + ": no component " + typeName);
+                    else if (t.gameObject.GetComponent(type) == null) t.gameObject.AddComponent(type);
+                }
+            }
         }
 
         // Instantiate copies the serialized fields; references into the copied hierarchy point at the copies.

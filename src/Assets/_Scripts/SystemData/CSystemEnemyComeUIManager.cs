@@ -47,7 +47,7 @@ public class CSystemEnemyComeUIManager : CBaseWindow
 		if(Enemy_!= null && Enemy_.ID_ >= 300)
 		{
 			BossRoot_.SetActive(true);
-            UITweener twee = TweenAlpha.Begin(gameObject,2f,1);
+            TweenAlpha twee = TweenAlpha.Begin(gameObject,2f,1);
             twee.from = 1f;
             twee.to = 1f;
 			twee.eventReceiver = gameObject;

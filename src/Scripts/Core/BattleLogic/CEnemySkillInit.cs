@@ -22,7 +22,7 @@ namespace Calratec
 						if (enemySkillType.FromAction is CTowerAction) {
 							CTowerAction _towerAction = enemySkillType.FromAction as CTowerAction;
 							if (_towerAction != null) {
-								if (_towerAction.Data.GetTemplete().Attribute_ == enemyAction.Data_.templete_.Attribute_) {
+								if ((int)_towerAction.Data.GetTemplete().Attribute_ == (int)enemyAction.Data_.templete_.Attribute_) {
 									InitAttributeImmune(enemyAction, enemyAction, enemySkill, _towerAction);
 									return true;
 								}

@@ -256,7 +256,7 @@ public class CSystemHeroInfoUIManager : CBaseWindow
                 CGameData.Instance().GetWriteGameLogMgr().CreateYuanBaoUseLog("BuyChip", this.NeedDebrisNumber_ * 100 - num, num);
                 List<CSellGoods> list = new List<CSellGoods>();
                 CSellGoods cSellGoods = new CSellGoods();
-                cSellGoods.item_id = this.HeroData_.templeteID + 400U;
+                cSellGoods.item_id = this.HeroData_.templeteID + 400;
                 cSellGoods.item_num = this.NeedDebrisNumber_;
                 list.Add(cSellGoods);
                 CGameData.Instance().GetWriteGameLogMgr().CreateResourceChangeLog(23, string.Empty, "[]", 0, 0, LitJson.JsonMapper.ToJson(list), string.Empty);
@@ -288,7 +288,7 @@ public class CSystemHeroInfoUIManager : CBaseWindow
                 CGameData.Instance().GetWriteGameLogMgr().CreateYuanBaoUseLog("BuyChip", this.NeedDebrisNumber_ * 100 - num, num);
                 List<CSellGoods> list = new List<CSellGoods>();
                 CSellGoods cSellGoods = new CSellGoods();
-                cSellGoods.item_id = this.HeroData_.templeteID + 400U;
+                cSellGoods.item_id = this.HeroData_.templeteID + 400;
                 cSellGoods.item_num = this.NeedDebrisNumber_;
                 list.Add(cSellGoods);
                 CGameData.Instance().GetWriteGameLogMgr().CreateResourceChangeLog(23, string.Empty, "[]", 0, 0, LitJson.JsonMapper.ToJson(list), string.Empty);
@@ -317,7 +317,7 @@ public class CSystemHeroInfoUIManager : CBaseWindow
             {
                 this.HeroData_.ChipNumber_ = 0;
                 List<CGoodsData> list = new List<CGoodsData>();
-                list.Add(ISingleton<CSystemGoodsInfoDataManager>.Instance().GetGoodsData(101U, this.DebrisToDiamond));
+                list.Add(ISingleton<CSystemGoodsInfoDataManager>.Instance().GetGoodsData(101, this.DebrisToDiamond));
                 ISingleton<CSystemGoodsInfoDataManager>.Instance().SetGoodsList(list);
                 ISingleton<CSystemGoodsInfoDataManager>.Instance().GetGoodsList();
                 ISingleton<CUIWindowManager>.Instance().AddShowWindow(EUIWindowType.EN_UI_Other, EUIWindowID.EN_UIWID_GOODSLIST_PANEL, 0);

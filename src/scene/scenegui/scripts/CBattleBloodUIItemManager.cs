@@ -1,14 +1,6 @@
 using UnityEngine;
 using Calratec;
 
-public enum Blood
-{
-    EN_ENEMY = 1,
-    EN_BOSS,
-    EN_NATURE,
-    EN_CRYSTAL,
-    EN_FORTRESS,
-};
 public class CBattleBloodUIItemManager: MonoBehaviour
 {
     public UISprite BloodUp_;

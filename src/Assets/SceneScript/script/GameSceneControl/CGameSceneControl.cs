@@ -1476,10 +1476,10 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
 
             Debug.Log("CSystemSceneTaskDataManager.Instance().LevelProcess_.isGM ==="+ ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
 
-            if ((int)BattleWinType_ > ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM)
+            if ((int)BattleWinType_ > (int)ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM)
             {
-                ISingleton<CGameDataManager>.Instance().AddLevelHandleEvent(SceneData_.SceneID, (int)BattleWinType_ - ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
-                BattleData.SetAchievementCustomsStar((int)BattleWinType_ - ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
+                ISingleton<CGameDataManager>.Instance().AddLevelHandleEvent(SceneData_.SceneID, (int)BattleWinType_ - (int)ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
+                BattleData.SetAchievementCustomsStar((int)BattleWinType_ - (int)ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
             }
 
             ISingleton<CDayTaskDataManager>.Instance().AddDataforType(EDayTaskType.EN_LEVEL);
@@ -1492,7 +1492,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
             }
 
             BattleData.setCustomEndInfo(System.DateTime.Now);
-            BattleData.SetCustomStar(1, (int)BattleWinType_, (int)BattleWinType_ - ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
+            BattleData.SetCustomStar(1, (int)BattleWinType_, (int)BattleWinType_ - (int)ISingleton<CSystemSceneTaskDataManager>.Instance().LevelProcess_.isGM);
         }
 
         Messenger.Broadcast<bool>(ESystemEventType.EN_WIN_WAIT_SCENE, flag);

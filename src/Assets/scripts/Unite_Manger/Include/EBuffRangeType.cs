@@ -1,8 +1,11 @@
-/// <summary>
-/// Buff影响范围
-/// </summary>
-public enum EBuffRangeType 
+namespace Calratec
 {
-    Single,//单体
-    Group,//群体
+    /// <summary>
+    /// Buff影响范围
+    /// </summary>
+    public enum EBuffRangeType
+    {
+        Single,//单体
+        Group,//群体
+    }
 }

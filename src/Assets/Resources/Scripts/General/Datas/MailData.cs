@@ -183,7 +183,7 @@ namespace Calratec
                     }
                 }
             }
-            if (type_ == EMailType.NOTICE)
+            if (type_ == EMailType.EN_MAIL_NOTICE)
             {
                 showWelfare_ = goodslist;
             }

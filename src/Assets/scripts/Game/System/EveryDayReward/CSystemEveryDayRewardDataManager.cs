@@ -60,7 +60,7 @@ public class CSystemEveryDayRewardDataManager : ISingleton<CSystemEveryDayReward
             MaxSceneNumber_ = SceneMedal_.Maxlv;
             for (int i = 0; i < SceneMedal_.progress.Count; i++)
             {
-                StarNumber_ += SceneMedal_.progress[i].isGM;
+                StarNumber_ += (int)SceneMedal_.progress[i].isGM;
                 for (int j = 0; j < SceneMedal_.progress[i].Task.Length; j++)
                 {
                     if(SceneMedal_.progress[i].Task[j])

@@ -134,7 +134,7 @@ namespace Calratec
 
                     if (AttackList[i] is CNatureAction)
                     {
-                        if (data.Type_ == EBuffType.Contin
+                        if (data.Type_ == EBuffType.Continue
                          && data.BCKind_ == EBuffContinueKind.LifeDec)
                         {
                             Calratec.SBattleDamage damage = new Calratec.SBattleDamage();

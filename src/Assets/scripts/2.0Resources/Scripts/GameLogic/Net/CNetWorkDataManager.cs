@@ -913,7 +913,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void GetServerLogTime()
     {
-        int playerID = ISingleton<CGameDataConfig>.Instance().ReadPlayerDeviceData().UseID;
+        long playerID = ISingleton<CGameDataConfig>.Instance().ReadPlayerDeviceData().UseID;
         int Command = 1024;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -924,7 +924,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetGoodListData()
     {
         Logger.i("获取玩家物品数据");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_GOODS_ITEM;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -939,7 +939,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetHeroListData()
     {
         Logger.i("获取玩家英雄数据");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_TOWERLIST;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -954,7 +954,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetMaxGameData()
     {
         Logger.i("获取玩家巅峰数据");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_RECORD;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -969,7 +969,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetPlayerSceneProcess()
     {
         Logger.i("获得玩家的场景数据");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_SCENE_INFO;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -983,7 +983,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void GetPlayerAchievementProcess()
     {
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_ACHIEVEMENT;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -998,7 +998,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetPlayerCustomData()
     {
         Logger.i("获取所有关卡的信息");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_CUSTOM;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -1019,7 +1019,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         TaskType = type;
         req.type = TaskType;
         req.scene_id = sceneid;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_TASK;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<pb_message.GetTaskReq>(req, Command, playerID);
         if (TempValue == false)
@@ -1078,7 +1078,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
                 "\nreq.username:  " + req.username +
                 "\nreq.deviceid:  " + req.deviceid +
                "\nreq.channel_gameid:" + req.channel_gameid);
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_PLAYER_CHECK_ORDERID_INIT;
         CNetWorkManager.GetInstance().SendObject<MapyResultReq>(req, Command, playerID);
     }
@@ -1116,7 +1116,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.amount = 1;
         req.devname = CGlobleConfig.strDeviceModel;
         req.channel_gameid = NtUniSdk.Unity3d.SdkU3d.getAppChannel();
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_PLAYER_PAY_INIT;
         CNetWorkManager.GetInstance().SendObject<pb_message.PayInitReq>(req, Command, playerID);
     }
@@ -1127,7 +1127,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void SendGetNotDeliverOrderID()
     {
         Logger.i("请求获取没有发货的订单");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_PLAYER_NOT_DELIVER_ORDERID_INIT;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1137,7 +1137,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void SendGetKeFuTokenReq()
     {
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_PLAYER_GET_TOKEN;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1147,7 +1147,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void SendGetRequestIP()
     {
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_MAC;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1164,7 +1164,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.account_id = CGameData.Instance().GetPlayerDeviceData().Account_id;
         req.old_accountid = CGameData.Instance().GetPlayerDeviceData().Old_Account_id;
         //发送请求
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GAIN_TASK;
         CNetWorkManager.GetInstance().SendObject<pb_message.GainTaskReq>(req, Command, playerID);
     }
@@ -1180,7 +1180,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetShopLimitData()
     {
         Logger.i("获得限时售卖的物品信息");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_SHOP_GET_LIMIT_ITEM;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -1206,7 +1206,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.mac_addr = CGlobleConfig.strMACddr;
         req.role_level = CGameData.Instance().GetCrystalData().Level;
         //发送
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_SHOP_BUY_FOOD;
         CNetWorkManager.GetInstance().SendObject<BuyFoodReq>(req, Command, playerID);
     }
@@ -1221,7 +1221,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         BuyTimeItemReq req = new BuyTimeItemReq();
         req.item_id = itemid;
         //发送
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_SHOP_BUY_LIMIT_ITEM;
         CNetWorkManager.GetInstance().SendObject<BuyTimeItemReq>(req, Command, playerID);
     }
@@ -1237,7 +1237,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetDayCheckData()
     {
         Logger.i("获取每日签到的信息");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_CHECK_GET_INFO;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1246,7 +1246,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void SendDoDayCheck()
     {
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_CHECK_DO_CHECK;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1256,7 +1256,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// </summary>
     public void SendAddDayCheck()
     {
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_CHECK_ADD_CHECK;
         CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
     }
@@ -1271,7 +1271,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     public void GetMailData()
     {
         Logger.i("获取邮件的数据");
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_GET_EMAIL;
         bool TempValue = CNetWorkManager.GetInstance().SendObject<object>(null, Command, playerID);
         if (TempValue == false)
@@ -1290,7 +1290,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         GainEmaiAppendReq req = new GainEmaiAppendReq();
         req.email_id = emailid;
         RequestEmailId = emailid;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_EMAIL_GAIN_APPEND;
         CNetWorkManager.GetInstance().SendObject<GainEmaiAppendReq>(req, Command, playerID);
     }
@@ -1304,7 +1304,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         GetEmailReq req = new GetEmailReq();
         req.email_id = emailid;
         RequestEmailId = emailid;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_EMAIL_GET_DETAIL_MAIL;
         CNetWorkManager.GetInstance().SendObject<GetEmailReq>(req, Command, playerID);
     }
@@ -1334,7 +1334,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.os_ver = obj.os_ver;
         req.udid = obj.udid;
         req.c_time = CreateTime;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_ACTIVATION;
 
         CNetWorkManager.GetInstance().SendObject<ActivationReq>(req, Command, playerID);
@@ -1451,7 +1451,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
             req.c_time = CreateTime;
         }
         int Command = (int)ENetWorkCommand.EN_NW_LOG_USER_LOGIN;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.LoginLogReq>(req, Command, playerID);
     }
 
@@ -1484,7 +1484,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.c_time = CreateTime;
         req.hero_list = log.hero_list;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_USER_LOGOUT;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.LogoutLogReq>(req, Command, playerID);
     }
 
@@ -1517,7 +1517,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.win_level = log.winlevel;
         req.prepaid_type = log.prepaidtype;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_PREPAID_LOG;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.PrepaidReq>(req, Command, playerID);
     }
 
@@ -1541,7 +1541,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.yuanbao = log.yuanbao;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_USE_YUANBAO;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.UseYbReq>(req, Command, playerID);
     }
 
@@ -1564,7 +1564,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.reason = log.reason;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_GAIN_YUANBAO;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.GainYbReq>(req, Command, playerID);
     }
     /// <summary>
@@ -1592,7 +1592,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.max_harm = log.max_harm;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_GUARD;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.GuardReq>(req, Command, playerID);
     }
     /// <summary>
@@ -1616,7 +1616,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.get_hero = log.get_hero;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_RESOURCE_CHANGE;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.ResourceChangeReq>(req, Command, playerID);
     }
 
@@ -1635,7 +1635,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.c_time = CreateTime;
         req.is_get = log.is_get;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_ACHIEVEMENT;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.AchievementReq>(req, Command, playerID);
     }
 
@@ -1654,7 +1654,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.daily_task_id = log.DailyTask_id;
         req.is_get = log.is_get;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_DAILY_TASK_LOG;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.DailyTaskReq>(req, Command, playerID);
     }
 
@@ -1672,7 +1672,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.add_baoshi = log.add_baoshi;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_FEED;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.FeedReq>(req, Command, playerID);
     }
 
@@ -1692,7 +1692,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.re_point = log.RePoint;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_ADD_POINT;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.PointReq>(req, Command, playerID);
     }
 
@@ -1711,7 +1711,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.c_time = CreateTime;
         req.type = log.type;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_CARD;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.DrawCardReq>(req, Command, playerID);
     }
 
@@ -1729,7 +1729,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.email_id = log.Mail_id;
         req.c_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_GET_MAIL;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.GainMailLogReq>(req, Command, playerID);
     }
 
@@ -1750,7 +1750,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.level_num = log.Level_num;
         req.point_num = log.Point_num;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_LEVEL_UP;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.LevelUpReq>(req, Command, playerID);
     }
 
@@ -1784,7 +1784,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.skill_num = log.skill_num;
         req.yuanbao = log.yuanbao;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_GET_ACHIEVEMENT_DETAIL;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.AchievementDetailReq>(req, Command, playerID);
     }
 
@@ -1810,7 +1810,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.c_time = CreateTime;
         req.item_id = log.item_id;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_LIMIT_BUY;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.SnapUpReq>(req, Command, playerID);
     }
 
@@ -1830,7 +1830,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.exp = log.exp;
         req.log_time = CreateTime;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_DIGESTION;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.DigestionReq>(req, Command, playerID);
     }
     /// <summary>
@@ -1847,7 +1847,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.item_id = log.itemid;
         req.star = log.star;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_EVOLUTION;
-        int playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
+        long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
         CNetWorkManager.GetInstance().SendObject<pb_message.EvolutionReq>(req, Command, playerID);
     }
 }

@@ -94,7 +94,7 @@ namespace Calratec
             Obj.transform.position = initPosition;
             Messenger.Broadcast<CObject>(ECrystalEventType.EN_CRYSTAL_CREATE_BLOOD, this);
 
-            Messenger.AddListener<int>(GetHurtHandleEvent, EEnemyEventType.EN_ENEMY_ATTACK_CRYSTAL);
+            Messenger.AddListener<int>(GetHurtHandleEvent, ECrystalEventType.EN_ENEMY_ATTACK_CRYSTAL);
             Messenger.AddListener<int>(CrystalRecoverBloodEvent, ECrystalEventType.EN_CRYSTAL_RECOVER_BLOOD);
         }
 
@@ -151,7 +151,7 @@ namespace Calratec
             {
                 base.Destroy();
                 Logger.i(" 移除水晶塔");
-                Messenger.RemoveListener<int>(GetHurtHandleEvent, EEnemyEventType.EN_ENEMY_ATTACK_CRYSTAL);
+                Messenger.RemoveListener<int>(GetHurtHandleEvent, ECrystalEventType.EN_ENEMY_ATTACK_CRYSTAL);
                 Messenger.RemoveListener<int>(CrystalRecoverBloodEvent, ECrystalEventType.EN_CRYSTAL_RECOVER_BLOOD);
                 UnityEngine.Object.Destroy(Obj);
                 ISingleton<CObjectDataManager>.Instance().DeleteAction(this);

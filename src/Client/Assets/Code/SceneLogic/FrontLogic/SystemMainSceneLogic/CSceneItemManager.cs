@@ -35,7 +35,7 @@ public class CSceneItemManager : MonoBehaviour
         {
             for (int i = 0; i < medal.progress.Count; i++)
             {
-                battlenum += medal.progress[i].isGM ? 1 : 0;//是否通关
+                battlenum += medal.progress[i].isGM != EMedalType.EN_MEDAL_NONE ? 1 : 0;//是否通关
 
                 for (int j = 0; j < medal.progress[i].Task.Length; j++)
                 {

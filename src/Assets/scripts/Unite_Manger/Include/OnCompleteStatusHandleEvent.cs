@@ -1,0 +1,7 @@
+namespace Calratec
+{
+    /// <summary>
+    /// 动作播放完成的回调
+    /// </summary>
+    public delegate void OnCompleteStatusHandleEvent();
+}

@@ -1,0 +1,41 @@
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+// The program starts: from the Unity player to the login window.
+public class StartTests
+{
+    [Fact]
+    public void TheGameStartsAfterTheLogoAtTheLoginWindowWithEveryConfigLoaded()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null, 2000);
+
+        Assert.False(Game.Find<CSystemLogoUIManager>() != null, "the logo is gone");
+        Assert.NotEmpty(ISingleton<COrderIosConfig>.Instance().GetOrderTable());
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void GetCryptoUndoesSetCrypto()
+    {
+        byte[] plain = System.Text.Encoding.UTF8.GetBytes("塔塔西游 tower\tdefence");
+        byte[] secret = CGlobleConfig.SetCrypto(plain);
+
+        Assert.NotEqual(plain, secret);
+        Assert.Equal(plain, CGlobleConfig.GetCrypto(secret));
+    }
+
+    [Fact]
+    public void ThePlayersDataIsWrittenAndReadBack()
+    {
+        Game.NewDevice();
+        CGameData data = new CGameData();
+        data.SetAllDiamond(120, 30);
+        ISingleton<CGameDataConfig>.Instance().WritePlayerData(data);
+
+        CGameData read = ISingleton<CGameDataConfig>.Instance().ReadPlayerData();
+
+        Assert.Equal(150, read.GetAllDiamond());
+    }
+}
