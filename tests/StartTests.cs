@@ -17,6 +17,24 @@ public class StartTests
     }
 
     [Fact]
+    public void AConfigsTableIsReadIntoTheConfig()
+    {
+        Game.NewDevice();
+        Player.Scene.MakeStreamingAssets();
+        object done = null;
+        Callback<object> complete = config => done = config;
+        Messenger.AddListener<object>(complete, ESystemEventType.EN_CONFIG_COMPLETE);
+        ISingleton<CGoodsTempleteConfig>.Instance().LoadResource();
+        Game.StepUntil(() => done != null, 30);
+        Messenger.RemoveListener<object>(complete, ESystemEventType.EN_CONFIG_COMPLETE);
+
+        CGoodsTemplete hourglass = ISingleton<CGoodsTempleteConfig>.Instance().GetGoodsTempleteByItemID(104);
+        Assert.Equal("沙漏", hourglass.StrName_);
+        Assert.Equal(5, hourglass.Data_);
+        Assert.Null(ISingleton<CGoodsTempleteConfig>.Instance().GetGoodsTempleteByItemID(999));
+    }
+
+    [Fact]
     public void GetCryptoUndoesSetCrypto()
     {
         byte[] plain = System.Text.Encoding.UTF8.GetBytes("塔塔西游 tower\tdefence");

@@ -19,13 +19,13 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
     private class CUIWindowRes
     {
         public string BundleName_;
-        public string ScriptName_;
+        public Type Script_;
         public EUIWindowType Type_;
 
-        public CUIWindowRes(string bundleName, string scriptName, EUIWindowType type)
+        public CUIWindowRes(string bundleName, Type script, EUIWindowType type)
         {
             BundleName_ = bundleName;
-            ScriptName_ = scriptName;
+            Script_ = script;
             Type_ = type;
         }
     }
@@ -65,82 +65,73 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
     private void InitWindowResList()
     {
         //登录
-        AddWindowRes(EUIWindowID.EN_UIWID_LOGIN_PANEL, CResourcePath.UI_LOGIN_PANEL, "CSystemLoginUIManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_SETTING_PANEL, CResourcePath.UI_SETTING_PANEL, "CSystemSettingUIManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_HELP_PANEL, CResourcePath.UI_HELP_PANEL, "CSystemHelpUIManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_DOWNLOAD_PANEL, CResourcePath.UI_DOWNLOAD_PANEL, "CSystemDownloadPatchManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_UPDATE_PANEL, CResourcePath.UI_UPDATE_PANEL, "CSystemUpdateUiManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_USERXIEYI_PANEL, CResourcePath.UI_USERXIEYI_PANEL, "CSystemuserAgreementUIManager", EUIWindowType.EN_UI_Login);
-        AddWindowRes(EUIWindowID.EN_UIWID_CUSTOM_PANEL, CResourcePath.UI_CUSTORM_PANEL, "CSystemCustomUIManager", EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_LOGIN_PANEL, CResourcePath.UI_LOGIN_PANEL, typeof(CSystemLoginUIManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_SETTING_PANEL, CResourcePath.UI_SETTING_PANEL, typeof(CSystemSettingUIManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_HELP_PANEL, CResourcePath.UI_HELP_PANEL, typeof(CSystemHelpUIManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_DOWNLOAD_PANEL, CResourcePath.UI_DOWNLOAD_PANEL, typeof(CSystemDownloadPatchManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_UPDATE_PANEL, CResourcePath.UI_UPDATE_PANEL, typeof(CSystemUpdateUiManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_USERXIEYI_PANEL, CResourcePath.UI_USERXIEYI_PANEL, typeof(CSystemuserAgreementUIManager), EUIWindowType.EN_UI_Login);
+        AddWindowRes(EUIWindowID.EN_UIWID_CUSTOM_PANEL, CResourcePath.UI_CUSTORM_PANEL, typeof(CSystemCustomUIManager), EUIWindowType.EN_UI_Login);
 
         //世界地图
-        AddWindowRes(EUIWindowID.EN_UIWID_WORLD_PANEL, CResourcePath.UI_WORLD_PANEL, "CSystemMainSceneUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_ACHIEVEMENT_PANEL, CResourcePath.UI_UI_ACHIEVEMENT_PANEL, "CSystemAchievementUiManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_PANEL, CResourcePath.UI_MAIL_PANEL, "CSystemMailUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_DETAILS_RECEVICE_PANEL, CResourcePath.UI_MAIL_DETAILS_RECEVICE_PANEL, "CSystemMailDetailsUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_DETAILS_SHOW_PANEL, CResourcePath.UI_MAIL_DETAILS_SHOW_PANEL, "CSystemMailDetailsUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_HEROPREVIEW_PANEL, CResourcePath.UI_HEROPREVIEW_PANEL, "CSystemHeroPreviewUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_HEROINFO_PANEL, CResourcePath.UI_HEROINFO_PANEL, "CSystemHeroInfoUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_ENEMYPREVIEW_PANEL, CResourcePath.UI_ENEMYPREVIEW_PANEL, "CSystemEnemyPreviewUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_DAYCHECK_PANEL, CResourcePath.UI_DAYCHECK_PANEL, "CSystemDayCheckUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_DAYTASK_PANEL, CResourcePath.UI_UI_DAYTASK_PANEL, "CSystemDayTaskUIManger", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_DEVELOP_PANEL, CResourcePath.UI_DEVELOP_PANEL, "CSystemDevelopUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_DEVELOP_UPGRADE_PANEL, CResourcePath.UI_DEVELOP_UPGRADE_PANEL, "CSystemTangSengUpgradeUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_RECHARGE_PANEL, CResourcePath.UI_RECHARGE_PANEL, "CSystemRechargeUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, CResourcePath.UI_NOVICESREWARD_PANEL, "CSystemNovicesRewardUIManager", EUIWindowType.EN_UI_World);
-        AddWindowRes(EUIWindowID.EN_UIWID_PREMIUMGIFT_PANEL, CResourcePath.UI_PREMIUMGIFT_PANEL, "CPremiumGiftUIManager", EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_WORLD_PANEL, CResourcePath.UI_WORLD_PANEL, typeof(CSystemMainSceneUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_ACHIEVEMENT_PANEL, CResourcePath.UI_UI_ACHIEVEMENT_PANEL, typeof(CSystemAchievementUiManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_PANEL, CResourcePath.UI_MAIL_PANEL, typeof(CSystemMailUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_DETAILS_RECEVICE_PANEL, CResourcePath.UI_MAIL_DETAILS_RECEVICE_PANEL, typeof(CSystemMailDetailsUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_MAIL_DETAILS_SHOW_PANEL, CResourcePath.UI_MAIL_DETAILS_SHOW_PANEL, typeof(CSystemMailDetailsUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_HEROPREVIEW_PANEL, CResourcePath.UI_HEROPREVIEW_PANEL, typeof(CSystemHeroPreviewUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_HEROINFO_PANEL, CResourcePath.UI_HEROINFO_PANEL, typeof(CSystemHeroInfoUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_ENEMYPREVIEW_PANEL, CResourcePath.UI_ENEMYPREVIEW_PANEL, typeof(CSystemEnemyPreviewUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_DAYCHECK_PANEL, CResourcePath.UI_DAYCHECK_PANEL, typeof(CSystemDayCheckUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_DAYTASK_PANEL, CResourcePath.UI_UI_DAYTASK_PANEL, typeof(CSystemDayTaskUIManger), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_DEVELOP_PANEL, CResourcePath.UI_DEVELOP_PANEL, typeof(CSystemDevelopUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_DEVELOP_UPGRADE_PANEL, CResourcePath.UI_DEVELOP_UPGRADE_PANEL, typeof(CSystemTangSengUpgradeUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_RECHARGE_PANEL, CResourcePath.UI_RECHARGE_PANEL, typeof(CSystemRechargeUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, CResourcePath.UI_NOVICESREWARD_PANEL, typeof(CSystemNovicesRewardUIManager), EUIWindowType.EN_UI_World);
+        AddWindowRes(EUIWindowID.EN_UIWID_PREMIUMGIFT_PANEL, CResourcePath.UI_PREMIUMGIFT_PANEL, typeof(CPremiumGiftUIManager), EUIWindowType.EN_UI_World);
 
         //战场地图(选关)
-        AddWindowRes(EUIWindowID.EN_UIWID_SCENE_PANEL, CResourcePath.UI_SCENE_PANEL, "CSystemSceneUiManager", EUIWindowType.EN_UI_Scene);
-        AddWindowRes(EUIWindowID.EN_UIWID_SELECTTOWER_PANEL, CResourcePath.UI_SELECTTOWER_PANEL, "CSystemSelectTowerUIManager", EUIWindowType.EN_UI_Scene);
-        AddWindowRes(EUIWindowID.EN_UIWID_EVERYDAYREWARD_PANEL, CResourcePath.UI_EVERYDAYREWARD_PANEL, "CSystemEveryDayRewardUIManager", EUIWindowType.EN_UI_Scene);
+        AddWindowRes(EUIWindowID.EN_UIWID_SCENE_PANEL, CResourcePath.UI_SCENE_PANEL, typeof(CSystemSceneUiManager), EUIWindowType.EN_UI_Scene);
+        AddWindowRes(EUIWindowID.EN_UIWID_SELECTTOWER_PANEL, CResourcePath.UI_SELECTTOWER_PANEL, typeof(CSystemSelectTowerUIManager), EUIWindowType.EN_UI_Scene);
+        AddWindowRes(EUIWindowID.EN_UIWID_EVERYDAYREWARD_PANEL, CResourcePath.UI_EVERYDAYREWARD_PANEL, typeof(CSystemEveryDayRewardUIManager), EUIWindowType.EN_UI_Scene);
 
         //游戏(战斗)
-        AddWindowRes(EUIWindowID.EN_UIWID_GAME_PANEL, CResourcePath.UI_GAME_PANEL, "CSystemGameUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_WINSETTLE_PANEL, CResourcePath.UI_WINSETTLE_PANEL, "CSystemWinSettleUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_FAILSETTLE_PANEL, CResourcePath.UI_FAILSETTLE_PANEL, "CSystemFailSettleUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_TASK_PANEL, CResourcePath.UI_TASK_PANEL, "CSystemSceneTaskUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_BOSSCOME_PANEL, CResourcePath.UI_BOSSCOME_PANEL, "CSystemEnemyComeUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_BATTLESETTING_PANEL, CResourcePath.UI_BATTLESETTING_PANEL, "CSystemGameSettingUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_NEWMONSTER_PANEL, CResourcePath.UI_NEW_ENMEY_PANEL, "CSystemNewEnemyUIManager", EUIWindowType.EN_UI_Game);
-        AddWindowRes(EUIWindowID.EN_UIWID_RECOVER_PANEL, CResourcePath.UI_RECOVER_PANEL, "CSystemGetLifeUIManager", EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_GAME_PANEL, CResourcePath.UI_GAME_PANEL, typeof(CSystemGameUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_WINSETTLE_PANEL, CResourcePath.UI_WINSETTLE_PANEL, typeof(CSystemWinSettleUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_FAILSETTLE_PANEL, CResourcePath.UI_FAILSETTLE_PANEL, typeof(CSystemFailSettleUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_TASK_PANEL, CResourcePath.UI_TASK_PANEL, typeof(CSystemSceneTaskUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_BOSSCOME_PANEL, CResourcePath.UI_BOSSCOME_PANEL, typeof(CSystemEnemyComeUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_BATTLESETTING_PANEL, CResourcePath.UI_BATTLESETTING_PANEL, typeof(CSystemGameSettingUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_NEWMONSTER_PANEL, CResourcePath.UI_NEW_ENMEY_PANEL, typeof(CSystemNewEnemyUIManager), EUIWindowType.EN_UI_Game);
+        AddWindowRes(EUIWindowID.EN_UIWID_RECOVER_PANEL, CResourcePath.UI_RECOVER_PANEL, typeof(CSystemGetLifeUIManager), EUIWindowType.EN_UI_Game);
 
         //其他(各场景共用, 登录时下载, 一直保留)
-        AddWindowRes(EUIWindowID.EN_UIWID_GOODS_PANEL, CResourcePath.UI_GOODS_PANEL, "CSystemGoodsInfoUiManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_GOODSLIST_PANEL, CResourcePath.UI_GOODSLIST_PANEL, "CSystemGoodsListUiManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_NEWBIEGUIDE_PANEL, CResourcePath.UI_NEWBIEGUIDE_PANEL, "CSystemNewbieGuideUIManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_WAITING_PANEL, CResourcePath.UI_WAITING_PANEL, "CBaseWindow", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_ORDER_PANEL, CResourcePath.UI_GAME_UI_ORDER_PANEL, "CSystemOrderUIManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_ENERGY_PANEL, CResourcePath.UI_GAME_UI_ENERGY_PANEL, "CSystemOrderEnergyUIManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_SHARE_PANEL, CResourcePath.UI_SHARE_PANEL, "CSystemShareUIManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_SHOP_PANEL, CResourcePath.UI_SHOP_PANEL, "CSystemShopUIManager", EUIWindowType.EN_UI_Other);
-        AddWindowRes(EUIWindowID.EN_UIWID_LATERDOWNLOAD_PANEL, CResourcePath.UI_LATERDOWNLOAD_PANEL, "CSystemDownLoadResourceUIManager", EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_GOODS_PANEL, CResourcePath.UI_GOODS_PANEL, typeof(CSystemGoodsInfoUiManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_GOODSLIST_PANEL, CResourcePath.UI_GOODSLIST_PANEL, typeof(CSystemGoodsListUiManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_NEWBIEGUIDE_PANEL, CResourcePath.UI_NEWBIEGUIDE_PANEL, typeof(CSystemNewbieGuideUIManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_WAITING_PANEL, CResourcePath.UI_WAITING_PANEL, typeof(CBaseWindow), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_ORDER_PANEL, CResourcePath.UI_GAME_UI_ORDER_PANEL, typeof(CSystemOrderUIManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_ENERGY_PANEL, CResourcePath.UI_GAME_UI_ENERGY_PANEL, typeof(CSystemOrderEnergyUIManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_SHARE_PANEL, CResourcePath.UI_SHARE_PANEL, typeof(CSystemShareUIManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_SHOP_PANEL, CResourcePath.UI_SHOP_PANEL, typeof(CSystemShopUIManager), EUIWindowType.EN_UI_Other);
+        AddWindowRes(EUIWindowID.EN_UIWID_LATERDOWNLOAD_PANEL, CResourcePath.UI_LATERDOWNLOAD_PANEL, typeof(CSystemDownLoadResourceUIManager), EUIWindowType.EN_UI_Other);
         OtherBundleList_.Add(CResourcePath.UI_DIALOG_PANEL);
 
         //共通界面(最先下载)
-        AddWindowRes(EUIWindowID.EN_UIWID_LOADING_PANEL, CResourcePath.UI_LOADING_PANEL, "CSystemLoadingUIManager", EUIWindowType.EN_UI_Resources);
+        AddWindowRes(EUIWindowID.EN_UIWID_LOADING_PANEL, CResourcePath.UI_LOADING_PANEL, typeof(CSystemLoadingUIManager), EUIWindowType.EN_UI_Resources);
     }
 
-    //场景里 GameMain 上 CGameMain 的 UIRoot_ (同窗口脚本一样按类名取)
+    //场景里 GameMain 上 CGameMain 的 UIRoot_
     private Transform GetGameMainUIRoot()
     {
         GameObject gameMain = GameObject.Find("GameMain");
-        Type type = Type.GetType("CGameMain");
-        if (gameMain == null || type == null)
-        {
-            return null;
-        }
-        Component main = gameMain.GetComponent(type);
-        if (main == null)
-        {
-            return null;
-        }
-        return type.GetField("UIRoot_").GetValue(main) as Transform;
+        CGameMain main = gameMain == null ? null : gameMain.GetComponent<CGameMain>();
+        return main == null ? null : main.UIRoot_;
     }
 
-    private void AddWindowRes(EUIWindowID id, string bundleName, string scriptName, EUIWindowType type)
+    private void AddWindowRes(EUIWindowID id, string bundleName, Type script, EUIWindowType type)
     {
-        WindowResList_[id] = new CUIWindowRes(bundleName, scriptName, type);
+        WindowResList_[id] = new CUIWindowRes(bundleName, script, type);
     }
 
     #region 资源下载
@@ -352,14 +343,7 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
             obj.AddComponent<UIPanel>();
         }
 
-        Type script = Type.GetType(res.ScriptName_);
-        if (script == null)
-        {
-            Logger.e("没有窗口脚本: " + res.ScriptName_);
-            Object.Destroy(obj);
-            return;
-        }
-        CBaseWindow window = obj.AddComponent(script) as CBaseWindow;
+        CBaseWindow window = obj.AddComponent(res.Script_) as CBaseWindow;
         window.windowID_ = id;
         WindowList_[id] = window;
 
