@@ -25,7 +25,7 @@ namespace Player
             }
         }
 
-        // The scene: the cameras, the NGUI root with the logo, the SDK's callback object, the roots the battle finds by name, and
+        // The scene: the cameras, the NGUI root with the logo, the SDK's callback object, the battle's root, and
         // GameMain with CGameMain, which starts the game.
         public static CGameMain Build()
         {
@@ -36,9 +36,7 @@ namespace Player
             new GameObject("Logo").AddComponent<CSystemLogoUIManager>().transform.parent = uiRoot.transform;
             cameras.UICamera.gameObject.AddComponent<UICamera>();
             new GameObject("SdkU3dCallbackMessage").AddComponent<NtUniSdk.Unity3d.SdkU3dCallbackMessage>();
-            GameObject gameRoot = new GameObject("GameRoot");
-            foreach (string root in new[] { "SceneRoot", "NatureRoot", "CrystalRoot", "TowerRoot", "TowerBoxRoot", "EnemyRoot" })
-                new GameObject(root).transform.parent = gameRoot.transform;
+            new GameObject("GameRoot");
 
             GameObject main = new GameObject("GameMain");
             CGameMain game = main.AddComponent<CGameMain>();
