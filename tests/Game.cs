@@ -16,7 +16,10 @@ public static class Game
         string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.Combine(dir, "StreamingAssets"));
-        ISingleton<Calratec.CGameDataConfig>.Destroy();
+        // As a new process would: no game singleton left from the last run.
+        foreach (Type type in typeof(CGameMain).Assembly.GetTypes())
+            if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(ISingleton<>))
+                type.BaseType.GetMethod("Destroy").Invoke(null, null);
         return dir;
     }
 
@@ -27,10 +30,11 @@ public static class Game
         return Player.Scene.Build();
     }
 
-    // Steps frames until the condition holds; fails after the limit.
+    // Steps frames until the condition holds; fails after the limit. A frame lasts a millisecond at least, so that
+    // replies over the loopback network have the time to come.
     public static void StepUntil(Func<bool> condition, int maxFrames = 600)
     {
-        for (int i = 0; i < maxFrames && !condition(); i++) Engine.Step();
+        for (int i = 0; i < maxFrames && !condition(); i++) { Engine.Step(); System.Threading.Thread.Sleep(1); }
         Assert.True(condition(), "not reached in " + maxFrames + " frames");
     }
 

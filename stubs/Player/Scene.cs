@@ -16,12 +16,8 @@ namespace Player
             Directory.CreateDirectory(Application.streamingAssetsPath);
             foreach (string file in Directory.GetFiles(from))
             {
-                string text = File.ReadAllText(file);
-                byte[] bundle = Path.GetExtension(file) == ".names"
-                    ? AssetBundle.Pack(text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
-                    : AssetBundle.Pack(text);
                 string name = Path.GetFileNameWithoutExtension(file) + ".sellelio";
-                File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, name), CGlobleConfig.SetCrypto(bundle));
+                File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, name), CGlobleConfig.SetCrypto(AssetBundle.PackFile(file)));
             }
         }
 

@@ -12,9 +12,11 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public TextAsset() { }
+        byte[] bytes_;
         public TextAsset(string text) { this.text = text; }
+        internal TextAsset(byte[] bytes) { bytes_ = bytes; text = Encoding.UTF8.GetString(bytes); }
         public string text { get; internal set; }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(text ?? ""); } }
+        public byte[] bytes { get { return bytes_ ?? Encoding.UTF8.GetBytes(text ?? ""); } }
     }
 
     public class Texture2D : Object
@@ -89,8 +91,16 @@ namespace UnityEngine
 
         public Object mainAsset { get { return assets_.FirstOrDefault(); } }
 
-        // A bundle of one text main asset.
-        public static byte[] Pack(string mainText) { return Encoding.UTF8.GetBytes(Magic + " text\n" + mainText); }
+        // A bundle of one text main asset (its bytes as they are).
+        public static byte[] Pack(string mainText) { return Pack(Encoding.UTF8.GetBytes(mainText)); }
+        public static byte[] Pack(byte[] mainBytes) { return Encoding.UTF8.GetBytes(Magic + " text\n").Concat(mainBytes).ToArray(); }
+        // The bundle that a plain file of a project's bundle folder stands for: <name>.names lists blank art assets, any
+        // other file is the text main asset.
+        public static byte[] PackFile(string file)
+        {
+            string text = File.ReadAllText(file);
+            return Path.GetExtension(file) == ".names" ? Pack(text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)) : Pack(text);
+        }
         // A bundle of blank art assets, one "name" or "name:Type" (a UnityEngine type, GameObject by default) each.
         public static byte[] Pack(IEnumerable<string> assetNames) { return Encoding.UTF8.GetBytes(Magic + " names\n" + string.Join("\n", assetNames)); }
 
@@ -101,10 +111,11 @@ namespace UnityEngine
 
         static AssetBundle Read(byte[] binary)
         {
-            string all = binary == null ? "" : Encoding.UTF8.GetString(binary);
-            int eol = all.IndexOf('\n');
-            string head = eol < 0 ? all : all.Substring(0, eol), body = eol < 0 ? "" : all.Substring(eol + 1);
-            if (head == Magic + " text") return new AssetBundle { assets_ = { new TextAsset(body) { name = "main" } } };
+            binary = binary ?? new byte[0];
+            int eol = Array.IndexOf(binary, (byte)'\n');
+            string head = Encoding.UTF8.GetString(binary, 0, eol < 0 ? binary.Length : eol);
+            string body = eol < 0 ? "" : Encoding.UTF8.GetString(binary, eol + 1, binary.Length - eol - 1);
+            if (head == Magic + " text") return new AssetBundle { assets_ = { new TextAsset(binary.Skip(eol + 1).ToArray()) { name = "main" } } };
             if (head != Magic + " names") { Debug.LogError("AssetBundle: not a bundle"); return null; }
             var bundle = new AssetBundle();
             foreach (string line in body.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))

@@ -1,4 +1,4 @@
-// The engine stand-in's player loop (Unity's own is native): frames, the script lifecycle, coroutines, invokes, destruction, level loads.
+// The engine stand-in's player loop (Unity's own is native): frames, the script lifecycle, trigger contacts, coroutines, invokes, destruction, level loads.
 // A host (stubs/Player) or a test calls Engine.Step() once a frame.
 using System;
 using System.Collections;
@@ -49,6 +49,7 @@ namespace UnityEngine
             Time.Advance(frameStep);
             foreach (MonoBehaviour mb in Running()) if (!mb.started_) { mb.started_ = true; CallMethod(mb, "Start", null); }
             foreach (MonoBehaviour mb in Running()) if (mb.started_) CallMethod(mb, "Update", null);
+            Physics.Step();
             foreach (Invocation inv in invokes_.ToArray())
             {
                 if (Time.time < inv.at || !invokes_.Contains(inv)) continue;

@@ -590,7 +590,7 @@ public class CSystemGameUIManager : CBaseWindow
 			mtype.type = EGameChoseType.CLICK_THING;
 			mtype.index = 57;
 			mtype.pos = Vector3.zero;
-			CFortressAction action = ISingleton<CObjectDataManager>.Instance().GetFortressActionByIndex(57);
+			CNatureAction action = ISingleton<CObjectDataManager>.Instance().GetNatureActionByStatus(57);
 			if (action != null)
 			{
 				mtype.obj = action.Obj;
