@@ -68,10 +68,12 @@ namespace UnityEngine
         public WrapMode wrapMode;
     }
 
-    // Clips play over their length in game time; the stand-in has no curves to apply.
+    // Clips play over their length in game time: a second, or the length that the prefab's view gives the clip; the
+    // stand-in has no curves to apply.
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states_ = new Dictionary<string, AnimationState>();
+        [SerializeField] Dictionary<string, float> lengths_ = new Dictionary<string, float>();
         string playing_;
         float startedAt_;
         public WrapMode wrapMode;
@@ -80,7 +82,8 @@ namespace UnityEngine
         {
             get
             {
-                if (!states_.TryGetValue(name, out AnimationState s)) states_[name] = s = new AnimationState { name = name, wrapMode = wrapMode };
+                if (!states_.TryGetValue(name, out AnimationState s))
+                    states_[name] = s = new AnimationState { name = name, wrapMode = wrapMode, length = lengths_.TryGetValue(name, out float l) ? l : 1f };
                 return s;
             }
         }
@@ -94,6 +97,7 @@ namespace UnityEngine
             return mode == WrapMode.Loop || Time.time - startedAt_ < s.length;
         }
         public void Sample() { }
+        internal void SetClipLength(string clip, float seconds) { lengths_[clip] = seconds; }
     }
 
     public class ParticleSystem : Component

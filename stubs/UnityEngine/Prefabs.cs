@@ -26,8 +26,10 @@ namespace UnityEngine
         }
 
         // Each null serialized reference gets the object below named after the field (a child, else the nearest
-        // descendant: one that a view file placed), else a new blank child of that name, carrying that component;
-        // a serialized array or list is empty rather than null, as Unity's serializer leaves it.
+        // descendant: one that a view file placed), else a new blank child of that name, carrying that component.
+        // A serialized array or List (null or empty) gets the objects below named field0, field1, ... that a view file
+        // placed, each carrying the element's component; without them it is empty rather than null, as Unity's
+        // serializer leaves it.
         internal static void Wire(Component c)
         {
             if (c is Transform) return;
@@ -38,11 +40,16 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in SerializedFields(c.GetType()))
                 {
-                    if (f.GetValue(c) != null) continue;
+                    object value = f.GetValue(c);
                     Type t = f.FieldType;
-                    if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
-                    else if (Wirable(t) && !wiring_.Contains(t))
+                    bool isList = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+                    if (t.IsArray || isList)
+                    {
+                        if (value != null && ((ICollection)value).Count > 0) continue;
+                        Array items = Elements(c.transform, f.Name, t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0]);
+                        if (value == null || items.Length > 0) f.SetValue(c, t.IsArray ? items : Activator.CreateInstance(t, items));
+                    }
+                    else if (value == null && Wirable(t) && !wiring_.Contains(t))
                     {
                         Transform existing = Named(c.transform, f.Name);
                         GameObject child = existing != null ? existing.gameObject : new GameObject(f.Name, c.gameObject.asset_);
@@ -52,6 +59,18 @@ namespace UnityEngine
                 }
             }
             finally { wiring_.Remove(c.GetType()); }
+        }
+
+        // The objects below named name0, name1, ... (as far as they go on), as the element type.
+        static Array Elements(Transform root, string name, Type element)
+        {
+            var found = new List<object>();
+            Transform t;
+            while (Wirable(element) && (t = Named(root, name + found.Count)) != null)
+                found.Add(element == typeof(GameObject) ? t.gameObject : (object)(t.gameObject.GetComponent(element) ?? t.gameObject.AddComponent(element)));
+            Array items = Array.CreateInstance(element, found.Count);
+            for (int i = 0; i < found.Count; i++) items.SetValue(found[i], i);
+            return items;
         }
 
         // The child of that name, else the first of that name a level further down, breadth first.
@@ -70,8 +89,10 @@ namespace UnityEngine
         // each, "path/of/child: Component Component" (a component type by its name, in any namespace; an empty path is
         // the prefab itself).
         // Among the components, "tag=Name" sets the object's tag, "active=false" leaves it inactive (a template that the
-        // code copies), and "Component.field[N]" fills that component's array or List field with N blank children named
-        // field0..field(N-1) (elements of a GameObject or Component type).
+        // code copies), and "Component.member=value" gives that component's field or property a prefab value (a number,
+        // bool, string or enum; for an Animation, "Animation.clip=seconds" is that clip's length). The objects that a
+        // component's references point at are placed by their field's name (an array's as field0, field1, ...), before
+        // the line that adds the component.
         internal static void ApplyView(GameObject asset)
         {
             string file = System.IO.Path.Combine(Application.dataPath, "Views", asset.name + ".txt");
@@ -99,7 +120,7 @@ namespace UnityEngine
                     Type type = FindType(dot < 0 ? token : token.Substring(0, dot));
                     if (type == null) { Debug.LogError("view " + asset.name + ": no component " + token); continue; }
                     Component c = t.gameObject.GetComponent(type) ?? t.gameObject.AddComponent(type);
-                    if (dot >= 0) FillArray(asset, c, token.Substring(dot + 1));
+                    if (dot >= 0) SetValue(asset, c, token.Substring(dot + 1));
                 }
             }
         }
@@ -117,27 +138,26 @@ namespace UnityEngine
             return found;
         }
 
-        // "field[N]": the array (or List) gets N blank children of the component's object, each carrying the element type.
-        static void FillArray(GameObject asset, Component c, string spec)
+        // "member=value": a field or property of a plain type (a number, bool, string or enum) takes the prefab's value;
+        // an Animation's clip by name takes its length.
+        static void SetValue(GameObject asset, Component c, string spec)
         {
-            int open = spec.IndexOf('['), n = 0;
-            FieldInfo f = open < 0 ? null : c.GetType().GetField(spec.Substring(0, open), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Type element = f == null ? null : f.FieldType.IsArray ? f.FieldType.GetElementType()
-                : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
-            if (element == null || !Wirable(element) || !int.TryParse(spec.Substring(open + 1).TrimEnd(']'), out n))
+            string name = spec.Substring(0, spec.IndexOf('=')), text = spec.Substring(spec.IndexOf('=') + 1);
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            FieldInfo f = c.GetType().GetField(name, all);
+            PropertyInfo p = f == null ? c.GetType().GetProperty(name, all) : null;
+            Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
+            try
             {
-                Debug.LogError("view " + asset.name + ": no array field " + spec + " on " + c.GetType().Name);
-                return;
+                object value = type == null ? null : type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+                if (f != null) f.SetValue(c, value); else if (type != null) p.SetValue(c, value);
+                else if (c is Animation a) a.SetClipLength(name, float.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+                else Debug.LogError("view " + asset.name + ": no member " + name + " on " + c.GetType().Name);
             }
-            Array array = Array.CreateInstance(element, n);
-            for (int i = 0; i < n; i++)
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException)
             {
-                string name = f.Name + i;
-                Transform child = c.transform.Find(name);
-                if (child == null) { child = new GameObject(name, true).transform; child.SetParentRaw(c.transform); }
-                array.SetValue(element == typeof(GameObject) ? child.gameObject : (object)(child.gameObject.GetComponent(element) ?? child.gameObject.AddComponent(element)), i);
+                Debug.LogError("view " + asset.name + ": " + spec + ": " + e.Message);
             }
-            f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
         }
 
         // Instantiate copies the serialized fields; references into the copied hierarchy point at the copies.

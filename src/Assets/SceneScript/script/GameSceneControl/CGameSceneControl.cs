@@ -253,9 +253,9 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
             {
                 if (SceneData_.ID == 0)
                 {
-                    if (!TowerSkillTimeList.ContainsKey(item.Value ))
+                    if (!TowerSkillTimeList.ContainsKey(item.Value / 100))
                     {
-                        TowerSkillTimeList.Add(item.Value, -100);
+                        TowerSkillTimeList.Add(item.Value / 100, -100);
                     } 
                 }
                 else
