@@ -32,10 +32,10 @@ public static class Game
 
     // Steps frames until the condition holds; fails after the limit. A frame lasts a millisecond at least, so that
     // replies over the loopback network have the time to come.
-    public static void StepUntil(Func<bool> condition, int maxFrames = 600)
+    public static void StepUntil(Func<bool> condition, int maxFrames = 600, string what = "")
     {
         for (int i = 0; i < maxFrames && !condition(); i++) { Engine.Step(); System.Threading.Thread.Sleep(1); }
-        Assert.True(condition(), "not reached in " + maxFrames + " frames");
+        Assert.True(condition(), what + " not reached in " + maxFrames + " frames");
     }
 
     public static T Find<T>() where T : Component
