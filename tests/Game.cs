@@ -42,4 +42,66 @@ public static class Game
     {
         return Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<T>()).FirstOrDefault();
     }
+
+    // Each step of the guide: what it shows (its words, or the object it puts under its touch frame), then the object
+    // that the player touches.
+    static readonly string[][] Prologue =
+    {
+        new[] { "妖怪要来吃唐僧肉了", "AllCollider" }, new[] { "师父莫怕", "NextRight" },
+        new[] { "Control/TowerBox_33", "Control" }, new[] { "Control/game_20", "Control" }, new[] { "看我乾坤圈", "NextRight" },
+        new[] { "打败妖怪获得了能量", "AllCollider" }, new[] { "Control/game_skill", "Control" },
+        new[] { "Control/game_SkillButton", "Control" }, new[] { "技能威力巨大", "NextRight" },
+        new[] { "最后一个妖怪来了", "AllCollider" }, new[] { "Control/NatureRoot_57", "Control" }, new[] { "俺老孙来也", "NextRight" },
+        new[] { "Control/TowerBox_33", "Control" }, new[] { "Control/game_Upgrade", "Control" },
+        new[] { "升级后的英雄更厉害", "NextRight" }, new[] { "多谢两位徒儿", "NextLeft" },
+    };
+
+    public static bool Shows(string what)
+    {
+        if (what.Contains("/")) return Player.Touch.Find(what) != null;
+        return Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Any(l => l.text.Contains(what));
+    }
+
+    // A person reads the screen for a moment, then touches.
+    public static void Touch(string name)
+    {
+        Engine.Step(30);
+        StepUntil(() => Player.Touch.Find(name) != null, 3000, name);
+        Player.Touch.Click(Player.Touch.Find(name));
+    }
+
+    // The prologue, as its guide leads a new player through it, to the world map.
+    public static void PlayPrologue()
+    {
+        foreach (string[] step in Prologue)
+        {
+            StepUntil(() => Shows(step[0]), 6000, step[0]);
+            Touch(step[1]);
+        }
+        StepUntil(() => Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+    }
+
+    // The game server and web stand-ins on the ports that the code names, the web hosts mapped to them; disposing
+    // ends the game and stops them.
+    public sealed class Servers : IDisposable
+    {
+        public readonly GameServer.Server Server = new GameServer.Server(GameServer.Server.DefaultPort, GameServer.Server.ShippedReplies);
+        public readonly GameServer.WebServer Web;
+
+        public Servers()
+        {
+            Web = new GameServer.WebServer(GameServer.WebServer.DefaultPort, GameServer.WebServer.ShippedWeb, Server.Port);
+            Server.Start();
+            Web.Start();
+            foreach (string host in GameServer.WebServer.Hosts) WWW.hostMap[host] = "127.0.0.1:" + Web.Port;
+        }
+
+        public void Dispose()
+        {
+            WWW.hostMap.Clear();
+            Engine.Reset();
+            Web.Stop();
+            Server.Stop();
+        }
+    }
 }

@@ -41,26 +41,14 @@ public class NetworkTests
     [Fact]
     public void AtStartTheGameAsksTheProxyAndSendsItsInstallActivationAndLoginLogs()
     {
-        var server = new GameServer.Server(GameServer.Server.DefaultPort, GameServer.Server.ShippedReplies);
-        var web = new GameServer.WebServer(GameServer.WebServer.DefaultPort, GameServer.WebServer.ShippedWeb, server.Port);
-        server.Start();
-        web.Start();
-        try
+        using (var servers = new Game.Servers())
         {
-            foreach (string host in GameServer.WebServer.Hosts) WWW.hostMap[host] = "127.0.0.1:" + web.Port;
             Game.Start();
             Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null
-                && new[] { 1041, 1042, 1043 }.All(id => server.Received.Any(r => r.Id == id)), 3000);
+                && new[] { 1041, 1042, 1043 }.All(id => servers.Server.Received.Any(r => r.Id == id)), 3000);
 
-            Assert.Equal(1030, server.Connections[0].Received.First().Id);
+            Assert.Equal(1030, servers.Server.Connections[0].Received.First().Id);
             Assert.Empty(Engine.errors);
-        }
-        finally
-        {
-            WWW.hostMap.Clear();
-            Engine.Reset();
-            web.Stop();
-            server.Stop();
         }
     }
 }
