@@ -21,8 +21,8 @@ namespace Player
             }
         }
 
-        // The scene: the cameras, the NGUI root with the logo, the SDK's callback object, the battle's root, and
-        // GameMain with CGameMain, which starts the game.
+        // The scene: the cameras, the NGUI root with the logo and its Panel (where the tower selection flies an icon),
+        // the SDK's callback object, the battle's root, and GameMain with CGameMain, which starts the game.
         public static CGameMain Build()
         {
             CameraManager cameras = new GameObject("CameraManager").AddComponent<CameraManager>();
@@ -30,6 +30,7 @@ namespace Player
             cameras.SceneCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
             GameObject uiRoot = new GameObject("UIRoot");
             new GameObject("Logo").AddComponent<CSystemLogoUIManager>().transform.parent = uiRoot.transform;
+            new GameObject("Panel").transform.parent = uiRoot.transform;
             cameras.UICamera.gameObject.AddComponent<UICamera>();
             new GameObject("SdkU3dCallbackMessage").AddComponent<NtUniSdk.Unity3d.SdkU3dCallbackMessage>();
             new GameObject("GameRoot");

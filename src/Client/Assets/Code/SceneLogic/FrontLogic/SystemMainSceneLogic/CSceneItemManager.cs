@@ -44,7 +44,7 @@ public class CSceneItemManager : MonoBehaviour
                 }
             }
             BattleLabel_.transform.parent.gameObject.SetActive(true);
-            BattleLabel_.text = battlenum.ToString()+"/"+(medal.Maxlv*3).ToString();
+            BattleLabel_.text = battlenum.ToString()+"/"+medal.Maxlv.ToString();
             TaskLabel_.transform.parent.gameObject.SetActive(true);
             TaskLabel_.text = tasknum.ToString() + "/" + (medal.Maxlv * 3).ToString();
             UISprite[] samllspritelist = transform.FindChild("Item").GetComponentsInChildren<UISprite>();

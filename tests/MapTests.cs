@@ -1,0 +1,318 @@
+using System.Collections.Generic;
+using System.Linq;
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+// The world map, a chapter's levels, a level's tasks and enemies, and the tower selection before a battle, as a new
+// player finds them after the prologue; and the rules they rest on. Without the server stand-ins: the game logs in
+// offline as a guest.
+public class MapTests
+{
+    // A new player from the program's start through the prologue to the world map (a new device logs in as a guest).
+    static void ANewPlayerOnTheWorldMap(System.Type watcher = null)
+    {
+        Game.Start();
+        if (watcher != null) Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent(watcher).gameObject);
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+    }
+
+    // The guide's step: its words shown, the player touches what it frames.
+    static void FollowGuide(string words, string touch = "Control")
+    {
+        Game.StepUntil(() => Game.Shows(words), 3000, words);
+        Game.Touch(touch);
+    }
+
+    static GameObject Find(string path) { return Player.Touch.Find(path); }
+    static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
+    static string Sprite(string path) { return Find(path).GetComponent<UISprite>().spriteName; }
+
+    static string[] Stars(string level)
+    {
+        return Enumerable.Range(0, 3).Select(i => Find(level).transform.FindChild("StarList_" + i))
+            .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
+    }
+
+    static void OpenChapter(string index)
+    {
+        Game.Touch(index);
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Find("LevelList_0/item") != null, 3000, "the chapter's levels");
+    }
+
+    static void OpenSelection(string level)
+    {
+        Game.Touch(level);
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Find("LevelNumber").GetComponent<UILabel>().text != "", 3000, "the tower selection");
+    }
+
+    // Job: the world map after the prologue: the chapters of Map_config (花果山 open, 高老庄 locked), the player's
+    // progress in each, diamonds and strength; the first chapter's levels from Scene_config.
+    [Fact]
+    public void TheWorldMapShowsTheChaptersTheirLevelsAndThePlayersNumbers()
+    {
+        ANewPlayerOnTheWorldMap();
+
+        Assert.Equal("texture_font_map_1", Sprite("0/TitleDown_"));
+        Assert.Equal("0/3", Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("0/9", Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("texture_font_map_2", Sprite("1/TitleDown_"));
+        Assert.Null(Find("1/BattleRow"));
+        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Label("prefab_ui_world_panel/DiamondLabel_"));
+        Assert.Equal("5/5", Label("prefab_ui_world_panel/LifeLabel_"));
+
+        Game.Touch("prefab_ui_world_panel/1");
+        Engine.Step(60);
+        Assert.Null(Game.Find<CSystemSceneUiManager>());
+
+        OpenChapter("prefab_ui_world_panel/0");
+        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Sprite("LevelList_0/item/LevelSprite_"));
+        Assert.NotNull(Find("LevelList_0/item/ChoseAtIndex_"));
+        Assert.Equal("texture_Scenelevel_Mark_Lock", Sprite("LevelList_1/item/LevelSprite_"));
+        Assert.Equal("texture_Scenelevel_Mark_Lock", Sprite("LevelList_2/item/LevelSprite_"));
+        Assert.Equal(new[] { "-", "-", "-" }, Stars("LevelList_0/item"));
+        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Label("prefab_ui_scenelevel_panel/DiamondLabel_"));
+        Assert.Equal("5/5", Label("prefab_ui_scenelevel_panel/LifeLabel_"));
+
+        Game.Touch("LevelList_1/item");
+        Engine.Step(60);
+        Assert.Null(Game.Find<CSystemSelectTowerUIManager>());
+        Assert.Empty(Engine.errors);
+    }
+
+    // Job: each button of the world map opens its window; the sign-in and the mail need the network (offline, a dialog
+    // says so; a game server that a test beside this one runs on the port that the code names would open them).
+    [Fact]
+    public void EachButtonOfTheWorldMapOpensItsWindow()
+    {
+        ANewPlayerOnTheWorldMap();
+        TouchEach(new Dictionary<string, string>
+        {
+            { "ShopButton_", "prefab_ui_shop_panel" }, { "AddDemondButton_", "prefab_ui_shop_panel" },
+            { "AddLifeButton_", "prefab_ui_energy_panel" }, { "DevelopButton_", "prefab_ui_develop_panel" },
+            { "RechargeButton_", "prefab_ui_recharge_panel" }, { "NovicesRewardButton_", "prefab_ui_novicesreward_panel" },
+            { "GiftButton_", "当前没有网络,不能进行签到!|prefab_ui_daycheck_panel" },
+            { "MailButton_", "当前没有网络登录,不能进入邮件!|prefab_ui_mail_panel" },
+        });
+
+        // The buttons that the player's progress opens: the daily tasks after 4 won levels, the achievements after 5,
+        // the heroes and the enemies after 6.
+        Assert.Null(Find("prefab_ui_world_panel/TaskButton_"));
+        Assert.Null(Find("prefab_ui_world_panel/AchievementButton_"));
+        Assert.Null(Find("prefab_ui_world_panel/HeroPreviewButton_"));
+        for (int i = 0; i < 6; i++)
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+        OpenChapter("prefab_ui_world_panel/0");
+        Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+        Game.StepUntil(() => Find("prefab_ui_world_panel/HeroPreviewButton_") != null, 3000, "the world map again");
+        TouchEach(new Dictionary<string, string>
+        {
+            { "AchievementButton_", "prefab_ui_achievement_panel" }, { "HeroPreviewButton_", "prefab_ui_heropreview_panel" },
+            { "EnemyPreviewButton_", "prefab_ui_enemypreview_panel" },
+            { "TaskButton_", "当前没有网络登录,不能进入每日任务!|prefab_ui_daytask_panel" },
+        });
+    }
+
+    // Touches each button of the world map; what it opens shows (a window, or a dialog's words); the window is closed
+    // as its own close button does, and the world map takes touches again.
+    static void TouchEach(Dictionary<string, string> opens)
+    {
+        foreach (KeyValuePair<string, string> button in opens)
+        {
+            Game.Touch("prefab_ui_world_panel/" + button.Key);
+            Game.StepUntil(() => button.Value.Split('|').Any(w => Game.Shows(w) || Find("UIRoot/" + w) != null), 600, button.Key + " opens " + button.Value);
+            foreach (CBaseWindow window in Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<CBaseWindow>()).ToList())
+                if (!(window is CSystemMainSceneUIManager || window is CSystemNewbieGuideUIManager))
+                    CUIWindowManager.Instance().CloseWindow(window.windowID_, true);
+            foreach (CSimpleDialog dialog in Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<CSimpleDialog>()).ToList())
+                Object.Destroy(dialog.gameObject);
+            ISingleton<CSystemMainSceneDataManger>.Instance().IsOpenChildPanel_ = false;
+        }
+    }
+
+    // Job: a level chosen: its tasks on the selection's task page; in the battle, the task window with each task's
+    // progress, and the enemies of its first wave coming. On the way, the prologue's boss was announced.
+    [Fact]
+    public void ALevelChosenShowsItsTasksAndTheEnemiesThatCome()
+    {
+        ANewPlayerOnTheWorldMap(typeof(BossWatcher));
+        Assert.True(BossWatcher.Announced.Contains(401), "the boss warning for 黄风怪 in the prologue");
+
+        Game.Touch("prefab_ui_world_panel/0");
+        FollowGuide("选择第一关");
+        Game.StepUntil(() => Game.Shows("选择孙悟空出战"), 3000, "the tower selection");
+        Game.Touch("TaskBtn");
+        Engine.Step(10);
+        Assert.Equal(new[] { "300秒内通关", "300秒内砸碎1棵桃树", "把孙悟空升到3级" },
+            new[] { 0, 1, 2 }.Select(i => Label("TaskInfo/TaskItem" + i + "/Desc")));
+        Assert.Equal(new[] { "5", "5", "10" }, new[] { 0, 1, 2 }.Select(i => Label("TaskInfo/TaskItem" + i + "/Diamond")));
+
+        FollowGuide("选择孙悟空出战");
+        FollowGuide("开始战斗");
+        FollowGuide("在空地上召唤英雄", "AllCollider");
+        FollowGuide("点击空地");
+        Game.Touch("TaskRoot/TaskButton");
+        Game.StepUntil(() => Game.Find<CSystemSceneTaskUIManager>() != null, 600, "the task window");
+        Assert.Equal("300秒内通关", Label("TaskList_0/DescLabel_"));
+        Assert.Equal("桃树:", Label("TaskList_1/GoodsRow/GoodsNumberTitle_"));
+        Assert.Equal("0/1", Label("TaskList_1/GoodsRow/GoodsNumberLabel_"));
+        Assert.Equal("孙悟空:", Label("TaskList_2/GoodsRow/GoodsNumberTitle_"));
+        Assert.Null(Find("TaskList_2/TimeRow"));
+        Assert.Equal(0f, Time.timeScale);
+        Game.Touch("CloseButton_");
+        Game.StepUntil(() => Game.Find<CSystemSceneTaskUIManager>() == null && Time.timeScale > 0f, 600, "the task window closed");
+
+        // The first hero placed, the first wave's 小钻风 come.
+        Game.Touch("TowerBoxRoot/30");
+        Game.Touch("TowerRoot_/0");
+        Game.StepUntil(() => ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList().Count > 0, 600, "the first wave");
+        Assert.All(ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList(), e => Assert.Equal(201, e.Data_.templete_.ID_));
+        Assert.Equal("01/03", Label("WaveNumLabel"));
+        Assert.Empty(Engine.errors);
+    }
+
+    // Records each boss that the warning window shows.
+    class BossWatcher : MonoBehaviour
+    {
+        public static readonly List<int> Announced = new List<int>();
+        void Awake() { Announced.Clear(); }
+        void Update()
+        {
+            CSystemEnemyComeUIManager window = Game.Find<CSystemEnemyComeUIManager>();
+            if (window != null && window.BossRoot_.activeSelf && !Announced.Contains(CSystemEnemyComeDataManager.Instance().GetEnemyID().ID_))
+                Announced.Add(CSystemEnemyComeDataManager.Instance().GetEnemyID().ID_);
+        }
+    }
+
+    // Job: the tower selection as the guide leads: the first level takes one hero; Sun Wukong's info, Sun Wukong taken,
+    // the battle started with him.
+    [Fact]
+    public void TheTowerSelectionTakesAHeroAndStartsTheBattle()
+    {
+        ANewPlayerOnTheWorldMap();
+        Game.Touch("prefab_ui_world_panel/0");
+        FollowGuide("选择第一关");
+        Game.StepUntil(() => Game.Shows("选择孙悟空出战"), 3000, "the tower selection");
+        Assert.Equal("1-1", Label("LevelNumber"));
+        Assert.Equal("孙悟空", Label("TowerInfo/ModelName"));
+        Assert.Equal("五行：金（+0%）", Label("TowerInfo/TowerElement"));
+        Assert.Equal("texture_common_figure_2", Sprite("SelectTowerItem0/Bg"));
+        Assert.All(new[] { 1, 2, 3, 4, 5 }, i => Assert.Equal("texture_common_lock", Sprite("SelectTowerItem" + i + "/Bg")));
+        Assert.Equal(Color.black, Find("StartBattleButton").GetComponent<UISprite>().color);
+
+        FollowGuide("选择孙悟空出战");
+        Game.StepUntil(() => Find("SelectTowerItem0/Tower") != null, 600, "Sun Wukong taken");
+        Assert.Equal("texture_goods_1_0", Sprite("SelectTowerItem0/Tower"));
+        Assert.Equal("texture_selecttower_SelectFlag", Sprite("Towers/TowerGrid/01/Selected"));
+        Assert.Equal(Color.white, Find("StartBattleButton").GetComponent<UISprite>().color);
+
+        FollowGuide("开始战斗");
+        Game.StepUntil(() => Game.Shows("在空地上召唤英雄"), 3000, "the battle");
+        Assert.Equal(1, CGameSceneControl.Instance().SceneData_.ID);
+        Assert.Equal(new List<int> { 1 }, CGameSceneControl.Instance().SelectTowerList_);
+        Assert.Null(Game.Find<CSystemSelectTowerUIManager>());
+        Assert.Equal("400", Label("TotalCoinLabel"));
+        Assert.Equal(5, CGameData.Instance().LifeNum);
+        Assert.Empty(Engine.errors);
+    }
+
+    // Rule: a level won takes its medal's stars and opens the next; the chapter's last opens the next chapter; a replay
+    // with fewer stars keeps the best. The world map and the chapter show it.
+    [Fact]
+    public void StarsAndUnlockingFollowTheProgress()
+    {
+        ANewPlayerOnTheWorldMap();
+        CPlayerSceneProgress progress = CGameData.Instance().GetSceneProgress();
+        Assert.True(progress.GetChoseSceneMedal(0).unlock);
+        Assert.False(progress.GetChoseSceneMedal(1).unlock);
+
+        progress.UpdateLevelProcess(0, 0, EMedalType.EN_MEDAL_GOLD, new[] { true, true, false }, true);
+        progress.UpdateLevelProcess(0, 1, EMedalType.EN_MEDAL_SILVER, new[] { false, false, false }, true);
+        Assert.Equal(2, progress.WinLevel);
+        Assert.Equal(2, progress.GetChoseSceneMedal(0).winlv);
+        Assert.False(progress.GetChoseSceneMedal(1).unlock);
+        progress.UpdateLevelProcess(0, 0, EMedalType.EN_MEDAL_NORMAL, new[] { true, true, false }, true);
+        Assert.Equal(EMedalType.EN_MEDAL_GOLD, progress.GetLevelProgress(0, 0).isGM);
+        Assert.Equal(2, progress.WinLevel);
+
+        OpenChapter("prefab_ui_world_panel/0");
+        Assert.Equal(new[] { "*", "*", "*" }, Stars("LevelList_0/item"));
+        Assert.Equal(new[] { "-", "*", "*" }, Stars("LevelList_1/item"));
+        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Sprite("LevelList_2/item/LevelSprite_"));
+        Assert.NotNull(Find("LevelList_2/item/ChoseAtIndex_"));
+
+        progress.UpdateLevelProcess(0, 2, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
+        Assert.True(progress.GetChoseSceneMedal(1).unlock);
+        Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Find("1/BattleRow") != null, 3000, "the world map again");
+        Assert.Equal("3/3", Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("2/9", Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("0/3", Label("1/BattleRow/BattleLabel_"));
+        Assert.Empty(Engine.errors);
+    }
+
+    // Rule: the selection takes heroes up to the level's most (Scene_config: 2 in the second level); one more is
+    // refused until one is put back.
+    [Fact]
+    public void TheSelectionStopsAtTheLevelsMost()
+    {
+        ANewPlayerOnTheWorldMap();
+        CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, 0, EMedalType.EN_MEDAL_GOLD, new[] { false, false, false }, true);
+        CGameData.Instance().AddTower(2);
+        CGameData.Instance().AddTower(3);
+        OpenChapter("prefab_ui_world_panel/0");
+        OpenSelection("LevelList_1/item");
+        Assert.Equal("1-2", Label("LevelNumber"));
+        Assert.Equal("texture_common_figure_2", Sprite("SelectTowerItem1/Bg"));
+        Assert.Equal("texture_common_lock", Sprite("SelectTowerItem2/Bg"));
+
+        Game.Touch("TowerGrid/01");
+        Game.Touch("TowerGrid/02");
+        Game.Touch("TowerGrid/03");
+        Engine.Step(30);
+        Assert.Equal(new List<int> { 1, 2 }, CSystemSelectTowerDataManager.Instance().GetSelectTowerList());
+        Assert.Null(Find("TowerGrid/03/Selected"));
+        Assert.Equal("texture_goods_2_0", Sprite("SelectTowerItem1/Tower"));
+
+        Game.Touch("TowerGrid/01");
+        Game.Touch("TowerGrid/03");
+        Engine.Step(30);
+        Assert.Equal(new List<int> { 2, 3 }, CSystemSelectTowerDataManager.Instance().GetSelectTowerList());
+        Assert.Empty(Engine.errors);
+    }
+
+    // Rule: a battle needs strength: with none, the start is refused and offers one for 50 diamonds; starting costs
+    // nothing, a lost battle costs one.
+    [Fact]
+    public void ABattleNeedsStrengthAndALostOneCostsOne()
+    {
+        ANewPlayerOnTheWorldMap();
+        CGameData.Instance().UserLife(CGameData.Instance().LifeNum);
+        Assert.Equal(0, CGameData.Instance().LifeNum);
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Game.Touch("prefab_ui_world_panel/0");
+        FollowGuide("选择第一关");
+        FollowGuide("选择孙悟空出战");
+        FollowGuide("开始战斗");
+        Game.StepUntil(() => Game.Shows("体力不足，要花费50钻石购买1格体力吗？"), 600, "the strength refused");
+        Assert.NotNull(Game.Find<CSystemSelectTowerUIManager>());
+
+        Game.Touch("OkButton_");
+        Game.StepUntil(() => Game.Shows("在空地上召唤英雄"), 3000, "the battle");
+        Assert.Equal(1, CGameData.Instance().LifeNum);
+        Assert.Equal(diamonds - 50, CGameData.Instance().GetAllDiamond());
+
+        // One hero alone loses the first level; the player gives up the revival.
+        Game.Touch("AllCollider");
+        FollowGuide("点击空地");
+        Game.Touch("TowerBoxRoot/30");
+        Game.Touch("TowerRoot_/0");
+        Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 6000, "the battle lost");
+        Assert.Equal(1, CGameData.Instance().LifeNum);
+        Game.Touch("prefab_ui_recover_panel/CloseButton_");
+        Game.StepUntil(() => Game.Find<CSystemFailSettleUIManager>() != null, 600, "the settlement");
+        Assert.Equal(0, CGameData.Instance().LifeNum);
+    }
+}
