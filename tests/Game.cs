@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,17 +17,39 @@ public static class Game
         string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.Combine(dir, "StreamingAssets"));
-        // As a new process would: no game singleton left from the last run.
+        NoSingletons();
+        return dir;
+    }
+
+    // CGlobleConfig's global state (the login's flags, the tamper check's mark, ...) as a new process has it.
+    static readonly FieldInfo[] Globals = typeof(CGlobleConfig).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+    static readonly object[] NewGlobals = Globals.Select(f => f.GetValue(null)).ToArray();
+
+    // As a new process would: no game singleton left from the last run, no listener of its objects, CGlobleConfig's
+    // global state as at first; the engine's random numbers the same each run, so that a battle plays alike.
+    static void NoSingletons()
+    {
         foreach (Type type in typeof(CGameMain).Assembly.GetTypes())
             if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(ISingleton<>))
                 type.BaseType.GetMethod("Destroy").Invoke(null, null);
-        return dir;
+        for (int i = 0; i < Globals.Length; i++) Globals[i].SetValue(null, NewGlobals[i]);
+        ((System.Collections.IDictionary)typeof(Messenger).GetField("eventTable_", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        UnityEngine.Random.seed = 1;
     }
 
     public static CGameMain Start()
     {
         NewDevice();
         Player.Scene.MakeStreamingAssets();
+        return Player.Scene.Build();
+    }
+
+    // The program started again on the same device: the engine and the game's singletons new, the persistent data kept.
+    public static CGameMain Restart()
+    {
+        Engine.Reset();
+        NoSingletons();
         return Player.Scene.Build();
     }
 
@@ -85,11 +108,15 @@ public static class Game
     // ends the game and stops them.
     public sealed class Servers : IDisposable
     {
-        public readonly GameServer.Server Server = new GameServer.Server(GameServer.Server.DefaultPort, GameServer.Server.ShippedReplies);
+        public readonly GameServer.Server Server;
         public readonly GameServer.WebServer Web;
 
-        public Servers()
+        public Servers() : this(GameServer.Server.ShippedReplies) { }
+
+        // The game server answering from a replies folder of the test's own.
+        public Servers(string repliesDir)
         {
+            Server = new GameServer.Server(GameServer.Server.DefaultPort, repliesDir);
             Web = new GameServer.WebServer(GameServer.WebServer.DefaultPort, GameServer.WebServer.ShippedWeb, Server.Port);
             Server.Start();
             Web.Start();

@@ -36,7 +36,7 @@ public class CBattleManager : MonoBehaviour
     void OnWinBattleHandleEvent(bool flag)
     {
         if (!CGameData.Instance().GetNewbieGuideProgress().IsOverNewbieGuide
-               && !CGameData.Instance().GetNewbieGuideProgress().GetNewbieGuideComplete(5))//通关引导
+               && !CGameData.Instance().GetNewbieGuideProgress().GetNewbieGuideComplete(4))//通关引导
         {
             ISingleton<CSystemNewbieGuideDataManager>.Instance().InitNewbieGuide(GuideModelTriggerType.Level_Complete);
             return;

@@ -1,7 +1,9 @@
 // Stand-in for the game server: TCP on 127.0.0.1, frames as the Sellelio stand-in writes them (Frame). It answers each
 // request under its id with the reply kept for that id in its replies folder, <repliesDir>/<id>.json: JSON filled into the
 // message type that the game's own CProtoBufferDecode gives for that id; with no file, an empty message of that type (an
-// empty body if the decoder knows no type). No other logic. It keeps, per connection, what it received, for tests to read.
+// empty body if the decoder knows no type). <repliesDir>/<id>.error.json instead answers the request under EN_NW_ERROR,
+// as the server refuses a request: JSON filled into that id's type (ErrorMsg: code, msg). No other logic. It keeps, per
+// connection, what it received, for tests to read.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -119,8 +121,10 @@ namespace GameServer
                     Request request = new Request { Id = id, Body = body, Message = Requests.Decode(id, body) };
                     c.Add(request);
                     string from;
-                    byte[] reply = Reply(id, out from);
-                    Frame.Write(stream, id, reply);
+                    int replyId = id;
+                    if (File.Exists(ErrorFile(id))) replyId = (int)ENetWorkCommand.EN_NW_ERROR;
+                    byte[] reply = replyId == id ? Reply(id, out from) : Reply(replyId, ErrorFile(id), out from);
+                    Frame.Write(stream, replyId, reply);
                     Say("connection " + c.Number + ": " + request + " -> " + from);
                 }
                 Say("connection " + c.Number + " closed by the client");
@@ -135,6 +139,17 @@ namespace GameServer
         /// <summary>The reply's body for id: <RepliesDir>/<id>.json filled into the decoder's type for id, else that type empty.</summary>
         public byte[] Reply(int id, out string from)
         {
+            return Reply(id, Path.Combine(RepliesDir, id + ".json"), out from);
+        }
+
+        // <RepliesDir>/<id>.error.json: the server's error (EN_NW_ERROR) in answer to the request id.
+        string ErrorFile(int id)
+        {
+            return Path.Combine(RepliesDir, id + ".error.json");
+        }
+
+        byte[] Reply(int id, string file, out string from)
+        {
             Type type = ReplyType(id);
             if (type == null)
             {
@@ -142,7 +157,6 @@ namespace GameServer
                 return new byte[0];
             }
             object message = Activator.CreateInstance(type);
-            string file = Path.Combine(RepliesDir, id + ".json");
             if (File.Exists(file))
             {
                 JsonConvert.PopulateObject(File.ReadAllText(file), message);

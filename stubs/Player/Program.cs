@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: makes the streaming assets, builds the scene, runs frames paced to the clock, and reads
 // typed input as the touch screen: `click NAME` (a touch on the active object of that name or path), `tree` (the screen),
-// `pause`/`resume` (the app sent to the background and back), `quit`. The game's log goes to stderr.
+// `pause`/`resume` (the app sent to the background and back), `logout` (the user's logout in the SDK's own float button),
+// `quit`. The game's log goes to stderr.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -50,9 +51,10 @@ namespace Player
                 case "tree": Console.Write(Touch.Tree()); break;
                 case "pause": Engine.SetPaused(true); break;
                 case "resume": Engine.SetPaused(false); break;
+                case "logout": NtUniSdk.Unity3d.SdkU3d.ntLogout(); break;
                 case "quit": Engine.quitRequested = true; break;
                 case "": break;
-                default: Console.WriteLine("commands: click NAME, tree, pause, resume, quit"); break;
+                default: Console.WriteLine("commands: click NAME, tree, pause, resume, logout, quit"); break;
             }
             Console.Out.Flush();
         }

@@ -83,7 +83,7 @@ public class CSystemLoginUIManager : CBaseWindow
 
 			if(ISingleton<CSystemLoginDataManager>.Instance().GotoLogin() != 0)
 			{
-				ISingleton<CSystemLoginDataManager>.Instance().YouKeLogin();
+				ISingleton<CSystemLoginDataManager>.Instance().ZenvaLorLogin();
 			}
 			else
 			{
