@@ -7,22 +7,6 @@ using Xunit;
 // with the guide's hero and two more beside him, lost with none; the settlement window, the progress saved and shown.
 public class BattleTests
 {
-    static GameObject Find(string path) { return Player.Touch.Find(path); }
-    static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
-    static string Sprite(string path) { return Find(path).GetComponent<UISprite>().spriteName; }
-
-    static string[] Stars(string level)
-    {
-        return Enumerable.Range(0, 3).Select(i => Find(level).transform.FindChild("StarList_" + i))
-            .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
-    }
-
-    static void FollowGuide(string words, string touch = "Control")
-    {
-        Game.StepUntil(() => Game.Shows(words), 3000, words);
-        Game.Touch(touch);
-    }
-
     // From the program's start, through the prologue, the world map and the tower selection, into the first level's
     // battle where the guide says to touch a free place.
     static void TheFirstLevelsBattle()
@@ -32,10 +16,10 @@ public class BattleTests
         Game.Touch("EnterGameButton_");
         Game.PlayPrologue();
         Game.Touch("prefab_ui_world_panel/0");
-        FollowGuide("选择第一关");
-        FollowGuide("选择孙悟空出战");
-        FollowGuide("开始战斗");
-        FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
         Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
     }
 
@@ -76,12 +60,12 @@ public class BattleTests
         // The guide frames the way home; the world map and the chapter show the level won and the next one open.
         Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
         Game.Touch("Control");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Find("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
-        Assert.Equal("1/3", Label("0/BattleRow/BattleLabel_"));
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
+        Assert.Equal("1/3", Game.Label("0/BattleRow/BattleLabel_"));
         Game.Touch("prefab_ui_world_panel/0");
-        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Find("LevelList_1/item") != null, 3000, "the chapter's levels");
-        Assert.Equal(stars, Stars("LevelList_0/item").Count(x => x == "*"));
-        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Sprite("LevelList_1/item/LevelSprite_"));
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_1/item") != null, 3000, "the chapter's levels");
+        Assert.Equal(stars, Game.Stars("LevelList_0/item").Count(x => x == "*"));
+        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Game.Sprite("LevelList_1/item/LevelSprite_"));
         Assert.Empty(Engine.errors);
     }
 

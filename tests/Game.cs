@@ -131,4 +131,23 @@ public static class Game
             Server.Stop();
         }
     }
+
+    // The guide's step: its words shown, the player touches what it frames.
+    public static void FollowGuide(string words, string touch = "Control")
+    {
+        StepUntil(() => Shows(words), 3000, words);
+        Touch(touch);
+    }
+
+    // The active object of that name or path, as the Player's touch finds it; its label's text, its sprite's name.
+    public static GameObject FindPath(string path) { return Player.Touch.Find(path); }
+    public static string Label(string path) { return FindPath(path).GetComponent<UILabel>().text; }
+    public static string Sprite(string path) { return FindPath(path).GetComponent<UISprite>().spriteName; }
+
+    // A level item's three stars, "*" lit and "-" not.
+    public static string[] Stars(string level)
+    {
+        return Enumerable.Range(0, 3).Select(i => FindPath(level).transform.FindChild("StarList_" + i))
+            .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
+    }
 }

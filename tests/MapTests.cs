@@ -19,33 +19,16 @@ public class MapTests
         Game.PlayPrologue();
     }
 
-    // The guide's step: its words shown, the player touches what it frames.
-    static void FollowGuide(string words, string touch = "Control")
-    {
-        Game.StepUntil(() => Game.Shows(words), 3000, words);
-        Game.Touch(touch);
-    }
-
-    static GameObject Find(string path) { return Player.Touch.Find(path); }
-    static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
-    static string Sprite(string path) { return Find(path).GetComponent<UISprite>().spriteName; }
-
-    static string[] Stars(string level)
-    {
-        return Enumerable.Range(0, 3).Select(i => Find(level).transform.FindChild("StarList_" + i))
-            .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
-    }
-
     static void OpenChapter(string index)
     {
         Game.Touch(index);
-        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Find("LevelList_0/item") != null, 3000, "the chapter's levels");
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
     }
 
     static void OpenSelection(string level)
     {
         Game.Touch(level);
-        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Find("LevelNumber").GetComponent<UILabel>().text != "", 3000, "the tower selection");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.FindPath("LevelNumber").GetComponent<UILabel>().text != "", 3000, "the tower selection");
     }
 
     // Job: the world map after the prologue: the chapters of Map_config (花果山 open, 高老庄 locked), the player's
@@ -55,26 +38,26 @@ public class MapTests
     {
         ANewPlayerOnTheWorldMap();
 
-        Assert.Equal("texture_font_map_1", Sprite("0/TitleDown_"));
-        Assert.Equal("0/3", Label("0/BattleRow/BattleLabel_"));
-        Assert.Equal("0/9", Label("0/TaskRow/TaskLabel_"));
-        Assert.Equal("texture_font_map_2", Sprite("1/TitleDown_"));
-        Assert.Null(Find("1/BattleRow"));
-        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Label("prefab_ui_world_panel/DiamondLabel_"));
-        Assert.Equal("5/5", Label("prefab_ui_world_panel/LifeLabel_"));
+        Assert.Equal("texture_font_map_1", Game.Sprite("0/TitleDown_"));
+        Assert.Equal("0/3", Game.Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("0/9", Game.Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("texture_font_map_2", Game.Sprite("1/TitleDown_"));
+        Assert.Null(Game.FindPath("1/BattleRow"));
+        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_world_panel/DiamondLabel_"));
+        Assert.Equal("5/5", Game.Label("prefab_ui_world_panel/LifeLabel_"));
 
         Game.Touch("prefab_ui_world_panel/1");
         Engine.Step(60);
         Assert.Null(Game.Find<CSystemSceneUiManager>());
 
         OpenChapter("prefab_ui_world_panel/0");
-        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Sprite("LevelList_0/item/LevelSprite_"));
-        Assert.NotNull(Find("LevelList_0/item/ChoseAtIndex_"));
-        Assert.Equal("texture_Scenelevel_Mark_Lock", Sprite("LevelList_1/item/LevelSprite_"));
-        Assert.Equal("texture_Scenelevel_Mark_Lock", Sprite("LevelList_2/item/LevelSprite_"));
-        Assert.Equal(new[] { "-", "-", "-" }, Stars("LevelList_0/item"));
-        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Label("prefab_ui_scenelevel_panel/DiamondLabel_"));
-        Assert.Equal("5/5", Label("prefab_ui_scenelevel_panel/LifeLabel_"));
+        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Game.Sprite("LevelList_0/item/LevelSprite_"));
+        Assert.NotNull(Game.FindPath("LevelList_0/item/ChoseAtIndex_"));
+        Assert.Equal("texture_Scenelevel_Mark_Lock", Game.Sprite("LevelList_1/item/LevelSprite_"));
+        Assert.Equal("texture_Scenelevel_Mark_Lock", Game.Sprite("LevelList_2/item/LevelSprite_"));
+        Assert.Equal(new[] { "-", "-", "-" }, Game.Stars("LevelList_0/item"));
+        Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_scenelevel_panel/DiamondLabel_"));
+        Assert.Equal("5/5", Game.Label("prefab_ui_scenelevel_panel/LifeLabel_"));
 
         Game.Touch("LevelList_1/item");
         Engine.Step(60);
@@ -99,14 +82,14 @@ public class MapTests
 
         // The buttons that the player's progress opens: the daily tasks after 4 won levels, the achievements after 5,
         // the heroes and the enemies after 6.
-        Assert.Null(Find("prefab_ui_world_panel/TaskButton_"));
-        Assert.Null(Find("prefab_ui_world_panel/AchievementButton_"));
-        Assert.Null(Find("prefab_ui_world_panel/HeroPreviewButton_"));
+        Assert.Null(Game.FindPath("prefab_ui_world_panel/TaskButton_"));
+        Assert.Null(Game.FindPath("prefab_ui_world_panel/AchievementButton_"));
+        Assert.Null(Game.FindPath("prefab_ui_world_panel/HeroPreviewButton_"));
         for (int i = 0; i < 6; i++)
             CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         OpenChapter("prefab_ui_world_panel/0");
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
-        Game.StepUntil(() => Find("prefab_ui_world_panel/HeroPreviewButton_") != null, 3000, "the world map again");
+        Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/HeroPreviewButton_") != null, 3000, "the world map again");
         TouchEach(new Dictionary<string, string>
         {
             { "AchievementButton_", "prefab_ui_achievement_panel" }, { "HeroPreviewButton_", "prefab_ui_heropreview_panel" },
@@ -122,7 +105,7 @@ public class MapTests
         foreach (KeyValuePair<string, string> button in opens)
         {
             Game.Touch("prefab_ui_world_panel/" + button.Key);
-            Game.StepUntil(() => button.Value.Split('|').Any(w => Game.Shows(w) || Find("UIRoot/" + w) != null), 600, button.Key + " opens " + button.Value);
+            Game.StepUntil(() => button.Value.Split('|').Any(w => Game.Shows(w) || Game.FindPath("UIRoot/" + w) != null), 600, button.Key + " opens " + button.Value);
             foreach (CBaseWindow window in Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<CBaseWindow>()).ToList())
                 if (!(window is CSystemMainSceneUIManager || window is CSystemNewbieGuideUIManager))
                     CUIWindowManager.Instance().CloseWindow(window.windowID_, true);
@@ -141,25 +124,25 @@ public class MapTests
         Assert.True(BossWatcher.Announced.Contains(401), "the boss warning for 黄风怪 in the prologue");
 
         Game.Touch("prefab_ui_world_panel/0");
-        FollowGuide("选择第一关");
+        Game.FollowGuide("选择第一关");
         Game.StepUntil(() => Game.Shows("选择孙悟空出战"), 3000, "the tower selection");
         Game.Touch("TaskBtn");
         Engine.Step(10);
         Assert.Equal(new[] { "300秒内通关", "300秒内砸碎1棵桃树", "把孙悟空升到3级" },
-            new[] { 0, 1, 2 }.Select(i => Label("TaskInfo/TaskItem" + i + "/Desc")));
-        Assert.Equal(new[] { "5", "5", "10" }, new[] { 0, 1, 2 }.Select(i => Label("TaskInfo/TaskItem" + i + "/Diamond")));
+            new[] { 0, 1, 2 }.Select(i => Game.Label("TaskInfo/TaskItem" + i + "/Desc")));
+        Assert.Equal(new[] { "5", "5", "10" }, new[] { 0, 1, 2 }.Select(i => Game.Label("TaskInfo/TaskItem" + i + "/Diamond")));
 
-        FollowGuide("选择孙悟空出战");
-        FollowGuide("开始战斗");
-        FollowGuide("在空地上召唤英雄", "AllCollider");
-        FollowGuide("点击空地");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.FollowGuide("点击空地");
         Game.Touch("TaskRoot/TaskButton");
         Game.StepUntil(() => Game.Find<CSystemSceneTaskUIManager>() != null, 600, "the task window");
-        Assert.Equal("300秒内通关", Label("TaskList_0/DescLabel_"));
-        Assert.Equal("桃树:", Label("TaskList_1/GoodsRow/GoodsNumberTitle_"));
-        Assert.Equal("0/1", Label("TaskList_1/GoodsRow/GoodsNumberLabel_"));
-        Assert.Equal("孙悟空:", Label("TaskList_2/GoodsRow/GoodsNumberTitle_"));
-        Assert.Null(Find("TaskList_2/TimeRow"));
+        Assert.Equal("300秒内通关", Game.Label("TaskList_0/DescLabel_"));
+        Assert.Equal("桃树:", Game.Label("TaskList_1/GoodsRow/GoodsNumberTitle_"));
+        Assert.Equal("0/1", Game.Label("TaskList_1/GoodsRow/GoodsNumberLabel_"));
+        Assert.Equal("孙悟空:", Game.Label("TaskList_2/GoodsRow/GoodsNumberTitle_"));
+        Assert.Null(Game.FindPath("TaskList_2/TimeRow"));
         Assert.Equal(0f, Time.timeScale);
         Game.Touch("CloseButton_");
         Game.StepUntil(() => Game.Find<CSystemSceneTaskUIManager>() == null && Time.timeScale > 0f, 600, "the task window closed");
@@ -169,7 +152,7 @@ public class MapTests
         Game.Touch("TowerRoot_/0");
         Game.StepUntil(() => ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList().Count > 0, 600, "the first wave");
         Assert.All(ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList(), e => Assert.Equal(201, e.Data_.templete_.ID_));
-        Assert.Equal("01/03", Label("WaveNumLabel"));
+        Assert.Equal("01/03", Game.Label("WaveNumLabel"));
         Assert.Empty(Engine.errors);
     }
 
@@ -193,27 +176,27 @@ public class MapTests
     {
         ANewPlayerOnTheWorldMap();
         Game.Touch("prefab_ui_world_panel/0");
-        FollowGuide("选择第一关");
+        Game.FollowGuide("选择第一关");
         Game.StepUntil(() => Game.Shows("选择孙悟空出战"), 3000, "the tower selection");
-        Assert.Equal("1-1", Label("LevelNumber"));
-        Assert.Equal("孙悟空", Label("TowerInfo/ModelName"));
-        Assert.Equal("五行：金（+0%）", Label("TowerInfo/TowerElement"));
-        Assert.Equal("texture_common_figure_2", Sprite("SelectTowerItem0/Bg"));
-        Assert.All(new[] { 1, 2, 3, 4, 5 }, i => Assert.Equal("texture_common_lock", Sprite("SelectTowerItem" + i + "/Bg")));
-        Assert.Equal(Color.black, Find("StartBattleButton").GetComponent<UISprite>().color);
+        Assert.Equal("1-1", Game.Label("LevelNumber"));
+        Assert.Equal("孙悟空", Game.Label("TowerInfo/ModelName"));
+        Assert.Equal("五行：金（+0%）", Game.Label("TowerInfo/TowerElement"));
+        Assert.Equal("texture_common_figure_2", Game.Sprite("SelectTowerItem0/Bg"));
+        Assert.All(new[] { 1, 2, 3, 4, 5 }, i => Assert.Equal("texture_common_lock", Game.Sprite("SelectTowerItem" + i + "/Bg")));
+        Assert.Equal(Color.black, Game.FindPath("StartBattleButton").GetComponent<UISprite>().color);
 
-        FollowGuide("选择孙悟空出战");
-        Game.StepUntil(() => Find("SelectTowerItem0/Tower") != null, 600, "Sun Wukong taken");
-        Assert.Equal("texture_goods_1_0", Sprite("SelectTowerItem0/Tower"));
-        Assert.Equal("texture_selecttower_SelectFlag", Sprite("Towers/TowerGrid/01/Selected"));
-        Assert.Equal(Color.white, Find("StartBattleButton").GetComponent<UISprite>().color);
+        Game.FollowGuide("选择孙悟空出战");
+        Game.StepUntil(() => Game.FindPath("SelectTowerItem0/Tower") != null, 600, "Sun Wukong taken");
+        Assert.Equal("texture_goods_1_0", Game.Sprite("SelectTowerItem0/Tower"));
+        Assert.Equal("texture_selecttower_SelectFlag", Game.Sprite("Towers/TowerGrid/01/Selected"));
+        Assert.Equal(Color.white, Game.FindPath("StartBattleButton").GetComponent<UISprite>().color);
 
-        FollowGuide("开始战斗");
+        Game.FollowGuide("开始战斗");
         Game.StepUntil(() => Game.Shows("在空地上召唤英雄"), 3000, "the battle");
         Assert.Equal(1, CGameSceneControl.Instance().SceneData_.ID);
         Assert.Equal(new List<int> { 1 }, CGameSceneControl.Instance().SelectTowerList_);
         Assert.Null(Game.Find<CSystemSelectTowerUIManager>());
-        Assert.Equal("400", Label("TotalCoinLabel"));
+        Assert.Equal("400", Game.Label("TotalCoinLabel"));
         Assert.Equal(5, CGameData.Instance().LifeNum);
         Assert.Empty(Engine.errors);
     }
@@ -238,18 +221,18 @@ public class MapTests
         Assert.Equal(2, progress.WinLevel);
 
         OpenChapter("prefab_ui_world_panel/0");
-        Assert.Equal(new[] { "*", "*", "*" }, Stars("LevelList_0/item"));
-        Assert.Equal(new[] { "-", "*", "*" }, Stars("LevelList_1/item"));
-        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Sprite("LevelList_2/item/LevelSprite_"));
-        Assert.NotNull(Find("LevelList_2/item/ChoseAtIndex_"));
+        Assert.Equal(new[] { "*", "*", "*" }, Game.Stars("LevelList_0/item"));
+        Assert.Equal(new[] { "-", "*", "*" }, Game.Stars("LevelList_1/item"));
+        Assert.Equal("texture_Scenelevel_Mark_Atbattle", Game.Sprite("LevelList_2/item/LevelSprite_"));
+        Assert.NotNull(Game.FindPath("LevelList_2/item/ChoseAtIndex_"));
 
         progress.UpdateLevelProcess(0, 2, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
         Assert.True(progress.GetChoseSceneMedal(1).unlock);
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Find("1/BattleRow") != null, 3000, "the world map again");
-        Assert.Equal("3/3", Label("0/BattleRow/BattleLabel_"));
-        Assert.Equal("2/9", Label("0/TaskRow/TaskLabel_"));
-        Assert.Equal("0/3", Label("1/BattleRow/BattleLabel_"));
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("1/BattleRow") != null, 3000, "the world map again");
+        Assert.Equal("3/3", Game.Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("2/9", Game.Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("0/3", Game.Label("1/BattleRow/BattleLabel_"));
         Assert.Empty(Engine.errors);
     }
 
@@ -264,17 +247,17 @@ public class MapTests
         CGameData.Instance().AddTower(3);
         OpenChapter("prefab_ui_world_panel/0");
         OpenSelection("LevelList_1/item");
-        Assert.Equal("1-2", Label("LevelNumber"));
-        Assert.Equal("texture_common_figure_2", Sprite("SelectTowerItem1/Bg"));
-        Assert.Equal("texture_common_lock", Sprite("SelectTowerItem2/Bg"));
+        Assert.Equal("1-2", Game.Label("LevelNumber"));
+        Assert.Equal("texture_common_figure_2", Game.Sprite("SelectTowerItem1/Bg"));
+        Assert.Equal("texture_common_lock", Game.Sprite("SelectTowerItem2/Bg"));
 
         Game.Touch("TowerGrid/01");
         Game.Touch("TowerGrid/02");
         Game.Touch("TowerGrid/03");
         Engine.Step(30);
         Assert.Equal(new List<int> { 1, 2 }, CSystemSelectTowerDataManager.Instance().GetSelectTowerList());
-        Assert.Null(Find("TowerGrid/03/Selected"));
-        Assert.Equal("texture_goods_2_0", Sprite("SelectTowerItem1/Tower"));
+        Assert.Null(Game.FindPath("TowerGrid/03/Selected"));
+        Assert.Equal("texture_goods_2_0", Game.Sprite("SelectTowerItem1/Tower"));
 
         Game.Touch("TowerGrid/01");
         Game.Touch("TowerGrid/03");
@@ -293,9 +276,9 @@ public class MapTests
         Assert.Equal(0, CGameData.Instance().LifeNum);
         int diamonds = CGameData.Instance().GetAllDiamond();
         Game.Touch("prefab_ui_world_panel/0");
-        FollowGuide("选择第一关");
-        FollowGuide("选择孙悟空出战");
-        FollowGuide("开始战斗");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
         Game.StepUntil(() => Game.Shows("体力不足，要花费50钻石购买1格体力吗？"), 600, "the strength refused");
         Assert.NotNull(Game.Find<CSystemSelectTowerUIManager>());
 
@@ -306,7 +289,7 @@ public class MapTests
 
         // One hero alone loses the first level; the player gives up the revival.
         Game.Touch("AllCollider");
-        FollowGuide("点击空地");
+        Game.FollowGuide("点击空地");
         Game.Touch("TowerBoxRoot/30");
         Game.Touch("TowerRoot_/0");
         Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 6000, "the battle lost");
