@@ -150,6 +150,48 @@ public class MonkTests
         Assert.Empty(Engine.errors);
     }
 
+    // Job: his skills used in a battle: a monk of level 5 in the first level, with no hero on the field (the guide's
+    // hero built and sold at once): as the enemies come near, he casts 金钵 (his second skill), and again once its
+    // 25 seconds' cooldown (TangSengSkill_Config) are over.
+    [Fact]
+    public void HeCastsHisSkillsInABattle()
+    {
+        ANewPlayerOnTheWorldMap();
+        Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<SkillWatcher>().gameObject);
+        Monk.Level = 5;
+        Monk.InitTemplete();
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.FollowGuide("点击空地");
+        Game.Touch("TowerBoxRoot/30");
+        Game.Touch("TowerRoot_/0");
+        Engine.Step(30);
+        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+        Game.Touch("UpgradeRoot_/DestroyButton_");
+        Game.StepUntil(() => SkillWatcher.Casts.Count >= 2, 9000, "two casts of 金钵");
+        Assert.InRange(SkillWatcher.Casts[1] - SkillWatcher.Casts[0], 25f, 26f);
+        Assert.Empty(Engine.errors);
+    }
+
+    // Records when Tang Seng (the crystal) begins his second skill.
+    class SkillWatcher : MonoBehaviour
+    {
+        public static readonly System.Collections.Generic.List<float> Casts = new System.Collections.Generic.List<float>();
+        EStatusType last_;
+        void Awake() { Casts.Clear(); }
+        void Update()
+        {
+            GameObject crystal = GameObject.Find("Crystal");
+            CAction action = crystal != null ? crystal.GetComponent<CAction>() : null;
+            if (action == null) return;
+            if (action.CurStatusType_ == EStatusType.Skill2 && last_ != EStatusType.Skill2) Casts.Add(Time.time);
+            last_ = action.CurStatusType_;
+        }
+    }
+
     // Rule: points go only where they are free: a new monk has one; an element takes no more than his level allows
     // (the next needs level 2); with none free the add does nothing. A reset for 100 diamonds gives them back; without
     // the diamonds it is refused.
