@@ -94,6 +94,8 @@ public class MonkTests
         Assert.Equal(diamonds - 40 + 20, CGameData.Instance().GetAllDiamond());
         Game.Touch("prefab_ui_develop_upgrade_panel/CloseButton");
         Game.StepUntil(() => Game.Find<CSystemTangSengUpgradeUIManager>() == null, 600, "the level-up window closed");
+        Assert.Equal("1", Game.Label("GoodsList0/Have/Label"));
+        Assert.Equal("1", Game.Label("GoodsList1/Have/Label"));
 
         // The strengthen page: two free points; one to fire.
         Game.Touch("StrengButton");
