@@ -1,4 +1,5 @@
 // Stand-in for the NetEase UniSDK's NtUniSdk.Unity3d.SdkU3d: guest sign-in and a billing check that never takes money; answers as the real one does, by SendMessage("OnSdkMsgCallback", json) to the SdkU3dCallbackMessage object.
+// It also stands in for the phone's side of the WeChat share that the game asks for by name (CSdkManager.CallAndroidAPI "WeiXinShare").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,6 +103,15 @@ namespace NtUniSdk.Unity3d
             paidOrders.Add(orderId);
             NtOrderInfo o;
             if (unpaidOrders.TryGetValue(orderId, out o)) Complete(o);
+        }
+
+        /// <summary>The WeChat share (type 1/3 to a friend, 2/4 to the moments; an image, the page's url and title): there is
+        /// no WeChat here, so the share is taken as done at once, and answered as the phone's side answers, by
+        /// SendMessage("OnGetShareDataComplete", type) to the SdkU3dCallbackMessage object.</summary>
+        public static void WeiXinShare(int type, string imgurl, string url, string title)
+        {
+            UnityEngine.GameObject go = UnityEngine.GameObject.Find(callbackObjectName);
+            if (go != null) go.SendMessage("OnGetShareDataComplete", type.ToString());
         }
 
         static void Complete(NtOrderInfo o)

@@ -139,7 +139,8 @@ namespace UnityEngine
         }
 
         // "member=value": a field or property of a plain type (a number, bool, string or enum) takes the prefab's value;
-        // an Animation's clip by name takes its length.
+        // one of an asset type (a texture, ...) takes the asset of that name (blank art); an Animation's clip by name
+        // takes its length.
         static void SetValue(GameObject asset, Component c, string spec)
         {
             string name = spec.Substring(0, spec.IndexOf('=')), text = spec.Substring(spec.IndexOf('=') + 1);
@@ -149,7 +150,7 @@ namespace UnityEngine
             Type type = f != null ? f.FieldType : p != null && p.CanWrite ? p.PropertyType : null;
             try
             {
-                object value = type == null ? null : type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+                object value = type == null ? null : typeof(Object).IsAssignableFrom(type) ? Resources.Blank(text, type) : type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
                 if (f != null) f.SetValue(c, value); else if (type != null) p.SetValue(c, value);
                 else if (c is Animation a) a.SetClipLength(name, float.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
                 else Debug.LogError("view " + asset.name + ": no member " + name + " on " + c.GetType().Name);
