@@ -1,99 +1,35 @@
+using System;
 using System.IO;
 using System.Linq;
 using Calratec;
 using UnityEngine;
 using Xunit;
 
+// The windows around the battles as a new player finds them: the settings, help and customer service of the login
+// window, gift codes from the server and the goods they give, the enemy book, strength recovering on the world map,
+// the share through the SDK, the achievements' push notice; and the game logs kept until the server answers.
 public class SettingsTests
 {
+    // From the program's start to the login window, logged in (offline as a guest, or through the server stand-in).
     static void AtTheLogin()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
+            && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
     }
 
-    [Fact]
-    public void ExploreLogs()
-    {
-        using (var servers = new Game.Servers())
-        {
-            AtTheLogin();
-            Engine.Step(300);
-            System.Console.WriteLine("RECV " + string.Join(",", servers.Server.Received.Select(r => r.Id)));
-            System.Console.WriteLine("POJIE " + CGlobleConfig.IsPoJieThisApp_);
-            System.Console.WriteLine("LOGS " + string.Join(",", CGameData.Instance().GetReadGameLogMgr().LogList.Select(l => l.LogType)) + " / " + string.Join(",", CGameData.Instance().GetWriteGameLogMgr().LogList.Select(l => l.LogType)));
-            Game.Touch("EnterGameButton_");
-            Game.PlayPrologue();
-            Engine.Step(300);
-            System.Console.WriteLine("RECV " + string.Join(",", servers.Server.Received.Select(r => r.Id)));
-            System.Console.WriteLine("LOGS " + string.Join(",", CGameData.Instance().GetReadGameLogMgr().LogList.Select(l => l.LogType)) + " / " + string.Join(",", CGameData.Instance().GetWriteGameLogMgr().LogList.Select(l => l.LogType)));
-            System.Console.WriteLine("FILES " + string.Join(",", Directory.GetFiles(Application.persistentDataPath).Select(Path.GetFileName)));
-            Assert.Empty(Engine.errors);
-        }
-    }
-
-    [Fact]
-    public void ExploreMap()
+    // A new player through the prologue to the world map.
+    static void OnTheWorldMap()
     {
         AtTheLogin();
         Game.Touch("EnterGameButton_");
         Game.PlayPrologue();
-        for (int i = 0; i < 6; i++)
-            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
-        Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
-        Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/EnemyPreviewButton_") != null, 3000, "the world map again");
-        Game.Touch("prefab_ui_world_panel/EnemyPreviewButton_");
-        Game.StepUntil(() => Game.Find<CSystemEnemyPreviewUIManager>() != null, 600, "enemy book");
-        Engine.Step(120);
-        CSystemEnemyPreviewUIManager w = Game.Find<CSystemEnemyPreviewUIManager>();
-        System.Console.WriteLine("ENEMY " + w.EnemyName.text + " | " + w.SkillName.text + " | " + string.Join(",", w.EnemyListGrid.GetComponentsInChildren<Transform>().Select(t => t.name)));
-        System.Console.WriteLine("ERR1 " + string.Join("\n", Engine.errors));
-        Game.Touch("EnemyListGrid/401");
-        Engine.Step(120);
-        System.Console.WriteLine("ENEMY " + w.EnemyName.text + " | " + w.SkillName.text + " | " + w.SkillDesc.text+ " | " + w.EnemyFE.spriteName + " | " + Game.Sprite("EnemyListGrid/401/Head") + " | " + w.SelectedFlag.transform.parent.name);
-        Game.Touch("CloseButton");
-        Engine.Step(60);
-        CGameData.Instance().UserLife(1);
-        Engine.Step(120);
-        System.Console.WriteLine("LIFE " + CGameData.Instance().LifeNum + " " + CGameData.Instance().LifeRecoverTime + " " + Game.Label("prefab_ui_world_panel/LifeLabel_"));
-        System.Console.WriteLine("ERR2 " + string.Join("\n", Engine.errors));
-        Assert.Empty(Engine.errors);
     }
 
-    [Fact]
-    public void ExploreGift()
-    {
-        string dir = Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }");
-        using (var servers = new Game.Servers(dir))
-        {
-            AtTheLogin();
-            int diamonds = CGameData.Instance().GetAllDiamond();
-            Game.Touch("SettingButton_");
-            Game.Touch("ExchangeCode");
-            Engine.Step(10);
-            Game.Find<CSystemSettingUIManager>().Input.text = "TATA2015";
-            Game.Touch("SureButton");
-            Engine.Step(120);
-            System.Console.WriteLine("RECV " + string.Join(",", servers.Server.Received.Select(r => r.Id)));
-            System.Console.WriteLine("DIAM " + diamonds + " -> " + CGameData.Instance().GetAllDiamond());
-            System.Console.WriteLine("LIST " + (Game.Find<CSystemGoodsListUiManager>() != null) + " " + string.Join(",", Engine.rootObjects.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(l => l.name == "Number").Select(l => l.text)));
-            System.Console.WriteLine("ERR1 " + string.Join("\n", Engine.errors));
-            CGlobleConfig.IsShowScreenShot_ = false;
-            CGlobleConfig.IsWinScene_ = true;
-            ISingleton<CUIWindowManager>.Instance().AddShowWindow(EUIWindowType.EN_UI_Other, EUIWindowID.EN_UIWID_SHARE_PANEL);
-            Game.Touch("ShareHaoYouButton_");
-            Engine.Step(60);
-            System.Console.WriteLine("SHARE " + (Game.Find<CSystemShareUIManager>() != null) + " " + CGameData.Instance().GetDayTaskData()[6].IsComplete);
-            System.Console.WriteLine("ERR2 " + string.Join("\n", Engine.errors));
-            Assert.Empty(Engine.errors);
-        }
-    }
-
+    // A replies folder of the test's own: the shipped replies and one file more.
     static string Replies(string file, string json)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", System.Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
             File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
@@ -101,28 +37,235 @@ public class SettingsTests
         return dir;
     }
 
+    // The settings window's gift code typed and sent.
+    static void SendGiftCode(string code)
+    {
+        Game.Touch("SettingButton_");
+        Game.Touch("ExchangeCode");
+        Game.StepUntil(() => Game.Find<CSystemSettingUIManager>().CodePanel.gameObject.activeSelf, 60, "the code panel");
+        Game.Find<CSystemSettingUIManager>().Input.text = code;
+        Game.Touch("SureButton");
+    }
+
+    // Job: the settings window from the login window: the player's record and ID; music and sound turned off and on
+    // again (the audio manager follows, the switch shows it); closed. The account button stays hidden: the code hides it.
     [Fact]
-    public void Explore()
+    public void TheSettingsShowTheRecordAndTurnMusicAndSound()
     {
         AtTheLogin();
         Game.Touch("SettingButton_");
-        Game.StepUntil(() => Game.Find<CSystemSettingUIManager>() != null, 600, "settings");
-        Engine.Step(60);
-        System.Console.WriteLine("ERR1 " + string.Join("\n", Engine.errors));
+        Game.StepUntil(() => Game.Find<CSystemSettingUIManager>() != null && Game.FindPath("UserIDLabel") != null && Game.Label("UserIDLabel") != "", 600, "the settings");
+        Assert.Equal("0/6", Game.Label("SceneCup"));
+        Assert.Equal("0", Game.Label("KillEnemy"));
+        Assert.Equal("ID:" + CGameData.Instance().GetPlayerDeviceData().UseID, Game.Label("UserIDLabel"));
+        Assert.Null(Game.FindPath("Accounts"));
+        Assert.True(ISingleton<CAudioManager>.Instance().IsOpenEffect_);
+        Assert.Equal("texture_setting_open", Game.Sprite("MusicBar"));
+
+        Game.Touch("MusicBar");
+        Game.Touch("SoundBar");
+        Engine.Step(10);
+        Assert.False(ISingleton<CAudioManager>.Instance().IsOpenEffect_);
+        Assert.False(ISingleton<CAudioManager>.Instance().IsOpenBackground_);
+        Assert.Equal("texture_setting_close", Game.Sprite("MusicBar"));
+        Assert.Equal("texture_setting_close", Game.Sprite("SoundBar"));
+        Game.Touch("MusicBar");
+        Engine.Step(10);
+        Assert.True(ISingleton<CAudioManager>.Instance().IsOpenEffect_);
+        Assert.Equal("texture_setting_open", Game.Sprite("MusicBar"));
+
         Game.Touch("CloseButton");
-        Engine.Step(60);
-        Game.Touch("HelpButton_");
-        Game.StepUntil(() => Game.Find<CSystemHelpUIManager>() != null, 600, "help");
-        Engine.Step(60);
-        Game.Touch("RightButton");
-        Engine.Step(60);
-        System.Console.WriteLine("ERR2 " + string.Join("\n", Engine.errors));
-        Game.Touch("CloseButton");
-        Engine.Step(60);
-        Game.Touch("CustomerService");
-        Engine.Step(60);
-        System.Console.WriteLine("CUSTOM " + (Game.Find<CSystemCustomUIManager>() != null));
-        System.Console.WriteLine("ERR3 " + string.Join("\n", Engine.errors));
+        Game.StepUntil(() => Game.Find<CSystemSettingUIManager>() == null, 600, "the settings closed");
         Assert.Empty(Engine.errors);
+    }
+
+    // Job: the help window from the login window: six pages turned by its arrows (none before the first, none after
+    // the last); closed.
+    [Fact]
+    public void TheHelpTurnsItsPages()
+    {
+        AtTheLogin();
+        Game.Touch("HelpButton_");
+        Game.StepUntil(() => Game.Find<CSystemHelpUIManager>() != null && Game.FindPath("RightButton") != null && Game.FindPath("LeftButton") == null, 600, "the help");
+        for (int i = 0; i < 5; i++) Game.Touch("RightButton");
+        Engine.Step(10);
+        Assert.Null(Game.FindPath("RightButton"));
+        Assert.NotNull(Game.FindPath("LeftButton"));
+        Game.Touch("LeftButton");
+        Engine.Step(10);
+        Assert.NotNull(Game.FindPath("RightButton"));
+
+        Game.Touch("CloseButton");
+        Game.StepUntil(() => Game.Find<CSystemHelpUIManager>() == null, 600, "the help closed");
+        Assert.Empty(Engine.errors);
+    }
+
+    // Job: customer service and gift codes with the server: the customer service window (a guest's); a gift code sent
+    // (1032), the server's goods given (20 diamonds, 2 foods) and shown in the goods list; a code that the server
+    // refuses shows its reason.
+    [Fact]
+    public void AGiftCodeFromTheServerGivesItsGoods()
+    {
+        using (var servers = new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        {
+            AtTheLogin();
+            Game.Touch("CustomerService");
+            Game.StepUntil(() => Game.Find<CSystemCustomUIManager>() != null, 600, "customer service");
+            Game.Touch("CloseButton_");
+            Game.StepUntil(() => Game.Find<CSystemCustomUIManager>() == null, 600, "customer service closed");
+
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            int foods = CGameData.Instance().GetCrystalData().GoodsList.Single(g => g.ID == 201).Number;
+            SendGiftCode("TATA2015");
+            Game.StepUntil(() => Game.Find<CSystemGoodsListUiManager>() != null && Game.FindPath("Grid_/1/Number") != null, 600, "the goods list");
+            Assert.Equal("TATA2015", servers.Server.Received.Last(r => r.Id == 1032).Message is pb_message.GiftCodeReq req ? req.code : null);
+            Assert.Equal("钻石X20", Game.Label("Grid_/0/Number"));
+            Assert.Equal("texture_goods_101", Game.Sprite("Grid_/0/Icon"));
+            Assert.Equal("八豆糍肠X2", Game.Label("Grid_/1/Number"));
+            Assert.Equal(diamonds + 20, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(foods + 2, CGameData.Instance().GetCrystalData().GoodsList.Single(g => g.ID == 201).Number);
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Game.StepUntil(() => Game.Find<CSystemGoodsListUiManager>() == null, 600, "the goods list closed");
+            Assert.Empty(Engine.errors);
+        }
+
+        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"CodeError\" }")))
+        {
+            AtTheLogin();
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            SendGiftCode("WRONG");
+            Game.StepUntil(() => Game.Shows("礼包码错误，请重新输入！"), 600, "the refusal");
+            Assert.Equal(diamonds, CGameData.Instance().GetAllDiamond());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Job: the enemy book from the world map (open after 6 levels won): the enemies of Enemy_config that the book shows
+    // (the creeps 2xx and the bosses 4xx), the first chosen and shown; another touched and shown.
+    [Fact]
+    public void TheEnemyBookShowsTheEnemyTouched()
+    {
+        OnTheWorldMap();
+        for (int i = 0; i < 6; i++)
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
+        Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+        Game.Touch("prefab_ui_world_panel/EnemyPreviewButton_");
+        Game.StepUntil(() => Game.Find<CSystemEnemyPreviewUIManager>() != null && Game.FindPath("EnemyListGrid/401") != null, 600, "the enemy book");
+        CSystemEnemyPreviewUIManager book = Game.Find<CSystemEnemyPreviewUIManager>();
+        Assert.Equal(new[] { "201", "202", "203", "204", "205", "206", "401", "406" },
+            book.EnemyListGrid.transform.Cast<Transform>().Select(t => t.name));
+        Assert.Equal("texture_enemy_1", Game.Sprite("EnemyListGrid/201/Head"));
+        Assert.Equal("texture_boss_1", Game.Sprite("EnemyListGrid/401/Head"));
+        Assert.Equal("小钻风", book.EnemyName.text);
+        Assert.Equal("巡山的小妖", book.SkillDesc.text);
+        Assert.Equal("201", book.SelectedFlag.transform.parent.name);
+        Engine.Step(30);
+        Assert.NotNull(Game.FindPath("ModelShow/prefab_enemy_xiaozuanfeng_1(Clone)"));
+
+        Game.Touch("EnemyListGrid/401");
+        Game.StepUntil(() => book.EnemyName.text == "黄风怪", 600, "the boss shown");
+        Assert.Equal("黄风岭的大王，死后掉落金币", book.SkillDesc.text);
+        Assert.Equal("401", book.SelectedFlag.transform.parent.name);
+        Game.StepUntil(() => Game.FindPath("ModelShow/prefab_enemy_huangfengguai_1(Clone)") != null, 600, "the boss's model");
+
+        Game.Touch("prefab_ui_enemypreview_panel/CloseButton");
+        Game.StepUntil(() => Game.Find<CSystemEnemyPreviewUIManager>() == null, 600, "the book closed");
+        Assert.Empty(Engine.errors);
+    }
+
+    // Rule: strength recovers with time, one in 30 minutes up to 5: on the world map the countdown runs each second and
+    // gives one when it ends; the time away, counted at the next start, gives one for each 30 minutes past.
+    [Fact]
+    public void StrengthRecoversWithTime()
+    {
+        OnTheWorldMap();
+        CGameData.Instance().UserLife(2);
+        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "3/5", 120, "3/5");
+        Assert.Equal(1800, CGameData.Instance().LifeRecoverTime, 0);
+        Engine.Step(300);
+        Assert.InRange(CGameData.Instance().LifeRecoverTime, 1790, 1799);
+
+        CGameData.Instance().LifeRecoverTime = 3;
+        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "4/5", 600, "one recovered");
+        Assert.Equal(4, CGameData.Instance().LifeNum);
+        Assert.InRange(CGameData.Instance().LifeRecoverTime, 1795, 1800);
+
+        // An hour away: one at the countdown's end, one more 30 minutes later; 5 is the most.
+        CGameData.Instance().DataTime = DateTime.Now.AddHours(-1).ToString();
+        ISingleton<CGameDataConfig>.Instance().WritePlayerData(CGameData.Instance());
+        Game.Restart();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "5/5", 120, "5/5");
+        Assert.Equal(5, CGameData.Instance().LifeNum);
+        Assert.Empty(Engine.errors);
+    }
+
+    // Job: a share through the SDK (the daily task's share: no screenshot, the game's icon): the SDK answers that it is
+    // done; the daily share task is complete and the share window closes.
+    [Fact]
+    public void AShareThroughTheSdkCompletesTheDailyShare()
+    {
+        OnTheWorldMap();
+        Assert.False(CGameData.Instance().GetDayTaskData()[6].IsComplete);
+        CGlobleConfig.IsShowScreenShot_ = false;
+        CGlobleConfig.IsWinScene_ = true;
+        ISingleton<CUIWindowManager>.Instance().AddShowWindow(EUIWindowType.EN_UI_Other, EUIWindowID.EN_UIWID_SHARE_PANEL);
+        Game.StepUntil(() => Game.Find<CSystemShareUIManager>() != null, 600, "the share window");
+        Game.Touch("ShareHaoYouButton_");
+        Game.StepUntil(() => Game.Find<CSystemShareUIManager>() == null, 600, "the share window closed");
+        Assert.True(CGameData.Instance().GetDayTaskData()[6].IsComplete);
+        Assert.Equal(1, ISingleton<CGameDataConfig>.Instance().ReadDayTaskData()[6].CurNum);
+        Assert.True(File.Exists(ISingleton<CSceneShootManager>.Instance().GetScreenIconPath()));
+        Assert.Empty(Engine.errors);
+    }
+
+    // Job: the push notice: an achievement completed (500 diamonds got, here from a gift code) shows its banner.
+    [Fact]
+    public void AnAchievementCompletedPushesItsBanner()
+    {
+        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_500\" }")))
+        {
+            AtTheLogin();
+            Assert.Null(Game.FindPath("UIPush/AchievenmentPrefab"));
+            SendGiftCode("TATA500");
+            Game.StepUntil(() => Game.FindPath("UIPush/AchievenmentPrefab") != null, 600, "the banner");
+            Assert.Equal("获得成就", Game.Label("UIPush/AchievenmentPrefab/AchieveName"));
+            Assert.Equal("财源广进", Game.Label("UIPush/AchievenmentPrefab/AchieveDesc"));
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Rule: a log is kept in the save until the server answers it: written offline (the start's login log), kept
+    // through a start whose server does not accept it (LogMsg status 1), sent again at the next start and dropped
+    // once the server accepts it (status 0).
+    [Fact]
+    public void ALogIsKeptUntilTheServerAnswers()
+    {
+        AtTheLogin();
+        CGameData.Instance().SaveTime();
+        Assert.Contains(ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList, l => l.LogType == "CLoginRoleLog");
+
+        using (var servers = new Game.Servers(Replies("1043.json", "{ \"status\": 1 }")))
+        {
+            Game.Restart();
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1043), 3000, "the login log sent");
+            Engine.Step(60);
+            Assert.Equal("CLoginRoleLog", CGameData.Instance().GetReadGameLogMgr().LogList[0].LogType);
+            Assert.Single(servers.Server.Received, r => r.Id == 1043);
+        }
+        Assert.Equal("CLoginRoleLog", ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList[0].LogType);
+
+        using (var servers = new Game.Servers())
+        {
+            Game.Restart();
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1043), 3000, "the login log sent again");
+            Game.StepUntil(() => CGameData.Instance().GetReadGameLogMgr().LogList.Count == 0, 600, "the logs dropped");
+            Assert.Empty(ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList);
+            Assert.Empty(Engine.errors);
+        }
     }
 }
