@@ -140,6 +140,74 @@ public class SettingsTests
         }
     }
 
+    // Job: the goods info: heroes from a gift code shown one by one: a new hero (白龙马) taken; a hero already owned
+    // (孙悟空) turned into his chips, as a touch shows; the last touch closes it.
+    [Fact]
+    public void HeroesFromAGiftCodeShowInTheGoodsInfo()
+    {
+        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"302_1|301_1\" }")))
+        {
+            AtTheLogin();
+            int chips = CGameData.Instance().GetTowerData(1).ChipNumber_;
+            SendGiftCode("HEROES");
+            Game.StepUntil(() => Game.Find<CSystemGoodsInfoUiManager>() != null, 600, "the goods info");
+            CSystemGoodsInfoUiManager info = Game.Find<CSystemGoodsInfoUiManager>();
+            Engine.Step(150);
+            Assert.Equal("你获得了一个新英雄", info.TitleLabel_.text);
+            Assert.Equal("白龙马", info.TowerName_.text);
+            Assert.True(CGameData.Instance().IsHaveTower(2));
+
+            Player.Touch.Click(info.gameObject);
+            Engine.Step(150);
+            Assert.Equal("孙悟空", info.TowerName_.text);
+            Assert.False(info.TowerTips_.gameObject.activeSelf);
+            Player.Touch.Click(info.gameObject);
+            Engine.Step(150);
+            Assert.Equal("已拥有此英雄，转化为10个碎片\n碎片可用于英雄进阶", info.TowerTips_.text);
+            Assert.Equal(chips + 10, CGameData.Instance().GetTowerData(1).ChipNumber_);
+
+            Player.Touch.Click(info.gameObject);
+            Game.StepUntil(() => Game.Find<CSystemGoodsInfoUiManager>() == null, 600, "the goods info closed");
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Job: the revival bought in a lost battle (the battle's recover window): the first level with no hero, the
+    // monk's life gone; 500 diamonds pay for his revival: the enemies on the field gone, the monk's life back, the
+    // battle goes on; the revival was the only one.
+    [Fact]
+    public void ARevivalBoughtWithDiamondsGoesOnWithTheBattle()
+    {
+        OnTheWorldMap();
+        CGameData.Instance().AddDiamond(500);
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.FollowGuide("点击空地");
+        Game.Touch("TowerBoxRoot/30");
+        Game.Touch("TowerRoot_/0");
+        Engine.Step(30);
+        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+        Game.Touch("UpgradeRoot_/DestroyButton_");
+        Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 9000, "the monk's life gone");
+        Assert.Equal("500", Game.Label("prefab_ui_recover_panel/PriceLabel"));
+        Assert.Equal("texture_font_y1", Game.Sprite("prefab_ui_recover_panel/FuHuoLabel_"));
+
+        Game.Touch("prefab_ui_recover_panel/RecoverButton_");
+        Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() == null, 600, "the recover window closed");
+        Assert.Equal(diamonds - 500, CGameData.Instance().GetAllDiamond());
+        Assert.Equal(0, CGameSceneControl.Instance().GetRecoverNum());
+        Assert.Empty(ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList());
+        Assert.True((int)CSceneDataManager.Instance().CrystalAction_.CurHp_ > 0);
+        Assert.True(Time.timeScale > 0f);
+        Engine.Step(60);
+        Assert.Null(Game.Find<CSystemFailSettleUIManager>());
+        Assert.Empty(Engine.errors);
+    }
+
     // Job: the enemy book from the world map (open after 6 levels won): the enemies of Enemy_config that the book shows
     // (the creeps 2xx and the bosses 4xx), the first chosen and shown; another touched and shown.
     [Fact]
