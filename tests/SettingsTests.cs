@@ -307,6 +307,38 @@ public class SettingsTests
         }
     }
 
+    // Job: the game logs written as the player acts and sent: at the login window a gift code's logs (its goods, 1083;
+    // its diamonds, 1018) are sent and dropped once answered. Entering the game, the tamper check marks this build
+    // cracked (no genuine md5 here); from then on the code withholds most logs: a strength recovered on the world map
+    // writes its log (ReStamina), which stays in the save unsent, while the login log still goes (1043).
+    [Fact]
+    public void TheLogsAreWrittenAsThePlayerActsAndSent()
+    {
+        using (var servers = new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        {
+            AtTheLogin();
+            SendGiftCode("TATA2015");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1018), 600, "the gift's logs sent");
+            Assert.Contains(servers.Server.Received, r => r.Id == 1083);
+            Game.StepUntil(() => CGameData.Instance().GetReadGameLogMgr().LogList.Count == 0, 600, "the logs dropped");
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Game.Touch("CloseButton");
+
+            Game.Touch("EnterGameButton_");
+            Game.PlayPrologue();
+            Assert.True(CGlobleConfig.IsPoJieThisApp_);
+            Assert.Equal(2, servers.Server.Received.Count(r => r.Id == 1043));
+            int sent = servers.Server.Received.Count();
+            CGameData.Instance().UserLife(1);
+            CGameData.Instance().LifeRecoverTime = 1;
+            Game.StepUntil(() => CGameData.Instance().LifeNum == 5, 600, "a strength recovered");
+            Engine.Step(60);
+            Assert.Contains(ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList, l => l.LogType == "CResourceChangeLog" && l.LogData.Contains("ReStamina"));
+            Assert.DoesNotContain(servers.Server.Received.Skip(sent), r => r.Id == 1083);
+            Assert.Empty(Engine.errors);
+        }
+    }
+
     // Rule: a log is kept in the save until the server answers it: written offline (the start's login log), kept
     // through a start whose server does not accept it (LogMsg status 1), sent again at the next start and dropped
     // once the server accepts it (status 0).
