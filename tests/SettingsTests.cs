@@ -346,7 +346,6 @@ public class SettingsTests
     public void ALogIsKeptUntilTheServerAnswers()
     {
         AtTheLogin();
-        CGameData.Instance().SaveTime();
         Assert.Contains(ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList, l => l.LogType == "CLoginRoleLog");
 
         using (var servers = new Game.Servers(Replies("1043.json", "{ \"status\": 1 }")))
