@@ -260,15 +260,16 @@ public class SettingsTests
         Assert.Equal(4, CGameData.Instance().LifeNum);
         Assert.InRange(CGameData.Instance().LifeRecoverTime, 1795, 1800);
 
-        // An hour away: one at the countdown's end, one more 30 minutes later; 5 is the most.
+        // An hour away with 1 strength: the time counted at the next start gives two (one each 30 minutes).
+        CGameData.Instance().UserLife(3);
         CGameData.Instance().DataTime = DateTime.Now.AddHours(-1).ToString();
         ISingleton<CGameDataConfig>.Instance().WritePlayerData(CGameData.Instance());
         Game.Restart();
         Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
         Game.Touch("EnterGameButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "5/5", 120, "5/5");
-        Assert.Equal(5, CGameData.Instance().LifeNum);
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("prefab_ui_world_panel/LifeLabel_") != null, 3000, "the world map");
+        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "3/5", 120, "3/5");
+        Assert.Equal(3, CGameData.Instance().LifeNum);
         Assert.Empty(Engine.errors);
     }
 
