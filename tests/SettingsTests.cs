@@ -273,8 +273,9 @@ public class SettingsTests
         Assert.Empty(Engine.errors);
     }
 
-    // Job: a share through the SDK (the daily task's share: no screenshot, the game's icon): the SDK answers that it is
-    // done; the daily share task is complete and the share window closes.
+    // Job: a share through the SDK (the daily task's share: no screenshot, the game's icon; the window opened as the
+    // daily task's share item opens it): the SDK answers that it is done; the daily share task is complete and saved,
+    // and the share window closes.
     [Fact]
     public void AShareThroughTheSdkCompletesTheDailyShare()
     {
