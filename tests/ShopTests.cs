@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Linq;
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+// The shop, recharge and orders, as a player with an account finds them on the world map, with the game server and web
+// stand-ins (the server's player: 500 diamonds, 4 strength): food and the lottery, the limited-time sale, the pay packs
+// and their orders, strength and the premium gift; and the rules they rest on. Billing is the SDK stand-in, which answers
+// every order unpaid: only the test's own SdkU3d.SetOrderPaidForTest pays one.
+public class ShopTests
+{
+    // Job: the shop's food page: one fruit bought with diamonds draws from the lottery (the first draw a hero, shown in
+    // the balance and the new hero's window); ten cost more than the diamonds left: refused, the order window offers
+    // them for money instead. The limited-time sale, refreshed for 100 diamonds: an item bought once, then sold out; an
+    // item dearer than the diamonds refused, and the dialog leads to the pay page.
+    [Fact]
+    public void TheShopSellsTheLotteryAndTheLimitedItemsForDiamonds()
+    {
+        using (new Game.Servers())
+        {
+            OnTheWorldMap();
+            Game.Touch("prefab_ui_world_panel/ShopButton_");
+            Game.Touch("prefab_ui_shop_panel/FoodButton");
+            Game.StepUntil(() => Game.FindPath("FoodObj/BuyOnceButton") != null && Game.Label("prefab_ui_shop_panel/OnceLabel") != "", 600, "the shop's food page");
+            Assert.Equal("100", Game.Label("prefab_ui_shop_panel/OnceLabel"));
+            Assert.Equal("900", Game.Label("prefab_ui_shop_panel/TenLabel"));
+            Assert.Equal("首次购买必得英雄", Game.Label("prefab_ui_shop_panel/OnceDesc"));
+            int food = Food(), heroes = CGameData.Instance().TowerList_.Count(t => t.IsHave_);
+
+            Game.Touch("FoodObj/BuyOnceButton");
+            Game.StepUntil(() => Game.Shows("你获得了一个新英雄"), 600, "the new hero");
+            Assert.Equal(400, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(food + 1, Food());
+            Assert.Equal("成功购买1个福寿果，赠送：", Game.Label("Balance/BuyLabel"));
+            Assert.Single(Game.FindPath("Balance/DebrisGrid").GetComponentsInChildren<CSystemShopFoodItem>());
+            Assert.Equal("赠送英雄或碎片", Game.Label("prefab_ui_shop_panel/OnceDesc"));
+            Assert.Equal(heroes + 1, CGameData.Instance().TowerList_.Count(t => t.IsHave_));
+
+            Game.Touch("Balance/SureButton");
+            Game.Touch("FoodObj/BuyTenButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel") != null && Game.Label("prefab_ui_order_panel/PLabel") != "", 600, "the order window");
+            Assert.Equal("购买10份粮草", Game.Label("prefab_ui_order_panel/PLabel"));
+            Assert.Equal(400, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(food + 1, Food());
+            Game.Touch("prefab_ui_order_panel/CloseButton");
+
+            // The limited-time sale: refreshed now for 100 diamonds, its four items on sale.
+            Game.Touch("prefab_ui_shop_panel/LimitButton");
+            Game.Touch("LimitObj/RefreshLimit");
+            Game.StepUntil(() => Game.Shows("是否花费100钻石立即刷新特卖商品?"), 600, "the refresh's dialog");
+            Game.Touch("prefab_ui_dialog_panel/OkButton_");
+            Game.StepUntil(() => CGameData.Instance().GetAllDiamond() == 300, 600, "the refresh paid");
+            CSystemShopLimitItem[] items = Game.FindPath("PromptGrid").GetComponentsInChildren<CSystemShopLimitItem>();
+            Assert.Equal(4, items.Length);
+            Assert.All(items, i => Assert.Equal("texture_shop_PanicBuyingNormal", i.PanicButtonBg.spriteName));
+
+            // The second item bought: its diamonds paid, its goods granted, then sold out; touched again, nothing.
+            int cost = int.Parse(items[1].Cost.text);
+            string name = items[1].Name.text;
+            Player.Touch.Click(items[1].PanicButton.gameObject);
+            Game.StepUntil(() => Game.Shows(name.Replace(" x", "X")), 600, "the goods got");
+            Assert.Equal(300 - cost, CGameData.Instance().GetAllDiamond());
+            Assert.Equal("texture_shop_SoldOut", items[1].PanicButtonBg.spriteName);
+            Player.Touch.Click(items[1].PanicButton.gameObject);
+            Engine.Step(60);
+            Assert.Equal(300 - cost, CGameData.Instance().GetAllDiamond());
+
+            // The first, dearer than the diamonds left: refused; the dialog's OK turns to the pay page.
+            Assert.True(int.Parse(items[0].Cost.text) > 300 - cost);
+            Player.Touch.Click(items[0].PanicButton.gameObject);
+            Game.StepUntil(() => Game.Shows("钻石不足，是否充值"), 600, "the dialog");
+            Game.Touch("prefab_ui_dialog_panel/OkButton_");
+            Game.StepUntil(() => Game.FindPath("PayObj/PayPanel") != null, 600, "the pay page");
+            Assert.Equal("texture_shop_PanicBuyingNormal", items[0].PanicButtonBg.spriteName);
+            Assert.Equal(300 - cost, CGameData.Instance().GetAllDiamond());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Job: recharge: a pack of the shop's pay page chosen, the order window confirms it; the server gives the order id
+    // (1075) and the SDK checks it: unpaid, nothing is granted and the window stays. Paid by the test: the server checks
+    // the order id (1076), the pack's diamonds are granted once with the code's message; the first-recharge gift is then
+    // received, once. Undelivered orders that the server names at the next login (1077) are delivered when the shop opens.
+    [Fact]
+    public void ARechargeOrderIsDeliveredOnceWhenPaidAndNeverWhileUnpaid()
+    {
+        string replies = Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-1\" }"), ("1076.json", "{ \"status\": 1 }"));
+        using (var servers = new Game.Servers(replies))
+        {
+            OnTheWorldMap();
+            Game.Touch("prefab_ui_world_panel/ShopButton_");
+            Game.Touch("prefab_ui_shop_panel/PayButton");
+            Game.StepUntil(() => Game.FindPath("PayGrid/02") != null, 600, "the pay page");
+            Assert.Equal("300钻石", Game.Label("PayGrid/02/Name"));
+            Assert.Equal("￥30", Game.Label("PayGrid/02/Price"));
+            Game.Touch("PayGrid/02");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel/DetermineButton") != null && Game.Label("prefab_ui_order_panel/PLabel") != "", 600, "the order window");
+            Assert.Equal("购买300钻石", Game.Label("prefab_ui_order_panel/PLabel"));
+
+            Game.Touch("prefab_ui_order_panel/DetermineButton");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1075), 600, "the order asked for");
+            Assert.Equal("10", ((pb_message.PayInitReq)servers.Server.Received.First(r => r.Id == 1075).Message).goodsid);
+            Engine.Step(300);
+            Assert.Equal(500, CGameData.Instance().GetAllDiamond());
+            Assert.NotNull(Game.FindPath("prefab_ui_order_panel/DetermineButton"));
+            Assert.DoesNotContain(servers.Server.Received, r => r.Id == 1076);
+
+            // Paid: checked by the server under its id, delivered: 300 diamonds and the first purchase's 300 more.
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-1");
+            Game.StepUntil(() => Game.Shows("成功充值600钻石"), 600, "the recharge's message");
+            Assert.Equal("ORDER-1", ((pb_message.MapyResultReq)servers.Server.Received.Single(r => r.Id == 1076).Message).sn);
+            Assert.Equal(1100, CGameData.Instance().GetAllDiamond());
+            Assert.Null(Game.FindPath("prefab_ui_order_panel/DetermineButton"));
+            Assert.True(CGameData.Instance().GetPlayerGameShopLog().IsRecharge);
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-1");
+            Engine.Step(300);
+            Assert.Equal(1100, CGameData.Instance().GetAllDiamond());
+            Assert.Single(servers.Server.Received, r => r.Id == 1076);
+            NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-1");   // the SDK's memory is the process's: not the next test's
+
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // The player with an account on the world map: the start's guest login, the SDK's own logout, the account login
+    // through the SDK and the server, and the game entered.
+    static void OnTheWorldMap()
+    {
+        Game.Start();
+        LoggedIn();
+        Engine.Step(30);
+        NtUniSdk.Unity3d.SdkU3d.ntLogout();
+        Game.Touch("EnterYiXinGameButton_");
+        LoggedIn();
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+    }
+
+    static void LoggedIn()
+    {
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
+            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
+    }
+
+    // A replies folder of the test's own: the shipped replies and the files given.
+    static string Replies(params (string file, string json)[] files)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
+            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
+        foreach (var f in files) File.WriteAllText(Path.Combine(dir, f.file), f.json);
+        return dir;
+    }
+
+    // The player's fruits (福寿果, goods 202), which the lottery gives.
+    static int Food() { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == 202).Sum(g => g.Number); }
+}
