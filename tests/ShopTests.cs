@@ -120,6 +120,34 @@ public class ShopTests
             Assert.Single(servers.Server.Received, r => r.Id == 1076);
             NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-1");   // the SDK's memory is the process's: not the next test's
 
+            // The first-recharge gift, now open to receive: Tang Seng's hero (19) and goods, once.
+            Game.Touch("prefab_ui_shop_panel/CloseButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_shop_panel") == null, 600, "the shop closed");
+            Game.Touch("prefab_ui_world_panel/RechargeButton_");
+            Game.Touch("prefab_ui_recharge_panel/ReceiveButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel") != null || Game.FindPath("prefab_ui_goods_panel") != null, 600, "the gift's goods");
+            Assert.True(CGameData.Instance().GetPlayerGameShopLog().IsReceiveRecharge);
+            Assert.True(CGameData.Instance().IsHaveTower(19));
+
+            // The next login: the server names an order paid and not delivered (1077); the shop opens on its pay page
+            // and delivers it once: 60 diamonds and the first purchase's 60 more.
+            File.WriteAllText(Path.Combine(replies, "1077.json"),
+                "{ \"noget_pay_list\": [ { \"sn\": \"ORDER-2\", \"pay_channel\": \"zenvalor\", \"goodsid\": \"9\", \"goodscount\": 1, \"ordermoney\": 6 } ] }");
+            Game.Restart();
+            LoggedIn();
+            Game.Touch("EnterGameButton_");
+            Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            Game.Touch("prefab_ui_world_panel/ShopButton_");
+            Game.StepUntil(() => CGameData.Instance().GetAllDiamond() != diamonds, 600, "the undelivered order delivered");
+            Assert.NotNull(Game.FindPath("PayObj/PayPanel"));
+            Assert.Equal(diamonds + 120, CGameData.Instance().GetAllDiamond());
+            Game.Touch("prefab_ui_shop_panel/CloseButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_shop_panel") == null, 600, "the shop closed");
+            Game.Touch("prefab_ui_world_panel/ShopButton_");
+            Engine.Step(100);
+            Assert.Equal(diamonds + 120, CGameData.Instance().GetAllDiamond());
+
             Assert.Empty(Engine.errors);
         }
     }
