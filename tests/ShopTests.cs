@@ -152,9 +152,78 @@ public class ShopTests
         }
     }
 
+    // Job: the premium gift, which a player who has recharged and received the first-recharge gift finds on the world
+    // map: its pack's order, unpaid, grants nothing; paid, its goods (diamonds 60, goods and a hero's chips) once, and
+    // the next gift takes its place. Strength: three for 150 diamonds; twenty cost more than the diamonds left: the
+    // order window offers them for money, and the order, paid, gives them once.
+    [Fact]
+    public void ThePremiumGiftAndStrengthAreBoughtByPaidOrdersOrDiamonds()
+    {
+        string replies = Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-3\" }"), ("1076.json", "{ \"status\": 1 }"));
+        using (var servers = new Game.Servers(replies))
+        {
+            OnTheWorldMap(() =>
+            {
+                CGameData.Instance().GetPlayerGameShopLog().IsRecharge = true;
+                CGameData.Instance().GetPlayerGameShopLog().IsReceiveRecharge = true;
+            });
+            Game.Touch("prefab_ui_world_panel/PremiumGiftButton_");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_premiumgift_panel/BuyButton") != null && Game.Label("prefab_ui_premiumgift_panel/PayValue") != "", 600, "the premium gift");
+            Assert.Equal("￥6", Game.Label("prefab_ui_premiumgift_panel/PayValue"));
+            Assert.Equal(new[] { "60", "5", "10", "5" }, Enumerable.Range(0, 4).Select(i => Game.Label("GoodsList" + i + "/number")));
+            Game.Touch("prefab_ui_premiumgift_panel/BuyButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel/DetermineButton") != null && Game.Label("prefab_ui_order_panel/PLabel") != "", 600, "the order window");
+            Game.Touch("prefab_ui_order_panel/DetermineButton");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1075), 600, "the order asked for");
+            Engine.Step(300);
+            Assert.Equal(500, CGameData.Instance().GetAllDiamond());
+            Assert.False(CGameData.Instance().GetPlayerGameShopLog().GetPremiumGiftComplete(15));
+
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-3");
+            Game.StepUntil(() => CGameData.Instance().GetPlayerGameShopLog().GetPremiumGiftComplete(15), 600, "the gift delivered");
+            Assert.Equal(560, CGameData.Instance().GetAllDiamond());
+            Assert.Null(Game.FindPath("prefab_ui_premiumgift_panel"));
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-3");
+            Engine.Step(300);
+            Assert.Equal(560, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(16, ISingleton<CPremiumGiftDataManager>.Instance().GetPremiumGiftData().ID);
+            NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-3");
+
+            // Strength, from a chapter's levels: 3 for 150 diamonds; 20 for 800, more than the diamonds left.
+            Game.Touch("prefab_ui_world_panel/0");
+            Game.Touch("prefab_ui_scenelevel_panel/AddLifeButton_");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_energy_panel/PayButton1") != null && Game.Label("prefab_ui_energy_panel/EnergyNum1") != "", 600, "the strength window");
+            Assert.Equal(new[] { "体力x3", "体力x5", "体力x20" }, new[] { 1, 2, 3 }.Select(i => Game.Label("prefab_ui_energy_panel/EnergyNum" + i)));
+            Assert.Equal(new[] { "150", "250", "800" }, new[] { 1, 2, 3 }.Select(i => Game.Label("prefab_ui_energy_panel/EnergyPrice" + i)));
+            int life = CGameData.Instance().LifeNum;
+            Game.Touch("prefab_ui_energy_panel/PayButton1");
+            Engine.Step(30);
+            Assert.Equal(life + 3, CGameData.Instance().LifeNum);
+            Assert.Equal(410, CGameData.Instance().GetAllDiamond());
+
+            File.WriteAllText(Path.Combine(replies, "1075.json"), "{ \"status\": 0, \"id\": \"ORDER-4\" }");
+            Game.Touch("prefab_ui_energy_panel/PayButton3");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel/DetermineButton") != null, 600, "the order window");
+            Game.Touch("prefab_ui_order_panel/DetermineButton");
+            Game.StepUntil(() => servers.Server.Received.Count(r => r.Id == 1075) == 2, 600, "the order asked for");
+            Assert.Equal("8", ((pb_message.PayInitReq)servers.Server.Received.Last(r => r.Id == 1075).Message).goodsid);
+            Engine.Step(300);
+            Assert.Equal(life + 3, CGameData.Instance().LifeNum);
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-4");
+            Game.StepUntil(() => CGameData.Instance().LifeNum == life + 23, 600, "the strength delivered");
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-4");
+            Engine.Step(300);
+            Assert.Equal(life + 23, CGameData.Instance().LifeNum);
+            Assert.Equal(410, CGameData.Instance().GetAllDiamond());
+            NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-4");
+
+            Assert.Empty(Engine.errors);
+        }
+    }
+
     // The player with an account on the world map: the start's guest login, the SDK's own logout, the account login
     // through the SDK and the server, and the game entered.
-    static void OnTheWorldMap()
+    static void OnTheWorldMap(Action loggedIn = null)
     {
         Game.Start();
         LoggedIn();
@@ -162,6 +231,7 @@ public class ShopTests
         NtUniSdk.Unity3d.SdkU3d.ntLogout();
         Game.Touch("EnterYiXinGameButton_");
         LoggedIn();
+        if (loggedIn != null) loggedIn();
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
     }
