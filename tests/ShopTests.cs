@@ -221,6 +221,46 @@ public class ShopTests
         }
     }
 
+    // The rules that the shop rests on, on a new device offline: a price is paid only from a balance that covers it; a
+    // limited item, once bought, is sold out in its sale (the automatic one and a refreshed one apart), open again in the
+    // next; the sales of FlashSale_config follow the days from the game's start, a sale a day at its hour for its
+    // minutes, and begin again after the last.
+    [Fact]
+    public void PricesAgainstBalancesTheLimitedItemsLimitAndTheSalesDays()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        CSystemShopDataManager shop = ISingleton<CSystemShopDataManager>.Instance();
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Assert.True(shop.CheckDiamond(diamonds));
+        Assert.False(shop.CheckDiamond(diamonds + 1));
+
+        shop.IsLimitAuto = true;
+        Assert.False(shop.GetLimit(1402));
+        shop.AddLimit(1402);
+        Assert.True(shop.GetLimit(1402));
+        Assert.False(shop.GetLimit(2402));
+        shop.IsLimitAuto = false;
+        Assert.False(shop.GetLimit(1402));
+        shop.IsLimitAuto = true;
+        shop.ClearLimit();
+        Assert.False(shop.GetLimit(1402));
+
+        CPlayerGameShopLog log = CGameData.Instance().GetPlayerGameShopLog();
+        DateTime start = new DateTime(2015, 4, 2);
+        Func<DateTime, FlashSaleTime> saleAt = now => { log.GameStartDateTime = start; log.NowDateTime = now; return shop.GetFlashSaleData(); };
+        Assert.Equal((1, ShopFlashSaleType.UnSellStart), (saleAt(start.AddHours(11)).ID, saleAt(start.AddHours(11)).Type));
+        Assert.Equal((1, ShopFlashSaleType.Selling), (saleAt(start.AddHours(13)).ID, saleAt(start.AddHours(13)).Type));
+        Assert.Equal((2, ShopFlashSaleType.UnSellStart), (saleAt(start.AddHours(14)).ID, saleAt(start.AddHours(14)).Type));
+        Assert.Equal((3, ShopFlashSaleType.Selling), (saleAt(start.AddDays(2).AddHours(21)).ID, saleAt(start.AddDays(2).AddHours(21)).Type));
+        Assert.Equal((1, ShopFlashSaleType.Selling), (saleAt(start.AddDays(3).AddHours(13)).ID, saleAt(start.AddDays(3).AddHours(13)).Type));
+        FlashSaleTime sale = saleAt(start.AddHours(13));
+        Assert.Equal(new[] { 305, 402, 201, 204 }, sale.PropDataList.Select(p => p.ID_));
+        Assert.Equal(new[] { 300, 100, 50, 80 }, sale.PropDataList.Select(p => p.Diamond_));
+        Assert.Equal("01:00:00", shop.DateDiff(sale));
+        Assert.Empty(Engine.errors);
+    }
+
     // The player with an account on the world map: the start's guest login, the SDK's own logout, the account login
     // through the SDK and the server, and the game entered.
     static void OnTheWorldMap(Action loggedIn = null)
