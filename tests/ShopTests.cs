@@ -13,12 +13,12 @@ public class ShopTests
 {
     // Job: the shop's food page: one fruit bought with diamonds draws from the lottery (the first draw a hero, shown in
     // the balance and the new hero's window); ten cost more than the diamonds left: refused, the order window offers
-    // them for money instead. The limited-time sale, refreshed for 100 diamonds: an item bought once, then sold out; an
+    // them for money instead: the order, paid, draws ten. The limited-time sale, refreshed for 100 diamonds: an item bought once, then sold out; an
     // item dearer than the diamonds refused, and the dialog leads to the pay page.
     [Fact]
     public void TheShopSellsTheLotteryAndTheLimitedItemsForDiamonds()
     {
-        using (new Game.Servers())
+        using (var servers = new Game.Servers(Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-5\" }"), ("1076.json", "{ \"status\": 1 }"))))
         {
             OnTheWorldMap();
             Game.Touch("prefab_ui_world_panel/ShopButton_");
@@ -44,7 +44,25 @@ public class ShopTests
             Assert.Equal("购买10份粮草", Game.Label("prefab_ui_order_panel/PLabel"));
             Assert.Equal(400, CGameData.Instance().GetAllDiamond());
             Assert.Equal(food + 1, Food());
-            Game.Touch("prefab_ui_order_panel/CloseButton");
+
+            // The order confirmed: unpaid, nothing; paid by the test, the ten fruits' diamonds are granted and spent on
+            // the ten draws at once, shown in the balance.
+            Game.Touch("prefab_ui_order_panel/DetermineButton");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1075), 600, "the order asked for");
+            Engine.Step(300);
+            Assert.Equal(food + 1, Food());
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-5");
+            Game.StepUntil(() => Food() == food + 11, 600, "the ten fruits delivered");
+            Assert.Equal("成功购买10个福寿果，赠送：", Game.Label("Balance/BuyLabel"));
+            Assert.Equal(10, Game.FindPath("Balance/DebrisGrid").GetComponentsInChildren<CSystemShopFoodItem>().Length);
+            Assert.Equal(400, CGameData.Instance().GetAllDiamond());
+            NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-5");
+            Engine.Step(300);
+            Assert.Equal(food + 11, Food());
+            NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-5");
+            Game.StepUntil(() => Game.FindPath("Balance/SureButton") != null, 600, "the balance");
+            Engine.Step(120);
+            Game.Touch("Balance/SureButton");
 
             // The limited-time sale: refreshed now for 100 diamonds, its four items on sale.
             Game.Touch("prefab_ui_shop_panel/LimitButton");
