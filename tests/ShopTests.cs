@@ -242,9 +242,9 @@ public class ShopTests
     // The rules that the shop rests on, on a new device offline: a price is paid only from a balance that covers it; a
     // limited item, once bought, is sold out in its sale (the automatic one and a refreshed one apart), open again in the
     // next; the sales of FlashSale_config follow the days from the game's start, a sale a day at its hour for its
-    // minutes, and begin again after the last.
+    // minutes, and begin again after the last; the order tables of every channel name the same packs.
     [Fact]
-    public void PricesAgainstBalancesTheLimitedItemsLimitAndTheSalesDays()
+    public void PricesAgainstBalancesTheLimitedItemsLimitTheSalesDaysAndTheOrderTables()
     {
         Game.Start();
         Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
@@ -276,6 +276,18 @@ public class ShopTests
         Assert.Equal(new[] { 305, 402, 201, 204 }, sale.PropDataList.Select(p => p.ID_));
         Assert.Equal(new[] { 300, 100, 50, 80 }, sale.PropDataList.Select(p => p.Diamond_));
         Assert.Equal("01:00:00", shop.DateDiff(sale));
+
+        // Each channel's order table: the same sixteen packs, each of the same product type (the zenvalor channel's,
+        // which this SDK's channel picks).
+        var types = ISingleton<COrderConfig>.Instance().GetOrderTable().ToDictionary(o => o.Key, o => o.Value.PType);
+        Assert.Equal(Enumerable.Range(1, 16), types.Keys.OrderBy(k => k));
+        Assert.Equal(ProductType.Diamond, types[10]);
+        Assert.Equal(ProductType.Power, types[8]);
+        Assert.Equal(ProductType.PrepaidPack, types[15]);
+        foreach (var table in new[] { ISingleton<COrderMMConfig>.Instance().GetOrderTable(), ISingleton<COrderWoConfig>.Instance().GetOrderTable(),
+            ISingleton<COrderEgameConfig>.Instance().GetOrderTable(), ISingleton<COrderG10086Config>.Instance().GetOrderTable(),
+            ISingleton<COrderIosConfig>.Instance().GetOrderTable() })
+            Assert.Equal(types, table.ToDictionary(o => o.Key, o => o.Value.PType));
         Assert.Empty(Engine.errors);
     }
 
