@@ -239,6 +239,38 @@ public class ShopTests
         }
     }
 
+    // Job: the order configs of each channel: on a device of the China Mobile MM channel, the order tables of that
+    // channel; a pack's order needs the channel's SIM card, which this device lacks: refused with the code's message,
+    // nothing asked of the server or the SDK.
+    [Fact]
+    public void AnOrderOfACarrierChannelWithoutItsSimCardIsRefused()
+    {
+        string channel = NtUniSdk.Unity3d.SdkU3d.appChannel, payChannel = NtUniSdk.Unity3d.SdkU3d.payChannel;
+        NtUniSdk.Unity3d.SdkU3d.appChannel = NtUniSdk.Unity3d.SdkU3d.payChannel = "mm_10086";
+        try
+        {
+            using (var servers = new Game.Servers())
+            {
+                OnTheWorldMap();
+                Assert.Equal("30000885318810", ISingleton<COrderConfig>.Instance().GetOrderByItemID(10).OrderName);
+                Game.Touch("prefab_ui_world_panel/AddDemondButton_");
+                Game.StepUntil(() => Game.FindPath("PayGrid/02") != null, 600, "the pay page");
+                Game.Touch("PayGrid/02");
+                Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel/DetermineButton") != null && Game.Label("prefab_ui_order_panel/PLabel") != "", 600, "the order window");
+                Game.Touch("prefab_ui_order_panel/DetermineButton");
+                Game.StepUntil(() => Game.Shows("请更换sim卡"), 600, "the message");
+                Assert.DoesNotContain(servers.Server.Received, r => r.Id == 1075);
+                Assert.Equal(500, CGameData.Instance().GetAllDiamond());
+                Assert.Empty(Engine.errors);
+            }
+        }
+        finally
+        {
+            NtUniSdk.Unity3d.SdkU3d.appChannel = channel;
+            NtUniSdk.Unity3d.SdkU3d.payChannel = payChannel;
+        }
+    }
+
     // The rules that the shop rests on, on a new device offline: a price is paid only from a balance that covers it; a
     // limited item, once bought, is sold out in its sale (the automatic one and a refreshed one apart), open again in the
     // next; the sales of FlashSale_config follow the days from the game's start, a sale a day at its hour for its

@@ -93,6 +93,10 @@ public class CGameOrderManager : ISingleton<CGameOrderManager>
 
     private void ShowDialog(string tips)
     {
+        CSimpleDialog dialog = ISingleton<CDialogManager>.Instance().CreateNormalDialog(ISingleton<CUIWindowManager>.Instance().uiRoot_.transform, EDialogType.EN_DIALOG_TYPE_TIPS);
+        dialog.ShowDialog(tips, "提示");
+        dialog.SetStyle(EDialogStyle.EN_DIALOG_TYPE_NO_BUTTON);
+        dialog.DestoryOnClick(true);
     }
 
 
