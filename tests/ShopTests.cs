@@ -13,8 +13,8 @@ public class ShopTests
 {
     // Job: the shop's food page: one fruit bought with diamonds draws from the lottery (the first draw a hero, shown in
     // the balance and the new hero's window); ten cost more than the diamonds left: refused, the order window offers
-    // them for money instead: the order, paid, draws ten. The limited-time sale, refreshed for 100 diamonds: an item bought once, then sold out; an
-    // item dearer than the diamonds refused, and the dialog leads to the pay page.
+    // them for money instead, and the order, paid, draws ten. The limited-time sale, refreshed for 100 diamonds: an item
+    // bought once, then sold out; an item dearer than the diamonds refused, and the dialog leads to the pay page.
     [Fact]
     public void TheShopSellsTheLotteryAndTheLimitedItemsForDiamonds()
     {
@@ -158,6 +158,7 @@ public class ShopTests
             int diamonds = CGameData.Instance().GetAllDiamond();
             Game.Touch("prefab_ui_world_panel/ShopButton_");
             Game.StepUntil(() => CGameData.Instance().GetAllDiamond() != diamonds, 600, "the undelivered order delivered");
+            Assert.Equal(2, servers.Server.Received.Count(r => r.Id == 1077));
             Assert.NotNull(Game.FindPath("PayObj/PayPanel"));
             Assert.Equal(diamonds + 120, CGameData.Instance().GetAllDiamond());
             Game.Touch("prefab_ui_shop_panel/CloseButton");
