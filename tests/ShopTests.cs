@@ -80,6 +80,7 @@ public class ShopTests
             Player.Touch.Click(items[1].PanicButton.gameObject);
             Game.StepUntil(() => Game.Shows(name.Replace(" x", "X")), 600, "the goods got");
             Assert.Equal(300 - cost, CGameData.Instance().GetAllDiamond());
+            Assert.Equal((120, 180 - cost), (CGameData.Instance().BuyDiamond, CGameData.Instance().FreeDiamond));   // the free ones spent first
             Assert.Equal("texture_shop_SoldOut", items[1].PanicButtonBg.spriteName);
             Player.Touch.Click(items[1].PanicButton.gameObject);
             Engine.Step(60);
@@ -130,6 +131,7 @@ public class ShopTests
             Game.StepUntil(() => Game.Shows("成功充值600钻石"), 600, "the recharge's message");
             Assert.Equal("ORDER-1", ((pb_message.MapyResultReq)servers.Server.Received.Single(r => r.Id == 1076).Message).sn);
             Assert.Equal(1100, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(120 + 600, CGameData.Instance().BuyDiamond);
             Assert.Null(Game.FindPath("prefab_ui_order_panel/DetermineButton"));
             Assert.True(CGameData.Instance().GetPlayerGameShopLog().IsRecharge);
             NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-1");
