@@ -22,8 +22,7 @@ namespace Player
         }
 
         // The scene: the cameras, the NGUI root with the logo and its Panel (where the tower selection flies an icon),
-        // the SDK's callback object, the battle's root, and GameMain with CGameMain, which starts the game, and
-        // CGameOrderCallBackManager, which hands a delivered order to the window of its product.
+        // the SDK's callback object, the battle's root, and GameMain with CGameMain, which starts the game.
         public static CGameMain Build()
         {
             CameraManager cameras = new GameObject("CameraManager").AddComponent<CameraManager>();
@@ -38,7 +37,7 @@ namespace Player
 
             GameObject main = new GameObject("GameMain");
             CGameMain game = main.AddComponent<CGameMain>();
-            main.AddComponent<CGameOrderCallBackManager>();
+            main.AddComponent<CGameOrderCallBackManager>();   // the scene's: hands a delivered order to its product's window
             Object.DestroyImmediate(game.UIRoot_.gameObject);
             game.UIRoot_ = uiRoot.transform;
             return game;
