@@ -41,6 +41,7 @@ namespace Player
 
             GameObject main = new GameObject("GameMain");
             CGameMain game = main.AddComponent<CGameMain>();
+            main.AddComponent<CGameOrderCallBackManager>();   // the scene's: hands a delivered order to its product's window
             Object.DestroyImmediate(game.UIRoot_.gameObject);
             game.UIRoot_ = uiRoot.transform;
             return game;
