@@ -31,6 +31,10 @@ namespace Player
             GameObject uiRoot = new GameObject("UIRoot");
             new GameObject("Logo").AddComponent<CSystemLogoUIManager>().transform.parent = uiRoot.transform;
             new GameObject("Panel").transform.parent = uiRoot.transform;
+            // The push manager (CUIPushManager) with its achievement notice, hidden until an achievement is done.
+            CUIPushManager push = new GameObject("UIPushManager").AddComponent<CUIPushManager>();
+            push.transform.parent = uiRoot.transform;
+            push.AchievenmentPrefab.gameObject.SetActive(false);
             cameras.UICamera.gameObject.AddComponent<UICamera>();
             new GameObject("SdkU3dCallbackMessage").AddComponent<NtUniSdk.Unity3d.SdkU3dCallbackMessage>();
             new GameObject("GameRoot");

@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+// Mail and achievements, as a new player finds them after the prologue: the mail list and a mail's details from the
+// game server stand-in, an attachment taken, the mails that the server forces; achievements counted from play, the
+// notice of one done, and its reward claimed; and the rules they rest on (claiming once, progress counting).
+public class MailTests
+{
+    const string From = "西游取经委员会";
+
+    // The server's mail list: a notice (7) and a mail with an attachment (8); the forced mail (9) when asked for.
+    static string MailList(bool forced = false)
+    {
+        return "{ \"simple_email_msg_list\": [ "
+            + "{ \"id\": 7, \"time\": \"2015-01-01\", \"titel\": \"更新公告\", \"addresser\": \"" + From + "\", \"is_read\": false }, "
+            + "{ \"id\": 8, \"time\": \"2015-01-02\", \"titel\": \"西游福利\", \"addresser\": \"" + From + "\", \"is_read\": false }"
+            + (forced ? ", { \"id\": 9, \"time\": \"2015-01-03\", \"titel\": \"补偿\", \"addresser\": \"" + From + "\", \"force\": true }" : "")
+            + " ] }";
+    }
+
+    // A mail's details as the server sends them (EmaiMsg): an attachment is "goods_number|goods_number".
+    static string Details(int id, string title, string content, string append = null, bool force = false)
+    {
+        return "{ \"email_id\": " + id + ", \"titel\": \"" + title + "\", \"content\": \"" + content + "\", \"create_time\": \"2015-01-02\", "
+            + "\"is_append\": " + (append != null ? "true" : "false") + ", \"append\": \"" + (append ?? "") + "\", "
+            + "\"addresser\": \"" + From + "\", \"force\": " + (force ? "true" : "false") + " }";
+    }
+
+    // A replies folder of the test's own: the shipped replies and the test's files.
+    static string Replies(params string[] files)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
+            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
+        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+        return dir;
+    }
+
+    static int Food(int id) { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => g.Number); }
+
+    // The mails whose taking the game's log holds.
+    static long[] MailLogs()
+    {
+        return new[] { CGameData.Instance().GetReadGameLogMgr(), CGameData.Instance().GetWriteGameLogMgr() }.Distinct()
+            .SelectMany(m => m.LogList).Select(l => l.GetLogData()).OfType<CMailDataLog>().Select(l => l.Mail_id).ToArray();
+    }
+
+    // From the program's start, through the prologue, to the world map.
+    static void ANewPlayerOnTheWorldMap()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+    }
+
+    static void OpenTheMails()
+    {
+        Game.Touch("prefab_ui_world_panel/MailButton_");
+        Game.StepUntil(() => Game.FindPath("ItemGridList/07") != null, 3000, "the mail list");
+    }
+
+    // Job: the mail list from the server (each mail's title, sender, date, the new-mail mark); a notice's details: its
+    // title and text, its link underlined, the link opened by a touch on the text; read, it closes and is marked read.
+    [Fact]
+    public void TheMailListShowsTheServersMailsAndANoticesTextAndLink()
+    {
+        string dir = Replies("1060.json", MailList(),
+            "1061.json", Details(7, "更新公告", "新版本&已经上线\\\\详情请看<U>http://news.example/1</U>"));
+        using (var servers = new Game.Servers(dir))
+        {
+            ANewPlayerOnTheWorldMap();
+            OpenTheMails();
+            Assert.Equal("更新公告", Game.Label("ItemGridList/07/MailTitle"));
+            Assert.Equal(From, Game.Label("ItemGridList/07/MailFrom"));
+            Assert.Equal("2015-01-01", Game.Label("ItemGridList/07/MailDate"));
+            Assert.NotNull(Game.FindPath("ItemGridList/07/NewMail"));
+            Assert.Equal("西游福利", Game.Label("ItemGridList/08/MailTitle"));
+
+            Game.Touch("ItemGridList/07");
+            Game.StepUntil(() => Game.Shows("新版本"), 3000, "the notice's details");
+            Assert.NotNull(Game.FindPath("prefab_ui_mail_details_show_panel"));
+            Assert.Equal("更新公告", Game.Label("prefab_ui_mail_details_show_panel/MailDetailsTitle"));
+            Assert.Equal("[78491F]新版本 已经上线\n详情请看[0000FF][u]http://news.example/1[/u][-][-]", Game.Label("MailDetailsDec"));
+
+            TextWriter log = Debug.writer;
+            var written = new StringWriter();
+            Debug.writer = written;
+            try { Game.Touch("ItemOBj"); }
+            finally { Debug.writer = log; }
+            Assert.Contains("OnGotoURL(http://news.example/1)", written.ToString());
+
+            Game.Touch("prefab_ui_mail_details_show_panel/ReceviceButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_mail_details_show_panel") == null, 3000, "the notice closed");
+            Assert.NotNull(Game.FindPath("ItemGridList/1/MailTitle"));   // renamed by its sort flag, read
+            Assert.Null(Game.FindPath("ItemGridList/1/NewMail"));
+            Assert.Equal(new long[] { 7 }, servers.Server.Received.Where(r => r.Id == 1061).Select(r => ((pb_message.GetEmailReq)r.Message).email_id));
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Job: a mail's attachment taken: its goods shown in its details, granted once at the touch on the receive button
+    // (the server told), the mail gone from the list, the goods received shown; the taking logged to the server.
+    [Fact]
+    public void AMailsAttachmentIsTakenOnce()
+    {
+        string dir = Replies("1060.json", MailList(), "1061.json", Details(8, "西游福利", "送给大家的福利", "101_50|202_3"));
+        using (var servers = new Game.Servers(dir))
+        {
+            ANewPlayerOnTheWorldMap();
+            OpenTheMails();
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            int food = Food(202);
+
+            Game.Touch("ItemGridList/08");
+            Game.StepUntil(() => Game.Shows("送给大家的福利"), 3000, "the mail's details");
+            Assert.Equal("texture_goods_101", Game.Sprite("WelfareKind_0"));
+            Assert.Equal("50", Game.Label("WelfareCount_0"));
+            Assert.Equal("texture_goods_202", Game.Sprite("WelfareKind_1"));
+            Assert.Equal("3", Game.Label("WelfareCount_1"));
+            Assert.Null(Game.FindPath("WelfareKind_2"));
+
+            // Two quick touches before the server answers: the goods are granted once.
+            GameObject receive = Game.FindPath("prefab_ui_mail_details_recevice_panel/ReceviceButton");
+            Engine.Step(30);
+            Player.Touch.Click(receive);
+            Player.Touch.Click(receive);
+            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/1") != null, 3000, "the goods received");
+            Engine.Step(120);
+            Assert.Equal(diamonds + 50, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(food + 3, Food(202));
+            Assert.Equal("钻石X50", Game.Label("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0/Number"));
+            Assert.Null(Game.FindPath("prefab_ui_mail_details_recevice_panel"));
+            Assert.Null(Game.FindPath("ItemGridList/08"));
+            Assert.NotNull(Game.FindPath("ItemGridList/07"));
+
+            // The taking told to the server once, and logged (this build, marked cracked, keeps that log to itself).
+            Assert.Equal(new long[] { 8 }, servers.Server.Received.Where(r => r.Id == 1002).Select(r => ((pb_message.GainEmaiAppendReq)r.Message).email_id).Distinct());
+            Assert.Equal(new long[] { 8 }, MailLogs());
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Job: the mails that the server forces: on the world map the game asks for each forced mail of the list, grants its
+    // goods without a window, tells the server it took them, and logs it; the list window does not show it.
+    [Fact]
+    public void AMailThatTheServerForcesIsGrantedOnTheWorldMap()
+    {
+        string dir = Replies("1060.json", MailList(forced: true), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
+        using (var servers = new Game.Servers(dir))
+        {
+            Game.Start();
+            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+            Game.Touch("EnterGameButton_");
+            int diamonds = CGameData.Instance().GetAllDiamond(), food = Food(202);
+            Game.PlayPrologue();
+            Game.StepUntil(() => ISingleton<CSystemMailDataManager>.Instance().HindMailDataList.Count == 0 && MailLogs().Any(), 3000, "the forced mail taken");
+
+            Assert.Equal(new long[] { 9 }, servers.Server.Received.Where(r => r.Id == 1002).Select(r => ((pb_message.GainEmaiAppendReq)r.Message).email_id));
+            Assert.Equal(new long[] { 9 }, MailLogs());
+            Assert.Equal(food + 2, Food(202));
+            Assert.Equal(diamonds + 30, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_world_panel/DiamondLabel_"));
+
+            OpenTheMails();
+            Assert.NotNull(Game.FindPath("ItemGridList/08"));
+            Assert.Null(Game.FindPath("ItemGridList/09"));
+            Assert.Empty(Engine.errors);
+        }
+    }
+}
