@@ -147,30 +147,34 @@ public class MailTests
         }
     }
 
-    // Job: the mails that the server forces: on the world map the game asks for each forced mail of the list, grants its
-    // goods without a window, tells the server it took them, and logs it; the list window does not show it.
+    // Job: the mails that the server forces: on entering the world map the game asks for each forced mail of the list,
+    // grants its goods without a window, tells the server it took them, and logs it; the mail list leaves it out.
     [Fact]
     public void AMailThatTheServerForcesIsGrantedOnTheWorldMap()
     {
-        string dir = Replies("1060.json", MailList(forced: true), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
+        string dir = Replies("1060.json", MailList(), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
         using (var servers = new Game.Servers(dir))
         {
-            Game.Start();
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-            Game.Touch("EnterGameButton_");
+            ANewPlayerOnTheWorldMap();
+            Engine.Step(60);
             int diamonds = CGameData.Instance().GetAllDiamond(), food = Food(202);
-            Game.PlayPrologue();
-            Game.StepUntil(() => ISingleton<CSystemMailDataManager>.Instance().HindMailDataList.Count == 0 && MailLogs().Any(), 3000, "the forced mail taken");
+
+            // The server now forces a mail; the world map, entered again from a chapter, asks for the list.
+            File.WriteAllText(Path.Combine(dir, "1060.json"), MailList(forced: true));
+            Game.Touch("prefab_ui_world_panel/0");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
+            Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+            Game.StepUntil(() => MailLogs().Any(), 3000, "the forced mail taken");
+            Engine.Step(60);
 
             Assert.Equal(new long[] { 9 }, servers.Server.Received.Where(r => r.Id == 1002).Select(r => ((pb_message.GainEmaiAppendReq)r.Message).email_id));
             Assert.Equal(new long[] { 9 }, MailLogs());
+            Assert.Empty(ISingleton<CSystemMailDataManager>.Instance().HindMailDataList);
             Assert.Equal(food + 2, Food(202));
             Assert.Equal(diamonds + 30, CGameData.Instance().GetAllDiamond());
             Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_world_panel/DiamondLabel_"));
 
-            OpenTheMails();
-            Assert.NotNull(Game.FindPath("ItemGridList/08"));
-            Assert.Null(Game.FindPath("ItemGridList/09"));
+            Assert.Equal(new long[] { 7, 8 }, ISingleton<CSystemMailDataManager>.Instance().MailDataList.Select(m => m.ID));
             Assert.Empty(Engine.errors);
         }
     }
