@@ -178,4 +178,113 @@ public class MailTests
             Assert.Empty(Engine.errors);
         }
     }
+
+    static CAchievementCompleteData Achievement(int id) { return CGameData.Instance().GetAchievementData()[id]; }
+
+    // Job: achievements counted from play, and the notice of one done: the prologue's hero built and upgraded count;
+    // in the first level each hero built counts towards 初出茅庐 (build 10), whose notice shows once at the tenth;
+    // a done achievement counts no further.
+    [Fact]
+    public void AchievementsAreCountedFromPlayAndOneDoneShowsItsNotice()
+    {
+        Game.Start();
+        var done = new System.Collections.Generic.List<int>();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+        Assert.Equal(1, Achievement(1).Number);
+        Assert.Equal(1, Achievement(2).Number);
+        Assert.False(Achievement(1).IsComplete);
+        GameObject notice = Game.Find<CUIPushManager>().AchievenmentPrefab.gameObject;
+        Assert.False(notice.activeSelf);
+
+        // As a player who has built eight heroes before, into the first level.
+        Achievement(1).Number = 8;
+        Messenger.AddListener<int>(id => done.Add(id), ESystemEventType.EN_ACHIEVEMENT_COMPLETE);
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
+        Game.Touch("Control");
+        Build("30");
+        Assert.Equal(9, Achievement(1).Number);
+        Assert.False(notice.activeSelf);
+        Build("31");
+        Assert.True(Achievement(1).IsComplete);
+        Assert.True(notice.activeSelf);
+        Assert.Equal("获得成就", Game.Label("AchievenmentPrefab/AchieveName"));
+        Assert.Equal("初出茅庐", Game.Label("AchievenmentPrefab/AchieveDesc"));
+        Build("29");
+        Assert.Equal(10, Achievement(1).Number);
+        Assert.Equal(new[] { 1 }, done);
+        Assert.Empty(Engine.errors);
+    }
+
+    // Job: a done achievement's reward claimed once: the achievements window (open after five won levels) shows it done
+    // with its claim button and the kind's tip; the claim grants its diamonds, shows the goods received, and turns it
+    // claimed; reopened, the window shows it claimed with no button; the claim is saved.
+    // Rule: progress counting: each count of the battle's (a hero built) adds one up to the goal, then no more.
+    [Fact]
+    public void ADoneAchievementIsClaimedOnce()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+        for (int i = 0; i < 6; i++)
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+        for (int i = 0; i < 12; i++) ISingleton<CGameDataManager>.Instance().AddTowerHandleEvent();
+        Assert.Equal(10, Achievement(1).Number);
+        Assert.True(Achievement(1).IsComplete);
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
+        Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+
+        OpenTheAchievements();
+        Assert.Equal("初出茅庐", Game.Label("SummonerGrid/1011/Name"));
+        Assert.Equal("（[C6FD20]10[FFFFFF]/10）", Game.Label("SummonerGrid/1011/ProgressLabel"));
+        Assert.Equal("x10", Game.Label("SummonerGrid/1011/RewardCount"));
+        Assert.Equal("（[C6FD20]1[FFFFFF]/20）", Game.Label("SummonerGrid/2021/ProgressLabel"));
+        Assert.NotNull(Game.FindPath("SummonerGrid/2021/StatusList2"));
+        Assert.Equal("1", Game.Label("SummonerButton/TipsList0/Label"));
+        Assert.Equal("0/10", Game.Label("AllNumberLabel"));
+
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Game.Touch("SummonerGrid/1011/StatusList1");
+        Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0") != null, 600, "the goods received");
+        Assert.Equal("钻石X10", Game.Label("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0/Number"));
+        Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+        Assert.NotNull(Game.FindPath("SummonerGrid/3011/StatusList0"));
+        Assert.Null(Game.FindPath("SummonerGrid/3011/StatusList1"));
+        Assert.Null(Game.FindPath("SummonerButton/TipsList0"));
+        Assert.Equal("1", Game.Label("SummonerButton/Label_Left"));
+        Assert.Equal("1/10", Game.Label("AllNumberLabel"));
+
+        Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+        Game.Touch("prefab_ui_achievement_panel/CloseButton");
+        Game.StepUntil(() => Game.FindPath("prefab_ui_achievement_panel") == null, 600, "the achievements closed");
+        // The window's close leaves the world map's child-window flag set (its buttons then take no touch), as MapTests
+        // finds for every window but the daily tasks and the gift's: cleared here as there.
+        ISingleton<CSystemMainSceneDataManger>.Instance().IsOpenChildPanel_ = false;
+        OpenTheAchievements();
+        Assert.NotNull(Game.FindPath("SummonerGrid/3011/StatusList0"));
+        Assert.Null(Game.FindPath("SummonerGrid/3011/StatusList1"));
+        Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+        Assert.True(ISingleton<CGameDataConfig>.Instance().ReadAchievementData()[1].IsGetDiamond);
+        Assert.Empty(Engine.errors);
+    }
+
+    static void OpenTheAchievements()
+    {
+        Game.Touch("prefab_ui_world_panel/AchievementButton_");
+        Game.StepUntil(() => Game.FindPath("SummonerGrid/2021") != null, 600, "the achievements");
+    }
+
+    static void Build(string place)
+    {
+        Game.Touch("TowerBoxRoot/" + place);
+        Game.Touch("TowerRoot_/0");
+    }
 }
