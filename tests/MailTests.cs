@@ -187,11 +187,7 @@ public class MailTests
     [Fact]
     public void AchievementsAreCountedFromPlayAndOneDoneShowsItsNotice()
     {
-        Game.Start();
-        var done = new System.Collections.Generic.List<int>();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
+        ANewPlayerOnTheWorldMap();
         Assert.Equal(1, Achievement(1).Number);
         Assert.Equal(1, Achievement(2).Number);
         Assert.False(Achievement(1).IsComplete);
@@ -200,6 +196,7 @@ public class MailTests
 
         // As a player who has built eight heroes before, into the first level.
         Achievement(1).Number = 8;
+        var done = new System.Collections.Generic.List<int>();
         Messenger.AddListener<int>(id => done.Add(id), ESystemEventType.EN_ACHIEVEMENT_COMPLETE);
         Game.Touch("prefab_ui_world_panel/0");
         Game.FollowGuide("选择第一关");
@@ -225,18 +222,13 @@ public class MailTests
     // Job: a done achievement's reward claimed once: the achievements window (open after five won levels) shows it done
     // with its claim button and the kind's tip; the claim grants its diamonds, shows the goods received, and turns it
     // claimed; reopened, the window shows it claimed with no button; the claim is saved.
-    // Rule: progress counting: each count of the battle's (a hero built) adds one up to the goal, then no more.
     [Fact]
     public void ADoneAchievementIsClaimedOnce()
     {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
+        ANewPlayerOnTheWorldMap();
         for (int i = 0; i < 6; i++)
             CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
-        for (int i = 0; i < 12; i++) ISingleton<CGameDataManager>.Instance().AddTowerHandleEvent();
-        Assert.Equal(10, Achievement(1).Number);
+        for (int i = 0; i < 9; i++) ISingleton<CGameDataManager>.Instance().AddTowerHandleEvent();   // as nine heroes built in battles
         Assert.True(Achievement(1).IsComplete);
         Game.Touch("prefab_ui_world_panel/0");
         Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
@@ -273,6 +265,37 @@ public class MailTests
         Assert.Null(Game.FindPath("SummonerGrid/3011/StatusList1"));
         Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
         Assert.True(ISingleton<CGameDataConfig>.Instance().ReadAchievementData()[1].IsGetDiamond);
+        Assert.Empty(Engine.errors);
+    }
+
+    // Rule: progress counting: each count that play makes adds to the achievements of its kind (a hero built, upgraded,
+    // a nature smashed, hero chips won, a chapter's stars, diamonds gained) up to the goal; a done one counts no further
+    // and is announced once.
+    [Fact]
+    public void AchievementProgressCountsEachKindUpToItsGoal()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        var done = new System.Collections.Generic.List<int>();
+        Messenger.AddListener<int>(id => done.Add(id), ESystemEventType.EN_ACHIEVEMENT_COMPLETE);
+        CGameDataManager play = ISingleton<CGameDataManager>.Instance();
+        play.AddTowerHandleEvent();
+        play.UpgradeTowerHandleEvent();
+        play.UpgradeTowerHandleEvent();
+        play.AddNatureHandleEvent();
+        play.AddTowerChipHandleEvent(4);
+        play.AddLevelHandleEvent(1, 2);
+        play.AddLevelHandleEvent(2, 1);
+        CGameData.Instance().AddDiamond(30, true);
+        Assert.Equal(new[] { 1, 2, 1, 4, 2, 1, 30 }, new[] { 1, 2, 5, 8, 6, 7, 9 }.Select(id => Achievement(id).Number));
+        Assert.Empty(done);
+
+        play.AddLevelHandleEvent(1, 1);
+        play.AddLevelHandleEvent(1, 3);
+        Assert.Equal(3, Achievement(6).Number);
+        Assert.True(Achievement(6).IsComplete);
+        Assert.False(Achievement(7).IsComplete);
+        Assert.Equal(new[] { 6 }, done);
         Assert.Empty(Engine.errors);
     }
 
