@@ -130,11 +130,11 @@ public class MailTests
             Engine.Step(30);
             Player.Touch.Click(receive);
             Player.Touch.Click(receive);
-            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/1") != null, 3000, "the goods received");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/Grid_/1") != null, 3000, "the goods received");
             Engine.Step(120);
             Assert.Equal(diamonds + 50, CGameData.Instance().GetAllDiamond());
             Assert.Equal(food + 3, Food(202));
-            Assert.Equal("钻石X50", Game.Label("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0/Number"));
+            Assert.Equal("钻石X50", Game.Label("prefab_ui_goodslist_panel/Grid_/0/Number"));
             Assert.Null(Game.FindPath("prefab_ui_mail_details_recevice_panel"));
             Assert.Null(Game.FindPath("ItemGridList/08"));
             Assert.NotNull(Game.FindPath("ItemGridList/07"));
@@ -245,8 +245,8 @@ public class MailTests
 
         int diamonds = CGameData.Instance().GetAllDiamond();
         Game.Touch("SummonerGrid/1011/StatusList1");
-        Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0") != null, 600, "the goods received");
-        Assert.Equal("钻石X10", Game.Label("prefab_ui_goodslist_panel/ScrollPanel_/Grid_/0/Number"));
+        Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/Grid_/0") != null, 600, "the goods received");
+        Assert.Equal("钻石X10", Game.Label("prefab_ui_goodslist_panel/Grid_/0/Number"));
         Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
         Assert.NotNull(Game.FindPath("SummonerGrid/3011/StatusList0"));
         Assert.Null(Game.FindPath("SummonerGrid/3011/StatusList1"));

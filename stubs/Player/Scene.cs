@@ -21,8 +21,9 @@ namespace Player
             }
         }
 
-        // The scene: the cameras, the NGUI root with the logo and its Panel (where the tower selection flies an icon),
-        // the SDK's callback object, the battle's root, and GameMain with CGameMain, which starts the game.
+        // The scene: the cameras, the NGUI root with the logo, its Panel (where the tower selection flies an icon) and
+        // the push notices (an achievement's banner, hidden until one comes), the SDK's callback object, the battle's
+        // root, and GameMain with CGameMain, which starts the game.
         public static CGameMain Build()
         {
             CameraManager cameras = new GameObject("CameraManager").AddComponent<CameraManager>();
@@ -31,8 +32,7 @@ namespace Player
             GameObject uiRoot = new GameObject("UIRoot");
             new GameObject("Logo").AddComponent<CSystemLogoUIManager>().transform.parent = uiRoot.transform;
             new GameObject("Panel").transform.parent = uiRoot.transform;
-            // The push manager (CUIPushManager) with its achievement notice, hidden until an achievement is done.
-            CUIPushManager push = new GameObject("UIPushManager").AddComponent<CUIPushManager>();
+            CUIPushManager push = new GameObject("UIPush").AddComponent<CUIPushManager>();
             push.transform.parent = uiRoot.transform;
             push.AchievenmentPrefab.gameObject.SetActive(false);
             cameras.UICamera.gameObject.AddComponent<UICamera>();
