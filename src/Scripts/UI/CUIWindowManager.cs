@@ -391,6 +391,12 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
         {
             window.gameObject.SetActive(false);
         }
+
+        //世界地图上打开的子界面(签到, 成就, 每日任务...)关闭: 地图的按钮重新可点 (CSystemMainSceneDataManger.IsOpenChildPanel_)
+        if (WindowResList_[id].Type_ == EUIWindowType.EN_UI_World)
+        {
+            ISingleton<CSystemMainSceneDataManger>.Instance().IsOpenChildPanel_ = false;
+        }
     }
 
     /// <summary>

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+// Sign-in, daily tasks, the every-day and novice rewards, and the newbie guide, as a new user finds them from the
+// program's start; and the rules they rest on: one sign-in a day, a reward claimed once, progress counted from play,
+// the guide's steps in their order.
+public class DailyTests
+{
+    // Job: the sign-in (day check) from the world map's gift button: the server's sign-in data (day 4 of the round, two
+    // days signed), today's sign-in sent and its reward (day 3's 30 diamonds) granted; a make-up sign-in for the missed
+    // day, paid in diamonds, granting day 4's goods; no second make-up past today, and no second sign-in on one day.
+    [Fact]
+    public void TheSignInGrantsTodaysRewardAndAMakeUpOnce()
+    {
+        string replies = Replies(
+            "1070.json", SignInfo(true, 2, 0),
+            "1071.json", "{ \"s_time\": \"2015-06-04 10:00:00\" }",
+            "1072.json", "{ \"s_time\": \"2015-06-04 10:01:00\" }");
+        using (var servers = new Game.Servers(replies))
+        {
+            AccountOnTheWorldMap();
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            int food = CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == 202).Sum(g => g.Number);
+            Game.Touch("prefab_ui_world_panel/GiftButton_");
+            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "the sign-in window");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1071), 3000, "today's sign-in");
+            Game.StepUntil(() => CGameData.Instance().GetAllDiamond() == diamonds + 30, 3000, "today's reward");
+            CSystemDayCheckUIManager window = Game.Find<CSystemDayCheckUIManager>();
+            Assert.Equal("第三天", window.QianDaoItem_[2].Title_.text);
+            Assert.Equal("30", window.QianDaoItem_[2].Number_.text);
+            Assert.Equal(new[] { true, true, true, false, false, false, false }, window.QianDaoItem_.Select(i => i.isGetGift_.activeSelf));
+            Assert.Equal("当前可补签1次", window.AddQiandaoLable_.text);
+            Game.StepUntil(() => Game.Shows("钻石X30"), 600, "the reward shown");
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel") == null, 600, "the reward closed");
+
+            // The make-up sign-in: 20 diamonds for the missed day's goods (day 4: 2 香穗).
+            Game.Touch("Retroactive_/AddQianDaoButton_");
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1072), 3000, "the make-up sign-in");
+            Game.StepUntil(() => Game.Shows("香穗X2"), 600, "the make-up's goods shown");
+            Assert.Equal(diamonds + 30 - 20, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(food + 2, CGameData.Instance().GetCrystalData().GoodsList.Single(g => g.ID == 202).Number);
+            Assert.True(window.QianDaoItem_[3].isGetGift_.activeSelf);
+            Assert.False(window.Retroactive_.activeSelf);
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel") == null, 600, "the goods closed");
+            Game.Touch("prefab_ui_daycheck_panel/CloseButton_");
+            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() == null, 600, "the sign-in window closed");
+
+            // The world map takes touches again.
+            Game.Touch("prefab_ui_world_panel/NovicesRewardButton_");
+            Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() != null, 600, "the novice rewards");
+            CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, true);
+
+            // The sign-in asked for again the same day (as the gift button does once the game's logs are up: this build,
+            // marked cracked, keeps the reward's logs and never finishes the upload): the server says today is signed
+            // and made up; the window shows the four days taken, and nothing is sent.
+            File.WriteAllText(Path.Combine(replies, "1070.json"), SignInfo(false, 3, 1));
+            ISingleton<CNetWorkDataManager>.Instance().GetDayCheckData();
+            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "the sign-in window again");
+            Engine.Step(100);
+            window = Game.Find<CSystemDayCheckUIManager>();
+            Assert.Equal(4, window.QianDaoItem_.Count(i => i.isGetGift_.activeSelf));
+            Assert.Single(servers.Server.Received, r => r.Id == 1071);
+            Assert.Single(servers.Server.Received, r => r.Id == 1072);
+            Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    static string SignInfo(bool canSign, int signed, int madeUp)
+    {
+        return "{ \"can_sign\": " + (canSign ? "true" : "false") + ", \"sign_times\": " + signed + ", \"suppl_sign_times\": " + madeUp
+            + ", \"round\": 0, \"sign_total_index\": 4, \"sign_res_msg\": ["
+            + "{ \"item_id\": 101, \"item_num\": 20 }, { \"item_id\": 201, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 30 }, "
+            + "{ \"item_id\": 202, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 50 }, { \"item_id\": 203, \"item_num\": 2 }, "
+            + "{ \"item_id\": 303, \"item_num\": 1 } ] }";
+    }
+
+    // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
+    // world map.
+    static void AccountOnTheWorldMap()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
+            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
+        Engine.Step(30);
+        NtUniSdk.Unity3d.SdkU3d.ntLogout();
+        Game.Touch("EnterYiXinGameButton_");
+        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+    }
+
+    // A replies folder of the test's own: the shipped replies and the files given (name, JSON, ...).
+    static string Replies(params string[] files)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
+            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
+        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+        return dir;
+    }
+}
