@@ -22,7 +22,7 @@ public class DailyTests
             "1072.json", "{ \"s_time\": \"2015-06-04 10:01:00\" }");
         using (var servers = new Game.Servers(replies))
         {
-            AccountOnTheWorldMap();
+            AccountOnTheWorldMap(servers.Server);
             int diamonds = CGameData.Instance().GetAllDiamond();
             int food = CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == 202).Sum(g => g.Number);
             Game.Touch("prefab_ui_world_panel/GiftButton_");
@@ -72,6 +72,87 @@ public class DailyTests
         }
     }
 
+    // Job: the daily tasks: the first level won counts towards 闯关 (levels won) and, won without hurt, finishes 无伤闯关;
+    // the task window (after four levels won) lists the tasks that the server says are unclaimed today with their
+    // progress; the finished one is claimed: the server asked, its goods granted once, the task gone from the list.
+    [Fact]
+    public void TheDailyTasksCountThePlayAndAFinishedOneIsClaimedOnce()
+    {
+        string replies = Replies("1004.json", "{ \"status\": 0 }");
+        using (var servers = new Game.Servers(replies))
+        {
+            TheFirstLevelWon();
+            // The play counted: a level won (1 of 3), won without hurt (1 of 1: finished), a peach tree broken.
+            var tasks = CGameData.Instance().GetDayTaskData();
+            Assert.Equal(new[] { 1, 1, 1, 0, 0, 0 }, tasks.Values.Select(t => t.CurNum));
+            Assert.Equal(new[] { false, true, false, false, false, false }, tasks.Values.Select(t => t.IsComplete));
+
+            // The tasks asked for (as the task button does once the game's logs are up): the server lists the three
+            // unclaimed today.
+            File.WriteAllText(Path.Combine(replies, "1054.json"), "{ \"task_msgs\": [ { \"task_id\": 1 }, { \"task_id\": 2 }, { \"task_id\": 3 } ] }");
+            ISingleton<CNetWorkDataManager>.Instance().GetPlayerTaskData(2, 0);
+            Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() != null, 3000, "the task window");
+            Engine.Step(60);
+            CSystemDayTaskGridItemManager done = Game.FindPath("ItemGridList/0").GetComponent<CSystemDayTaskGridItemManager>();
+            Assert.Equal("无伤闯关", done.Name.text);
+            Assert.Equal("（[C6FD20]1[FFFFFF]/1）", done.ProgressLabel.text);
+            Assert.Equal(new[] { "x10", "x1" }, done.RewardCount.Select(l => l.text));
+            CSystemDayTaskGridItemManager levels = Game.FindPath("ItemGridList/2").GetComponent<CSystemDayTaskGridItemManager>();
+            Assert.Equal("（[C6FD20]1[FFFFFF]/3）", levels.ProgressLabel.text);
+            Assert.False(levels.StatusList[0].activeSelf);
+            Assert.Equal(3, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
+
+            // Claimed: the server asked (1004, task 2), 10 diamonds and a 八豆糍肠 granted, the task gone from the list.
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            Game.Touch("ItemGridList/0/StatusList0");
+            Game.StepUntil(() => Game.Shows("钻石X10"), 3000, "the task's goods shown");
+            Assert.Equal(2, ((pb_message.GainTaskReq)servers.Server.Received.Single(r => r.Id == 1004).Message).task_id);
+            Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+            Assert.True(tasks[2].IsGetDiamond);
+            Engine.Step(10);
+            Assert.Equal(2, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
+            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+            Game.Touch("prefab_ui_daytask_panel/CloseButton");
+            Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() == null, 600, "the task window closed");
+
+            // Asked for again the same day: the server lists the two left; the claimed task is not offered again.
+            File.WriteAllText(Path.Combine(replies, "1054.json"), "{ \"task_msgs\": [ { \"task_id\": 1 }, { \"task_id\": 3 } ] }");
+            ISingleton<CNetWorkDataManager>.Instance().GetPlayerTaskData(2, 0);
+            Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() != null, 3000, "the task window again");
+            Engine.Step(30);
+            Assert.Equal(new[] { "闯关", "砸矿" }.OrderBy(n => n), Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Select(i => i.Name.text).OrderBy(n => n));
+            Assert.Single(servers.Server.Received, r => r.Id == 1004);
+            Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // A new player from the program's start (the guest's login with the server), through the prologue and the first
+    // level, won with the guide's hero and two more, back on the world map.
+    static void TheFirstLevelWon()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.FollowGuide("选择第一关");
+        Game.FollowGuide("选择孙悟空出战");
+        Game.FollowGuide("开始战斗");
+        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
+        Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
+        Game.Touch("Control");
+        foreach (string place in new[] { "30", "31", "29" })
+        {
+            Game.Touch("TowerBoxRoot/" + place);
+            Game.Touch("TowerRoot_/0");
+        }
+        Game.StepUntil(() => Game.Find<CSystemWinSettleUIManager>() != null, 9000, "the win");
+        Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
+        Game.Touch("Control");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
+    }
+
     static string SignInfo(bool canSign, int signed, int madeUp)
     {
         return "{ \"can_sign\": " + (canSign ? "true" : "false") + ", \"sign_times\": " + signed + ", \"suppl_sign_times\": " + madeUp
@@ -82,8 +163,9 @@ public class DailyTests
     }
 
     // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
-    // world map.
-    static void AccountOnTheWorldMap()
+    // world map, once the world map has asked for the mails (their reply would open the mail window in place of a
+    // window asked for before it comes).
+    static void AccountOnTheWorldMap(GameServer.Server server)
     {
         Game.Start();
         Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
@@ -94,6 +176,8 @@ public class DailyTests
         Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        Game.StepUntil(() => server.Received.Any(r => r.Id == 1060), 3000, "the mails asked for");
+        Engine.Step(30);
     }
 
     // A replies folder of the test's own: the shipped replies and the files given (name, JSON, ...).
