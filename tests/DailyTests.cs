@@ -170,6 +170,48 @@ public class DailyTests
         }
     }
 
+    // Job: the novice rewards (the world map's gift for new players, NovicesReward_config): their time counted when the
+    // game comes back to the screen (the app sent to the background and back); the first (10 diamonds, after a minute
+    // from the start) claimed once; the second (3 八豆糍肠) shown with its five minutes to wait, not claimable yet.
+    [Fact]
+    public void TheNoviceRewardsAreClaimedOnceTheirTimeIsUp()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.PlayPrologue();
+        Engine.Step(60);
+        Assert.Null(Game.FindPath("prefab_ui_world_panel/NovicesRewardReceive_"));
+        Engine.SetPaused(true);
+        Engine.Step(10);
+        Engine.SetPaused(false);
+        Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/NovicesRewardReceive_") != null, 600, "the reward ready");
+
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Game.Touch("prefab_ui_world_panel/NovicesRewardButton_");
+        Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() != null, 600, "the novice reward");
+        Assert.Equal("10", Game.Label("prefab_ui_novicesreward_panel/GoodsNumber"));
+        Assert.Equal("texture_goods_101", Game.Sprite("prefab_ui_novicesreward_panel/Icon"));
+        Game.Touch("prefab_ui_novicesreward_panel/ReceiveButton");
+        Game.StepUntil(() => Game.Shows("钻石X10"), 600, "the diamonds shown");
+        Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+        Game.Touch("prefab_ui_goodslist_panel/CloseButton");
+        Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() == null && Game.FindPath("prefab_ui_goodslist_panel") == null, 600, "the windows closed");
+
+        // The next one waits its five minutes: the receive button does nothing.
+        Game.Touch("prefab_ui_world_panel/NovicesRewardButton_");
+        Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() != null, 600, "the next novice reward");
+        Assert.Equal("3", Game.Label("prefab_ui_novicesreward_panel/GoodsNumber"));
+        Game.Touch("prefab_ui_novicesreward_panel/ReceiveButton");
+        Engine.Step(60);
+        Assert.NotNull(Game.Find<CSystemNovicesRewardUIManager>());
+        Assert.Null(Game.FindPath("prefab_ui_goodslist_panel"));
+        Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+        Assert.True(CGameData.Instance().GetPlayerGameShopLog().GetNovicesRewardComplete(1));
+        Assert.False(CGameData.Instance().GetPlayerGameShopLog().GetNovicesRewardComplete(2));
+        Assert.Empty(Engine.errors);
+    }
+
     // A new player from the program's start (the guest's login with the server), through the prologue and the first
     // level, won with the guide's hero and two more, back on the world map.
     static void TheFirstLevelWon()

@@ -80,10 +80,13 @@ namespace UnityEngine
             return live_.ToArray().Where(mb => !mb.destroyed_ && mb.enabled && mb.gameObject_.activeInHierarchy);
         }
 
-        // Application pause and resume, as the device sends them.
+        // Application pause and resume, as the device sends them: the focus lost before the pause, found again after the
+        // resume (OnApplicationFocus).
         public static void SetPaused(bool paused)
         {
+            if (paused) foreach (MonoBehaviour mb in live_.ToArray()) if (!mb.destroyed_) CallMethod(mb, "OnApplicationFocus", false);
             foreach (MonoBehaviour mb in live_.ToArray()) if (!mb.destroyed_) CallMethod(mb, "OnApplicationPause", paused);
+            if (!paused) foreach (MonoBehaviour mb in live_.ToArray()) if (!mb.destroyed_) CallMethod(mb, "OnApplicationFocus", true);
         }
 
         // The end of a run: OnApplicationQuit, then every object is destroyed.
