@@ -212,6 +212,44 @@ public class DailyTests
         Assert.Empty(Engine.errors);
     }
 
+    // Job: the newbie guide leads a new player through the prologue and the first level, each step waiting for its
+    // trigger (the chapter's first level framed only once the chapter is open); its guides done in the table's order
+    // and saved; after a restart, the finished guides are not shown again (no prologue, no frame on the first level),
+    // and the next one in the order (关卡任务, after 首关通关) shows at the second level's start.
+    [Fact]
+    public void TheNewbieGuideLeadsThroughTheFirstLevelAndIsNotShownAgain()
+    {
+        TheFirstLevelWon();
+        CNewbieGuideProgress progress = CGameData.Instance().GetNewbieGuideProgress();
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 12, 17 }.Where(id => progress.GetNewbieGuideComplete(id)));
+
+        Game.Restart();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        progress = CGameData.Instance().GetNewbieGuideProgress();
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_1/item") != null, 3000, "the chapter's levels");
+        Engine.Step(60);
+        Assert.False(Game.Shows("选择第一关"));
+        Game.Touch("LevelList_1/item");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null, 3000, "the tower selection");
+        Engine.Step(60);
+        Assert.False(Game.Shows("选择孙悟空出战"));
+        Engine.Step(30);
+        Player.Touch.Click(Game.Find<CSystemSelectTowerUIManager>().TowerGrid.GetComponentsInChildren<CTowerItemManager>()[0].gameObject);
+        Game.Touch("StartBattleButton");
+        Game.StepUntil(() => Game.Shows("出战英雄个数不足2个"), 600, "the question");
+        Game.Touch("prefab_ui_dialog_panel/OkButton_");
+        Game.StepUntil(() => Game.Shows("完成关卡任务可以获得钻石"), 3000, "the level tasks' guide");
+        Assert.False(Game.Shows("在空地上召唤英雄"));
+        Game.Touch("AllCollider");
+        Game.StepUntil(() => Game.Shows("查看关卡任务"), 3000, "the level tasks' button framed");
+        Game.Touch("Control");
+        Game.StepUntil(() => progress.GetNewbieGuideComplete(12), 600, "the guide done");
+        Assert.Empty(Engine.errors);
+    }
+
     // A new player from the program's start (the guest's login with the server), through the prologue and the first
     // level, won with the guide's hero and two more, back on the world map.
     static void TheFirstLevelWon()
