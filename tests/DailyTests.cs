@@ -212,9 +212,8 @@ public class DailyTests
         Assert.Empty(Engine.errors);
     }
 
-    // Job: the newbie guide leads a new player through the prologue and the first level, each step waiting for its
-    // trigger (the chapter's first level framed only once the chapter is open); its guides done in the table's order
-    // and saved; after a restart, the finished guides are not shown again (no prologue, no frame on the first level),
+    // Job: the newbie guide leads a new player through the prologue and the first level, each step shown once its
+    // trigger comes and followed; its guides done in the table's order and saved; after a restart, the finished guides are not shown again (no prologue, no frame on the first level),
     // and the next one in the order (关卡任务, after 首关通关) shows at the second level's start.
     [Fact]
     public void TheNewbieGuideLeadsThroughTheFirstLevelAndIsNotShownAgain()
@@ -236,7 +235,6 @@ public class DailyTests
         Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null, 3000, "the tower selection");
         Engine.Step(60);
         Assert.False(Game.Shows("选择孙悟空出战"));
-        Engine.Step(30);
         Player.Touch.Click(Game.Find<CSystemSelectTowerUIManager>().TowerGrid.GetComponentsInChildren<CTowerItemManager>()[0].gameObject);
         Game.Touch("StartBattleButton");
         Game.StepUntil(() => Game.Shows("出战英雄个数不足2个"), 600, "the question");
@@ -250,8 +248,46 @@ public class DailyTests
         Assert.Empty(Engine.errors);
     }
 
-    // A new player from the program's start (the guest's login with the server), through the prologue and the first
-    // level, won with the guide's hero and two more, back on the world map.
+    // The rules that the jobs rest on. One sign-in a day: today's sign-in and make-ups never past today, none left to
+    // make up once each day to today is signed. Progress counting: a task counts only its own kind, and stops at its
+    // goal (finished once). The guide's order: a guide waits for the one before it in the table.
+    [Fact]
+    public void OneSignInADayProgressCountingAndTheGuidesOrder()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+
+        CDayCheckDataProgress days = new CDayCheckDataProgress { NowIndex_ = 3, GetCount = 1 };
+        Assert.True(days.CanAddQianDao());
+        Assert.True(days.AddQianDao());
+        days.SetTodayIsGet();
+        Assert.True(days.CanAddQianDao());
+        Assert.True(days.AddQianDao());
+        Assert.False(days.CanAddQianDao());
+        Assert.False(days.AddQianDao());
+        Assert.Equal(3, days.GetCount);
+
+        int finished = 0;
+        Messenger.AddListener<int>(id => finished++, ESystemEventType.EN_DAYTASK_COMPLETE);
+        CDayTaskDataManager tasks = ISingleton<CDayTaskDataManager>.Instance();
+        for (int i = 0; i < 12; i++) tasks.AddDataforType(EDayTaskType.EN_NATURE_DESTROY);
+        tasks.AddDataforType(EDayTaskType.EN_LEVEL);
+        Assert.Equal(new[] { 1, 0, 10, 0, 0, 0 }, tasks.DayTaskList_.Values.Select(t => t.CurNum));
+        Assert.True(tasks.DayTaskList_[3].IsComplete);
+        Assert.Equal(1, finished);
+
+        // 选择关卡 (6) waits for 序章通关 (4), which waits for 最后一波 (3).
+        Engine.Step(5);
+        CNewbieGuideProgress guide = CGameData.Instance().GetNewbieGuideProgress();
+        Assert.False(ISingleton<CSystemNewbieGuideDataManager>.Instance().InitNewbieGuide(GuideModelTriggerType.SceneLevel_Select));
+        guide.SetNewbieGuideComplete(1);
+        guide.SetNewbieGuideComplete(3);
+        Assert.False(ISingleton<CSystemNewbieGuideDataManager>.Instance().InitNewbieGuide(GuideModelTriggerType.SceneLevel_Select));
+        guide.SetNewbieGuideComplete(4);
+        Assert.True(ISingleton<CSystemNewbieGuideDataManager>.Instance().InitNewbieGuide(GuideModelTriggerType.SceneLevel_Select));
+    }
+
+    // A new player from the program's start (a guest's login), through the prologue and the first level, won with the guide's hero and two more, back on the world map.
     static void TheFirstLevelWon()
     {
         Game.Start();
