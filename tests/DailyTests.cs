@@ -73,8 +73,8 @@ public class DailyTests
     }
 
     // Job: the daily tasks: the first level won counts towards 闯关 (levels won) and, won without hurt, finishes 无伤闯关;
-    // the task window (after four levels won) lists the tasks that the server says are unclaimed today with their
-    // progress; the finished one is claimed: the server asked, its goods granted once, the task gone from the list.
+    // the task window (asked for as the task button does once the game's logs are up) lists the tasks that the server
+    // says are unclaimed today, with their progress; the finished one is claimed: the server asked, its goods granted once, the task gone from the list.
     [Fact]
     public void TheDailyTasksCountThePlayAndAFinishedOneIsClaimedOnce()
     {
