@@ -1167,6 +1167,7 @@ public class CSystemMainSceneUIManager : CBaseWindow ,IChoseSceneItemInterface
         else if(ISingleton<CSystemMainSceneDataManger>.Instance().ReadyToPanel_ == "GameLog")
         {
             ISingleton<CSystemMainSceneDataManger>.Instance().ReadyToPanel_ = string.Empty;
+            ISingleton<CNetWorkDataManager>.Instance().GetShopLimitData();
             ISingleton<CNetWorkDataManager>.Instance().GetMailData();
         }
     }

@@ -28,6 +28,11 @@ public class CSystemShopDataManager : ISingleton<CSystemShopDataManager>
 
     private int AllTowerWeights_;
 
+    /// <summary>
+    ///     服务器下发的限时抢购
+    /// </summary>
+    private FlashSaleTime ServerFlashSale_;
+
     public CSystemShopDataManager()
     {
         DebrisList = new List<CTowerData>();
@@ -313,6 +318,12 @@ public class CSystemShopDataManager : ISingleton<CSystemShopDataManager>
 
     public FlashSaleTime GetFlashSaleData()
     {
+        if (ServerFlashSale_ != null)
+        {
+            SetFlashSaleData(ServerFlashSale_);
+            return ServerFlashSale_;
+        }
+
         TimeSpan dateSub = CGameData.Instance().GetPlayerGameShopLog().NowDateTime.
                                      Subtract(CGameData.Instance().
                                                         GetPlayerGameShopLog().GameStartDateTime);
@@ -356,6 +367,20 @@ public class CSystemShopDataManager : ISingleton<CSystemShopDataManager>
 
     public void SetFlashSaleData(FlashSaleTime item)
     {
+        var now = CGameData.Instance().GetPlayerGameShopLog().NowDateTime;
+        if (now < item.StartTime)
+        {
+            item.Type = ShopFlashSaleType.UnSellStart;
+        }
+        else if (now < item.EndTime)
+        {
+            item.Type = ShopFlashSaleType.Selling;
+        }
+        else
+        {
+            item.Type = ShopFlashSaleType.None;
+        }
+        ServerFlashSale_ = item;
     }
 
     private FlashSaleTime GetFlashSaleConfigTime(CFlashSaleData flashSaleData)

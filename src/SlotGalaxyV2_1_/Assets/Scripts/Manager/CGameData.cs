@@ -391,6 +391,18 @@ namespace Calratec
 	//----------------------------------------------------------------------【团队每日登陆数据读取】
         public void SetDayCheckData()
         {
+            CDayCheckDataProgress dayCheck=ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_;
+            DateTime data1=DateTime.Parse(dayCheck.DayCheckTime);
+            DateTime data2=DateTime.Now.Date.AddHours(5);//每天5点换天
+            if (DateTime.Now.Hour<5)
+            {
+                data2=data2.AddDays(-1);
+            }
+            if (data1<data2)//上次签到之后已经换天，今天还没签到
+            {
+                dayCheck.IsGetToday=false;
+                dayCheck.TodayAddNumber_=0;
+            }
         }
 
 	//----------------------------------------------------------------------【团队场景通关数据读取】
@@ -921,6 +933,10 @@ namespace Calratec
         public int GetDayCheckCanDevelop()
         {
             int number=0;
+            if (!ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.IsGetToday)
+            {
+                number++;
+            }
             return number;
         }
 	//----------------------------------------------------------------------【获得成就残留升级数目】
