@@ -89,4 +89,67 @@ public class BattleTests
         Assert.Equal(0, CGameData.Instance().GetSceneProgress().WinLevel);
         Assert.Empty(Engine.errors);
     }
+    // Job: the battle screen: the level's gold, wave and the monk's life (his blood bar's number) shown and kept up
+    // as a hero is built; an enemy hurt gets a blood bar over it that follows its life and goes with it; the speed
+    // button doubles the game's speed and back, the pause button stops the game and goes on; the settings window shows
+    // the level, stops the game, and its continue button closes it and goes on.
+    [Fact]
+    public void TheBattleScreenShowsGoldWaveAndLifeAndTakesSpeedPauseAndSettings()
+    {
+        TheFirstLevelsBattle();
+        Assert.Equal("400", Game.Label("prefab_ui_game_panel/TotalCoinLabel"));
+        Assert.Equal("10", Game.Label("BloodRoot/CrystalBlood_/BloodNumberLabel_"));
+        Game.Touch("Control");
+        Build("30");
+        Game.StepUntil(() => Game.Label("prefab_ui_game_panel/TotalCoinLabel") == ISingleton<CGameSceneControl>.Instance().iGold.ToString(), 60, "the gold shown");
+        Assert.Equal("280", Game.Label("prefab_ui_game_panel/TotalCoinLabel"));
+        Game.StepUntil(() => Game.Label("prefab_ui_game_panel/WaveNumLabel") == "01/03", 3000, "the first wave");
+
+        // Blood bars: one over each enemy hurt, its fill its life; gone with it.
+        Game.StepUntil(() => Game.FindPath("BloodRoot/EnemyBlood_") != null, 3000, "an enemy's blood bar");
+        CBattleBloodUIItemManager bar = Game.FindPath("BloodRoot/EnemyBlood_").GetComponent<CBattleBloodUIItemManager>();
+        CEnemyAction enemy = (CEnemyAction)CBattleBloodDataManager.Instance().GetActionByGameObject(bar.gameObject);
+        Engine.Step(2);
+        Assert.Equal(enemy.HP * 1f / enemy.HPMax, bar.BloodUp_.fillAmount);
+        Assert.True(bar.BloodUp_.fillAmount < 1);
+        Game.StepUntil(() => enemy.HP == 0, 3000, "the enemy killed");
+        Game.StepUntil(() => bar == null, 600, "the bar gone with its enemy");
+        Assert.Null(CBattleBloodDataManager.Instance().GetGameObjectByAction(enemy));
+
+        // Speed, pause.
+        Game.Touch("GameSpeedButton");
+        Assert.Equal(1.6f, Time.timeScale);
+        Assert.Equal("texture_battle_system_speedup_button_x2", Game.Sprite("GameSpeedSprite"));
+        Game.Touch("GameSpeedButton");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("texture_battle_system_speedup_button_x1", Game.Sprite("GameSpeedSprite"));
+        Game.Touch("GamePauseButton");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("texture_battle_system_again_small_button", Game.Sprite("GamePauseSprite"));
+        float time = Time.time;
+        Engine.Step(60);
+        Assert.Equal(time, Time.time);
+        Game.Touch("GamePauseButton");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("texture_battle_system_pause_button", Game.Sprite("GamePauseSprite"));
+
+        // The settings window.
+        Game.Touch("OptionButton");
+        Game.StepUntil(() => Game.Find<CSystemGameSettingUIManager>() != null, 600, "the settings window");
+        Assert.Equal("1-1", Game.Find<CSystemGameSettingUIManager>().LevelText.text);
+        Assert.Equal(0f, Time.timeScale);
+        Game.Touch("ContinueButton");
+        Game.StepUntil(() => Game.Find<CSystemGameSettingUIManager>() == null, 600, "the settings window closed");
+        Assert.Equal(1f, Time.timeScale);
+
+        // Quit to the map from the settings: the level left unwon, a strength spent.
+        Game.Touch("OptionButton");
+        Game.Touch("HomeButton");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("prefab_ui_world_panel/LifeLabel_") != null, 3000, "the world map");
+        Assert.Null(Game.Find<CSystemGameUIManager>());
+        Assert.Equal("4/5", Game.Label("prefab_ui_world_panel/LifeLabel_"));
+        Assert.Equal(0, CGameData.Instance().GetSceneProgress().WinLevel);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.errors);
+    }
 }
