@@ -152,4 +152,32 @@ public class BattleTests
         Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Engine.errors);
     }
+    // Job: the big skill: the hero's skill item lit once he stands on the field; the energy that killed enemies drop
+    // fills the skill bar's pips; the skill button stops the game for the choice of a hero, the hero touched casts his
+    // skill and an energy is spent.
+    [Fact]
+    public void TheBigSkillFillsWithEnergyAndAHeroCastsIt()
+    {
+        TheFirstLevelsBattle();
+        Game.Touch("Control");
+        Build("30");
+        CSystemGameSkillItemManager item = Game.Find<CSystemBattlenUIManager>().GetComponentsInChildren<CSystemGameSkillItemManager>().First(i => i.SkillId == 1);
+        Assert.Equal(Color.white, item.Icon_.color);
+
+        CGameSceneControl control = ISingleton<CGameSceneControl>.Instance();
+        Game.StepUntil(() => control.EnergyNumber_ >= 1, 6000, "an energy");
+        int energy = control.EnergyNumber_;
+        Assert.True(Game.FindPath("ChoseSkillManager/SpriteList0") != null, "a pip lit");
+        Assert.Equal(energy, Enumerable.Range(0, 5).Count(i => Game.FindPath("ChoseSkillManager/SpriteList" + i) != null));
+
+        Game.Touch("ChoseSkillManager/SKillButton");
+        Assert.True(ISingleton<CSceneDataManager>.Instance().IsChoseSkill_);
+        Assert.Equal(0f, Time.timeScale);
+        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+        Game.StepUntil(() => control.EnergyNumber_ == energy - 1, 600, "the energy spent");
+        Assert.False(ISingleton<CSceneDataManager>.Instance().IsChoseSkill_);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(energy - 1, Enumerable.Range(0, 5).Count(i => Game.FindPath("ChoseSkillManager/SpriteList" + i) != null));
+        Assert.Empty(Engine.errors);
+    }
 }
