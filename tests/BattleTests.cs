@@ -180,4 +180,75 @@ public class BattleTests
         Assert.Equal(energy - 1, Enumerable.Range(0, 5).Count(i => Game.FindPath("ChoseSkillManager/SpriteList" + i) != null));
         Assert.Empty(Engine.errors);
     }
+    // Rules: the stars of a win follow the monk's life (all of it: three, half or more: two, less: one); a level's
+    // task done pays its diamonds the first time only, the diamonds found in the battle each time; a level replayed
+    // keeps its best stars.
+    [Fact]
+    public void StarsFollowTheMonksLifeAndAReplayKeepsTheBestAndPaysTheTasksOnce()
+    {
+        TheFirstLevelsBattle();
+        Game.Touch("Control");
+        CSystemWinSettleUIManager win = WinWithTheMonkHurt(3, 5);
+        Assert.Equal(2, win.WinStarList.Count(w => w.activeSelf));
+        Assert.Equal(new[] { true, false, false }, win.TaskList.Select(t => t.CompleteSp_.gameObject.activeSelf));
+        Assert.Equal("texture_goods_101", win.GoodsList[1].Icon.spriteName);
+        Assert.Equal(ISingleton<CGameSceneControl>.Instance().BattleData.get_free_yuanbao.ToString(), win.GoodsList[1].Number.text);
+        Assert.Equal(EMedalType.EN_MEDAL_SILVER, CGameData.Instance().GetSceneProgress().GetLevelProgress(0, 0).isGM);
+        Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
+        Game.Touch("Control");
+
+        // Replayed with the monk hurt more than half: one star, the level keeps its two; the task done again pays
+        // nothing.
+        ReplayTheFirstLevel();
+        win = WinWithTheMonkHurt(6, 0);
+        Assert.Equal(1, win.WinStarList.Count(w => w.activeSelf));
+        Assert.True(win.TaskList[0].CompleteSp_.gameObject.activeSelf);
+        Assert.Equal(EMedalType.EN_MEDAL_SILVER, CGameData.Instance().GetSceneProgress().GetLevelProgress(0, 0).isGM);
+        Game.Touch("HomeButton");
+        Assert.Equal(new[] { "-", "*", "*" }, ReplayTheFirstLevel());
+
+        // Replayed with the monk unhurt: three stars, kept.
+        win = WinWithTheMonkHurt(0, 0);
+        Assert.Equal(3, win.WinStarList.Count(w => w.activeSelf));
+        Assert.Equal(EMedalType.EN_MEDAL_GOLD, CGameData.Instance().GetSceneProgress().GetLevelProgress(0, 0).isGM);
+        Assert.Equal(1, CGameData.Instance().GetSceneProgress().WinLevel);
+        Game.Touch("HomeButton");
+        Assert.Equal(new[] { "*", "*", "*" }, ReplayTheFirstLevel());
+        Assert.Empty(Engine.errors);
+    }
+
+    // Three heroes built, the monk hurt as an enemy that reaches him hurts him, then made unhurtable (his own SetSuper) so
+    // that the enemies that get past the heroes leave his life as it is; the level won: the settlement with its
+    // stars lit; the diamonds paid: the tasks' that the test expects, and those found in the battle.
+    static CSystemWinSettleUIManager WinWithTheMonkHurt(int hurt, int taskDiamonds)
+    {
+        Build("30");
+        Build("31");
+        Build("29");
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        if (hurt > 0) Messenger.Broadcast<int>(ECrystalEventType.EN_ENEMY_ATTACK_CRYSTAL, hurt);
+        ISingleton<CSceneDataManager>.Instance().CrystalAction_.SetSuper(true);
+        Game.StepUntil(() => Game.Label("BloodRoot/CrystalBlood_/BloodNumberLabel_") == (10 - hurt).ToString(), 60, "the monk's life");
+        Game.StepUntil(() => Game.Find<CSystemWinSettleUIManager>() != null, 9000, "the win");
+        CSystemWinSettleUIManager win = Game.Find<CSystemWinSettleUIManager>();
+        Game.StepUntil(() => win.StarEffect.activeSelf, 600, "the stars");
+        Engine.Step(60);
+        Assert.Equal(diamonds + taskDiamonds + ISingleton<CGameSceneControl>.Instance().BattleData.get_free_yuanbao, CGameData.Instance().GetAllDiamond());
+        return win;
+    }
+
+    // From the world map: the first level's stars in its chapter; the level chosen again with Sun Wukong, its battle.
+    static string[] ReplayTheFirstLevel()
+    {
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
+        string[] stars = Game.Stars("LevelList_0/item");
+        Game.Touch("LevelList_0/item");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null, 3000, "the tower selection");
+        Game.Touch("TowerGrid/01");
+        Game.Touch("StartBattleButton");
+        Game.StepUntil(() => Game.FindPath("BloodRoot/CrystalBlood_") != null && CGlobleConfig.IsCreateTower_, 3000, "the battle");
+        return stars;
+    }
 }
