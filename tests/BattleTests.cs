@@ -192,6 +192,48 @@ public class BattleTests
         Assert.Null(Game.Find<CSystemGameUIManager>());
         Assert.Equal(4, CGameData.Instance().LifeNum);
     }
+    // Job: an enemy never met before: when it first comes, the battle screen's notice shows it; touched, the new-enemy
+    // window shows its name, element and skill with the game stopped, and its close button goes on. Met in the first
+    // level's sequel (1-2), after the first level won.
+    [Fact]
+    public void ANewEnemyIsAnnouncedAndShown()
+    {
+        TheFirstLevelsBattle();
+        Game.Touch("Control");
+        WinWithTheMonkHurt(0, 5);
+        Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
+        Game.Touch("Control");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
+        Game.Touch("prefab_ui_world_panel/0");
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_1/item") != null, 3000, "the chapter's levels");
+        Game.Touch("LevelList_1/item");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null, 3000, "the tower selection");
+        Game.Touch("TowerGrid/01");
+        Game.Touch("StartBattleButton");
+        Game.Touch("OkButton_");
+        Game.StepUntil(() => Game.FindPath("BloodRoot/CrystalBlood_") != null && CGlobleConfig.IsCreateTower_, 3000, "the battle");
+        Build("31");
+        Build("33");
+        Build("57");
+        ISingleton<CSceneDataManager>.Instance().CrystalAction_.SetSuper(true);
+        Assert.False(CGameData.Instance().IsGetLookEnemy(206));
+        Game.StepUntil(() => Game.FindPath("BossCome") != null, 9000, "the notice");
+        Assert.Equal("texture_enemy_6", Game.Sprite("BossCome/Hero"));
+        Assert.True(CGameData.Instance().IsGetLookEnemy(206));
+        Game.Touch("BossCome");
+        Game.StepUntil(() => Game.Find<CSystemNewEnemyUIManager>() != null, 600, "the new enemy's window");
+        CSystemNewEnemyUIManager window = Game.Find<CSystemNewEnemyUIManager>();
+        Assert.Equal("白鹿精", window.Name_.text);
+        Assert.Equal("木", window.Property_.text);
+        Assert.StartsWith("[e9de5c]" + CSystemEnemyComeDataManager.Instance().GetEnemyID().SkillName_ + "：[-]", window.Skill_.text);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Null(Game.FindPath("BossCome"));
+        Game.Touch("CloseButton");
+        Game.StepUntil(() => Game.Find<CSystemNewEnemyUIManager>() == null, 600, "the window closed");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.errors);
+    }
+
     // Rules: the stars of a win follow the monk's life (all of it: three, half or more: two, less: one); a level's
     // task done pays its diamonds the first time only, the diamonds found in the battle each time; a level replayed
     // keeps its best stars.
