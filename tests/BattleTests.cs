@@ -91,9 +91,10 @@ public class BattleTests
         Assert.Empty(Engine.errors);
     }
     // Job: the battle screen: the level's gold, wave and the monk's life (his blood bar's number) shown and kept up
-    // as a hero is built; an enemy hurt gets a blood bar over it that follows its life and goes with it; the speed
-    // button doubles the game's speed and back, the pause button stops the game and goes on; the settings window shows
-    // the level, stops the game, and its continue button closes it and goes on.
+    // as a hero is built; an enemy hurt gets a blood bar over it that follows its life and goes with it, a peach tree
+    // that the player sets the heroes on gets one too; the speed button doubles the game's speed and back, the pause
+    // button stops the game and goes on; the settings window shows the level, stops the game, its continue button
+    // closes it and goes on, its home button leaves the level unwon for the world map, a strength spent.
     [Fact]
     public void TheBattleScreenShowsGoldWaveAndLifeAndTakesSpeedPauseAndSettings()
     {
@@ -116,6 +117,12 @@ public class BattleTests
         Game.StepUntil(() => enemy.HP == 0, 3000, "the enemy killed");
         Game.StepUntil(() => bar == null, 600, "the bar gone with its enemy");
         Assert.Null(CBattleBloodDataManager.Instance().GetGameObjectByAction(enemy));
+        Game.Touch("NatureRoot/17");
+        Game.StepUntil(() => Game.FindPath("BloodRoot/NatureBlood_") != null, 3000, "the peach tree's blood bar");
+        CNatureAction tree = (CNatureAction)CBattleBloodDataManager.Instance().GetActionByGameObject(Game.FindPath("BloodRoot/NatureBlood_"));
+        Game.StepUntil(() => tree.HP < tree.HPMax, 600, "the peach tree hit");
+        Engine.Step(2);
+        Assert.Equal(tree.HP * 1f / tree.HPMax, Game.FindPath("BloodRoot/NatureBlood_").GetComponent<CBattleBloodUIItemManager>().BloodUp_.fillAmount);
 
         // Speed, pause.
         Game.Touch("GameSpeedButton");
