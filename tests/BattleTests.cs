@@ -242,8 +242,8 @@ public class BattleTests
     }
 
     // Rules: the stars of a win follow the monk's life (all of it: three, half or more: two, less: one); a level's
-    // task done pays its diamonds the first time only, the diamonds found in the battle each time; a level replayed
-    // keeps its best stars.
+    // task is done by its condition (in time; a peach tree broken) and pays its diamonds the first time only, the
+    // diamonds found in the battle each time; a level replayed keeps its best stars and its tasks done.
     [Fact]
     public void StarsFollowTheMonksLifeAndAReplayKeepsTheBestAndPaysTheTasksOnce()
     {
@@ -259,11 +259,13 @@ public class BattleTests
         Game.Touch("Control");
 
         // Replayed with the monk hurt more than half: one star, the level keeps its two; the task done again pays
-        // nothing.
+        // nothing, the peach tree broken this time pays its task's.
         ReplayTheFirstLevel();
-        win = WinWithTheMonkHurt(6, 0);
+        win = WinWithTheMonkHurt(6, 5, "NatureRoot/17");
         Assert.Equal(1, win.WinStarList.Count(w => w.activeSelf));
-        Assert.True(win.TaskList[0].CompleteSp_.gameObject.activeSelf);
+        Assert.Equal(new[] { true, true, false }, win.TaskList.Select(t => t.CompleteSp_.gameObject.activeSelf));
+        Assert.Equal("10", win.TaskList[2].UnCompleteSp_.text);
+        Assert.Equal(new[] { true, true, false }, CGameData.Instance().GetSceneProgress().GetLevelProgress(0, 0).Task);
         Assert.Equal(EMedalType.EN_MEDAL_SILVER, CGameData.Instance().GetSceneProgress().GetLevelProgress(0, 0).isGM);
         Game.Touch("HomeButton");
         Assert.Equal(new[] { "-", "*", "*" }, ReplayTheFirstLevel());
@@ -278,14 +280,15 @@ public class BattleTests
         Assert.Empty(Engine.errors);
     }
 
-    // Three heroes built, the monk hurt as an enemy that reaches him hurts him, then made unhurtable (his own SetSuper) so
+    // Three heroes built (and set on a target, if one is given), the monk hurt as an enemy that reaches him hurts him, then made unhurtable (his own SetSuper) so
     // that the enemies that get past the heroes leave his life as it is; the level won: the settlement with its
     // stars lit; the diamonds paid: the tasks' that the test expects, and those found in the battle.
-    static CSystemWinSettleUIManager WinWithTheMonkHurt(int hurt, int taskDiamonds)
+    static CSystemWinSettleUIManager WinWithTheMonkHurt(int hurt, int taskDiamonds, string target = null)
     {
         Build("30");
         Build("31");
         Build("29");
+        if (target != null) Game.Touch(target);
         int diamonds = CGameData.Instance().GetAllDiamond();
         if (hurt > 0) Messenger.Broadcast<int>(ECrystalEventType.EN_ENEMY_ATTACK_CRYSTAL, hurt);
         ISingleton<CSceneDataManager>.Instance().CrystalAction_.SetSuper(true);
