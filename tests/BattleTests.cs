@@ -5,6 +5,8 @@ using Xunit;
 
 // The first level played to its end as a new player plays it after the prologue, without the server stand-ins: won
 // with the guide's hero and two more beside him, lost with none; the settlement window, the progress saved and shown.
+// The battle screen on the way (gold, wave, the monk's life, blood bars, speed, pause, settings, the big skill, the
+// new-enemy notice) and the rules of the end (stars by the monk's life, tasks paid once, the best stars kept).
 public class BattleTests
 {
     // From the program's start, through the prologue, the world map and the tower selection, into the first level's
