@@ -3,17 +3,19 @@ using System.Linq;
 using Calratec;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// The field of a battle: the levels of the first chapter after the first, built from their tables; the waves of enemies
+// walking their roads to the monk, bosses and enemy skills, buffs, natures that drop gold; and the rules they rest on.
+// A returning player (an account with the first chapter's first two levels won: the shipped replies) plays them.
 public class FieldTests
 {
-    readonly ITestOutputHelper output;
-    public FieldTests(ITestOutputHelper output) { this.output = output; }
-
+    // From the program's start, the account login and the world map, into a level's battle with the account's first
+    // two heroes (孙悟空, 白龙马), once the start's count is over and heroes may be built.
     static void ALevelsBattle(int level)
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
+        Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
+        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
         Engine.Step(30);
         NtUniSdk.Unity3d.SdkU3d.ntLogout();
         Game.Touch("EnterYiXinGameButton_");
@@ -23,40 +25,142 @@ public class FieldTests
         Game.Touch("prefab_ui_world_panel/0");
         Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
         Game.Touch("LevelList_" + (level - 1) + "/item");
-        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.FindPath("LevelNumber").GetComponent<UILabel>().text != "", 3000, "the tower selection");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
         Game.Touch("TowerGrid/01");
         Game.Touch("TowerGrid/02");
         Game.Touch("StartBattleButton");
-        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == level && Game.FindPath("WaveNumLabel") != null && CGlobleConfig.IsCreateTower_, 3000, "the battle");
+        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == level && Game.FindPath("WaveNumLabel") != null
+            && CGlobleConfig.IsCreateTower_, 3000, "the battle");
     }
 
-    [Theory]
-    [InlineData(2, "31,57,33,59,35,61,15,67")]
-    [InlineData(3, "48,8,85,5,82,2")]
-    public void Explore(int level, string boxes)
+    // A hero built on a free place: the place touched, the hero (0 or 1 of the selection) touched in its ring.
+    static void Build(int place, int hero)
+    {
+        Game.Touch("TowerBoxRoot/" + place);
+        Game.Touch("TowerRoot_/" + hero);
+    }
+
+    // The player builds on the places in turn, as soon as the gold allows, until the battle ends.
+    static void PlayToTheEnd(params int[] places)
+    {
+        int built = 0;
+        for (int frame = 0; frame < 12000 && Game.Find<CSystemWinSettleUIManager>() == null && Game.Find<CSystemGetLifeUIManager>() == null; frame++)
+        {
+            if (frame % 100 == 0 && built < places.Length && CGameSceneControl.Instance().iGold >= 140)
+            {
+                Build(places[built], built % 2);
+                built++;
+            }
+            Engine.Step();
+        }
+    }
+
+    static CCrystalAction Monk { get { return ISingleton<CSceneDataManager>.Instance().CrystalAction_; } }
+
+    // Job: the third level (花果山·黄风岭) played to a win: its five waves from LevelEnemy_config walk the road, each kind
+    // with its skill from Enemy_config; the last wave's boss 黄风怪 comes as a boss; the win is saved and the level won.
+    [Fact]
+    public void TheThirdLevelIsWonAgainstItsWavesAndItsBoss()
     {
         using (new Game.Servers())
         {
-        try { ALevelsBattle(level); } catch (System.Exception ex) { output.WriteLine(ex.Message); foreach (var e in Engine.errors.Take(10)) output.WriteLine("ERR " + e); output.WriteLine(Player.Touch.Tree()); return; }
-        Messenger.AddListener<SChoseType>(ESystemEventType.EN_CHOSE_THING_EVENT_UI, t => output.WriteLine("CHOSE " + t.type + " " + t.index));
-        output.WriteLine("GOLD " + CGameSceneControl.Instance().iGold + " boxes " + string.Join(",", CGameSceneControl.Instance().TowerBoxList.Keys));
-        int k = 0;
-        var todo = new Queue<string>(boxes.Split(','));
-        while (todo.Count > 0 && CGameSceneControl.Instance().iGold >= 140) { Game.Touch("TowerBoxRoot/" + todo.Dequeue()); Game.Touch("TowerRoot_/" + (k++ % 2)); }
-        var seen = new HashSet<string>();
-        for (int f = 0; f < 20000; f++)
-        {
-            Engine.Step();
-            foreach (var e in ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList()) seen.Add(e.GetType().Name + e.Data_.templete_.ID_);
-            if (f % 100 == 0 && todo.Count > 0 && CGameSceneControl.Instance().iGold >= 140) { Game.Touch("TowerBoxRoot/" + todo.Dequeue()); Game.Touch("TowerRoot_/" + (k++ % 2)); }
-            if (f % 300 == 0)
-                output.WriteLine(f + ": wave " + Game.Label("WaveNumLabel") + " enemies " + ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList().Count + " life " + ISingleton<CSceneDataManager>.Instance().CrystalAction_?.CurHp_ + " gold " + Game.Label("TotalCoinLabel") + " towers " + ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList().Count + " errors " + Engine.errors.Count);
-            if (Game.Find<CSystemWinSettleUIManager>() != null || Game.Find<CSystemGetLifeUIManager>() != null) { output.WriteLine("end at " + f + " win " + (Game.Find<CSystemWinSettleUIManager>() != null)); break; }
+            ALevelsBattle(3);
+            Assert.Equal("00/05", Game.Label("WaveNumLabel"));
+            Assert.Equal(10, (int)Monk.CurHp_);
+            PlayToTheEnd(48, 8, 85, 5, 82, 2);
+
+            Assert.NotNull(Game.Find<CSystemWinSettleUIManager>());
+            Assert.Equal(new[] { 201, 202, 203, 204, 205, 206, 401 }, Watcher.Seen.Select(s => s.Id).Distinct().OrderBy(i => i));
+            Watcher.Enemy boss = Watcher.Seen.Single(s => s.Id == 401);
+            Assert.True(boss.Action is CBossAction, "黄风怪 comes as a boss");
+            Assert.Equal(EnemyType.EnemyBoss, boss.Action.Data_.templete_.EnemyType_);
+            Assert.Equal(new[] { 13, 11, 1, 15, 19, 3 }, new[] { 202, 203, 204, 205, 206, 401 }
+                .Select(id => (int)Watcher.Seen.First(s => s.Id == id).Action.Data_.templete_.SkillId_));
+            Assert.InRange((int)Monk.CurHp_, 1, 9);
+            Assert.Equal(3, CGameData.Instance().GetSceneProgress().WinLevel);
+            Assert.Empty(Engine.errors);
         }
-        output.WriteLine(string.Join(" ", seen));
+    }
+
+    // Job: the third level lost with no hero (the first built, and the enemies come, then sold at once): the waves walk their road from its start to the
+    // monk, and each enemy that reaches him takes his life; at none, the revival is offered, then the fail settlement;
+    // the level stays unwon.
+    // Rules: the monk loses the enemy's 伤害 (Enemy_config) for each that reaches him; waves come at their times
+    // (LevelEnemy_config): the first 2.5 s after the first hero, a kind's enemies at its interval, the next wave 1 s
+    // after the last enemy of the one before is gone, a kind at its appearance time in the wave.
+    [Fact]
+    public void TheThirdLevelIsLostWhenTheWavesReachTheMonk()
+    {
+        using (new Game.Servers())
         {
+            ALevelsBattle(3);
+            Build(40, 0);
+            float start = CGameSceneControl.Instance().fStartTime_;
+            Engine.Step(30);
+            Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+            Game.Touch("UpgradeRoot_/DestroyButton_");
+            Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 6000, "the battle lost");
+
+            // The first wave: eight 小钻风 a second apart, from the road's start; each takes one life: 10 - 8.
+            Watcher.Enemy[] first = Watcher.Seen.Take(8).ToArray();
+            Assert.All(first, e => Assert.Equal(201, e.Id));
+            Assert.InRange(first[0].Time - start, 2.5f, 2.8f);
+            Assert.All(Gaps(first), gap => Assert.InRange(gap, 1f, 1.15f));
+            Assert.All(first, e => Assert.Equal(new Vector3(-12, 0, 4), Round(e.Position)));
+            Assert.Equal(Enumerable.Repeat(1, 8), Watcher.Hurts.Take(8).Select(h => h.Value));
+            Assert.Equal(2, Watcher.Hurts[7].Life);
+
+            // The second wave: 1 s after the last of the first reached the monk, six 奔波儿灞 a second apart, and four
+            // 蝙蝠精 from 4 s, 1.5 s apart; two that reach the monk end his life.
+            float waveStart = Watcher.Hurts[7].Time + 1;
+            Watcher.Enemy[] second = Watcher.Seen.Skip(8).ToArray();
+            Watcher.Enemy[] benbo = second.Where(e => e.Id == 202).ToArray(), bats = second.Where(e => e.Id == 204).ToArray();
+            Assert.Equal(6, benbo.Length);
+            Assert.InRange(benbo[0].Time - waveStart, 0f, 0.3f);
+            Assert.All(Gaps(benbo), gap => Assert.InRange(gap, 1f, 1.15f));
+            Assert.NotEmpty(bats);
+            Assert.InRange(bats[0].Time - waveStart, 4f, 4.3f);
+            Assert.All(Gaps(bats), gap => Assert.InRange(gap, 1.5f, 1.65f));
+            Assert.Equal(0, (int)Monk.CurHp_);
+            Assert.All(Watcher.Hurts, h => Assert.Equal(1, h.Value));
+
+            Game.Touch("prefab_ui_recover_panel/CloseButton_");
+            Game.StepUntil(() => Game.Find<CSystemFailSettleUIManager>() != null, 600, "the fail settlement");
+            Assert.Equal(2, CGameData.Instance().GetSceneProgress().WinLevel);
+            Assert.Empty(Engine.errors);
         }
-        foreach (var e in Engine.errors.Take(10)) output.WriteLine(e.ToString());
+    }
+
+    static Vector3 Round(Vector3 v) { return new Vector3((float)System.Math.Round(v.x), (float)System.Math.Round(v.y), (float)System.Math.Round(v.z)); }
+
+    // The times between enemies that came one after another (each wait ends on a frame, and each enemy's making takes
+    // a frame or two more).
+    static IEnumerable<float> Gaps(Watcher.Enemy[] enemies)
+    {
+        return enemies.Skip(1).Select((e, i) => e.Time - enemies[i].Time);
+    }
+
+    // Records, frame by frame, each enemy as it appears (time, kind, place) and each life the monk loses.
+    class Watcher : MonoBehaviour
+    {
+        public class Enemy { public float Time; public int Id; public Vector3 Position; public CEnemyAction Action; }
+        public class Hurt { public float Time; public int Value; public int Life; }
+        public static readonly List<Enemy> Seen = new List<Enemy>();
+        public static readonly List<Hurt> Hurts = new List<Hurt>();
+        int life_ = -1;
+
+        void Awake() { Seen.Clear(); Hurts.Clear(); }
+
+        void Update()
+        {
+            if (!CGlobleConfig.isStartGame_) return;
+            foreach (CEnemyAction e in ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList())
+                if (e.Obj != null && !Seen.Any(s => s.Action == e))
+                    Seen.Add(new Enemy { Time = UnityEngine.Time.time, Id = e.Data_.templete_.ID_, Position = e.Obj.transform.position, Action = e });
+            CCrystalAction monk = Monk;
+            if (monk == null) return;
+            if (life_ > monk.CurHp_) Hurts.Add(new Hurt { Time = UnityEngine.Time.time, Value = life_ - monk.CurHp_, Life = monk.CurHp_ });
+            life_ = monk.CurHp_;
         }
     }
 }
