@@ -131,6 +131,44 @@ public class FieldTests
         }
     }
 
+    // Job: the second level (花果山·傲来国) and its field: its waves walk both its roads; its 桃树, touched, is hit by
+    // the hero beside it and falls: the nature's gold (Nature_config) and a drop, the hero hidden under it
+    // (Scene_config: 白龙马) standing in its place.
+    // Rule: a nature's drop is one of DropOut_config's nature rows, given to the player (diamonds or foods).
+    [Fact]
+    public void TheSecondLevelsNatureFallsAndDropsGoldAndItsDrop()
+    {
+        using (new Game.Servers())
+        {
+            ALevelsBattle(2);
+            Build(33, 0);
+            Build(35, 0);
+            int gold = CGameSceneControl.Instance().iGold;
+            int diamonds = CGameData.Instance().GetAllDiamond();
+            int[] foods = Foods();
+            CNatureAction tree = ISingleton<CObjectDataManager>.Instance().GetNatureActionByStatus(20);
+            Assert.Equal("桃树", tree.NatureData.Name_);
+            Game.Touch("NatureRoot/20");
+            Game.StepUntil(() => ISingleton<CObjectDataManager>.Instance().GetNatureActionByStatus(20) == null, 3000, "the tree fallen");
+            Game.StepUntil(() => CGameSceneControl.Instance().iGold >= gold + 20, 300, "the tree's gold");
+            Assert.Equal(gold + 20, CGameSceneControl.Instance().iGold);
+            Game.StepUntil(() => CGameData.Instance().GetAllDiamond() > diamonds || !Foods().SequenceEqual(foods), 300, "the drop");
+            Engine.Step(30);
+            string drop = (CGameData.Instance().GetAllDiamond() - diamonds) + " " + string.Join(",", Foods().Select((n, i) => n - foods[i]));
+            Assert.Contains(drop, new[] { "2 0,0,0,0", "0 1,0,0,0", "0 0,1,0,0" });
+            Assert.Equal(2, ISingleton<CObjectDataManager>.Instance().GetActionByIndex(20).Data.templeteID);
+
+            Game.StepUntil(() => Watcher.Seen.Count >= 10, 3000, "the first wave");
+            Assert.Equal(new[] { new Vector3(-6, 0, -6), new Vector3(-6, 0, 6) }, Watcher.Seen.Select(e => Round(e.Position)).Distinct().OrderBy(p => p.z));
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    static int[] Foods()
+    {
+        return new[] { 201, 202, 203, 204 }.Select(id => CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => (int)g.Number)).ToArray();
+    }
+
     static Vector3 Round(Vector3 v) { return new Vector3((float)System.Math.Round(v.x), (float)System.Math.Round(v.y), (float)System.Math.Round(v.z)); }
 
     // The times between enemies that came one after another (each wait ends on a frame, and each enemy's making takes
