@@ -164,6 +164,61 @@ public class FieldTests
         }
     }
 
+    // Rule: buffs on an enemy as BuffExist_Config rules: one of the same kind replaces the one it has (its time counted
+    // anew), one of another kind stands beside it; each ends at its time, and the enemy walks at his speed again.
+    [Fact]
+    public void ABuffReplacesOneOfItsKindStandsBesideAnotherAndEnds()
+    {
+        using (new Game.Servers())
+        {
+            ALevelsBattle(2);
+            Build(33, 0);
+            Engine.Step(30);
+            Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+            Game.Touch("UpgradeRoot_/DestroyButton_");
+            Game.StepUntil(() => Watcher.Seen.Count > 0, 600, "an enemy");
+            CEnemyAction enemy = Watcher.Seen[0].Action;
+            float speed = enemy.StartSpeed;
+            Assert.Equal(speed, enemy.Speed_);
+
+            Slow(enemy, EBuffContinueKind.SpeedDec_1, 0.3f, 2);
+            Assert.Equal(speed * 0.7f, enemy.Speed_, 3);
+            Engine.Step(30);
+            Slow(enemy, EBuffContinueKind.SpeedDec_1, 0.3f, 2);
+            Assert.Equal(speed * 0.7f, enemy.Speed_, 3);
+            Slow(enemy, EBuffContinueKind.SpeedDec_2, 0.2f, 4);
+            Assert.Equal(speed * 0.5f, enemy.Speed_, 3);
+
+            // 1.5 s on, the first (replaced 1 s in) still holds; 2 s after its replacement it ends; then the second.
+            StepSeconds(1.5f);
+            Assert.Equal(speed * 0.5f, enemy.Speed_, 3);
+            StepSeconds(0.6f);
+            Assert.Equal(speed * 0.8f, enemy.Speed_, 3);
+            StepSeconds(2f);
+            Assert.Equal(speed, enemy.Speed_, 3);
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // A slowing buff as a hero's skill gives it, through the skills' own delivery.
+    static void Slow(CEnemyAction enemy, EBuffContinueKind kind, float rate, float seconds)
+    {
+        CBuffData buff = new CBuffData();
+        buff.Type_ = EBuffType.Continue;
+        buff.BCKind_ = kind;
+        buff.IsRate_ = true;
+        buff.Rate_ = rate;
+        buff.ContinueTime_ = seconds;
+        buff.SkillContiPrefab_ = string.Empty;
+        ISingleton<CSkillDataManager>.Instance().DamageByRangeSinge(enemy, buff, null);
+    }
+
+    static void StepSeconds(float seconds)
+    {
+        float end = Time.time + seconds;
+        while (Time.time < end) Engine.Step();
+    }
+
     static int[] Foods()
     {
         return new[] { 201, 202, 203, 204 }.Select(id => CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => (int)g.Number)).ToArray();
