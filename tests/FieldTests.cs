@@ -82,9 +82,9 @@ public class FieldTests
         }
     }
 
-    // Job: the third level lost with no hero (the first built, and the enemies come, then sold at once): the waves walk their road from its start to the
-    // monk, and each enemy that reaches him takes his life; at none, the revival is offered, then the fail settlement;
-    // the level stays unwon.
+    // Job: the third level lost with no hero (the first built, so that the enemies come, and sold at once): the waves
+    // walk their road from its start to the monk, and each enemy that reaches him takes his life; at none, the revival
+    // is offered, then the fail settlement; the level stays unwon.
     // Rules: the monk loses the enemy's 伤害 (Enemy_config) for each that reaches him; waves come at their times
     // (LevelEnemy_config): the first 2.5 s after the first hero, a kind's enemies at its interval, the next wave 1 s
     // after the last enemy of the one before is gone, a kind at its appearance time in the wave.
