@@ -99,6 +99,16 @@ public class FieldTests
             Engine.Step(30);
             Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
             Game.Touch("UpgradeRoot_/DestroyButton_");
+
+            // Rule (an enemy's skill, EnemySkill_config): 蝙蝠精, hurt, jumps forward on his road by a tenth of the
+            // road's length and one (传送 [0.1,1]: 25 * 0.1 + 1), once.
+            Game.StepUntil(() => Watcher.Seen.Any(e => e.Id == 204), 6000, "a 蝙蝠精");
+            CEnemyAction bat = Watcher.Seen.First(e => e.Id == 204).Action;
+            float x = bat.Obj.transform.position.x;
+            Hurt(bat);
+            Assert.Equal(x + 3.5f, bat.Obj.transform.position.x, 2);
+            Hurt(bat);
+            Assert.Equal(x + 3.5f, bat.Obj.transform.position.x, 2);
             Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 6000, "the battle lost");
 
             // The first wave: eight 小钻风 a second apart, from the road's start; each takes one life: 10 - 8.
@@ -210,6 +220,17 @@ public class FieldTests
         buff.Rate_ = rate;
         buff.ContinueTime_ = seconds;
         buff.SkillContiPrefab_ = string.Empty;
+        ISingleton<CSkillDataManager>.Instance().DamageByRangeSinge(enemy, buff, null);
+    }
+
+    // A hit of one life, through the skills' own delivery.
+    static void Hurt(CEnemyAction enemy)
+    {
+        CBuffData buff = new CBuffData();
+        buff.Type_ = EBuffType.Normal;
+        buff.BCKind_ = EBuffContinueKind.LifeDec;
+        buff.BuffValue_ = 1;
+        buff.SkillHitPrefab_ = string.Empty;
         ISingleton<CSkillDataManager>.Instance().DamageByRangeSinge(enemy, buff, null);
     }
 
