@@ -142,8 +142,8 @@ public class FieldTests
     }
 
     // Job: the second level (花果山·傲来国) and its field: its waves walk both its roads; its 桃树, touched, is hit by
-    // the hero beside it and falls: the nature's gold (Nature_config) and a drop, the hero hidden under it
-    // (Scene_config: 白龙马) standing in its place.
+    // the heroes beside it and falls: the nature's gold (Nature_config) and a drop, the hero hidden under it
+    // (Scene_config: 白龙马) standing in its place; its 巨石 falls too and shows the scene goods hidden under it.
     // Rule: a nature's drop is one of DropOut_config's nature rows, given to the player (diamonds or foods).
     [Fact]
     public void TheSecondLevelsNatureFallsAndDropsGoldAndItsDrop()
@@ -167,6 +167,13 @@ public class FieldTests
             string drop = (CGameData.Instance().GetAllDiamond() - diamonds) + " " + string.Join(",", Foods().Select((n, i) => n - foods[i]));
             Assert.Contains(drop, new[] { "2 0,0,0,0", "0 1,0,0,0", "0 0,1,0,0" });
             Assert.Equal(2, ISingleton<CObjectDataManager>.Instance().GetActionByIndex(20).Data.templeteID);
+
+            // The 巨石, touched, falls too and shows the bomb hidden under it (Scene_config HiddenGoods: goods 2).
+            Build(59, 1);
+            Game.Touch("NatureRoot/72");
+            Game.StepUntil(() => ISingleton<CObjectDataManager>.Instance().GetNatureActionByStatus(72) == null, 6000, "the rock fallen");
+            Game.StepUntil(() => GameObject.Find("prefab_goods_ZhaDan(Clone)") != null, 60, "the bomb");
+            Assert.Equal(new Vector3(2, 0, -4.5f), GameObject.Find("prefab_goods_ZhaDan(Clone)").transform.position);
 
             Game.StepUntil(() => Watcher.Seen.Count >= 10, 3000, "the first wave");
             Assert.Equal(new[] { new Vector3(-6, 0, -6), new Vector3(-6, 0, 6) }, Watcher.Seen.Select(e => Round(e.Position)).Distinct().OrderBy(p => p.z));
