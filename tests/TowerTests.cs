@@ -89,6 +89,53 @@ public class TowerTests
         Assert.Empty(Engine.errors);
     }
 
+    // Rule: a tower aims at the enemy in its range that is nearest the monk (the least road left); a hit's damage is
+    // its value times Attribute_config's factor of the tower's attack attribute (column) against the enemy's defence
+    // attribute (row): on 小钻风 (土) 金 1, 木 1.5, 水 0.75, 火 1, 仙 1.2.
+    [Fact]
+    public void ATowerAimsAtTheEnemyInRangeNearestTheMonkAndItsHitsFollowTheAttributes()
+    {
+        CGameSceneControl scene = TheFirstLevelWithSunWukong();
+        CObjectDataManager objects = ISingleton<CObjectDataManager>.Instance();
+        CTowerAction wukong = TowerAt(30);
+        Game.StepUntil(() => wukong.AimTarget != null && wukong.AttackList.AttackListCount() > 1, 3000, "two enemies in range");
+        Assert.True(wukong.AttackList.IsExistsAttackObj(wukong.AimTarget));
+        float aimed = objects.GetEnemyByObj(wukong.AimTarget).RemainDistance;
+        Assert.All(wukong.AttackList.GetAttackObjList().Where(o => o != null && objects.GetEnemyByObj(o) != null),
+            o => Assert.True(objects.GetEnemyByObj(o).RemainDistance >= aimed));
+
+        Game.Touch("GamePauseButton");
+        var heroes = new Dictionary<int, float> { { 1, 1f }, { 19, 1.5f }, { 2, 0.75f }, { 20, 1f }, { 6, 1.2f } };
+        int[] places = { 30, 31, 29, 33, 35 };
+        CEnemyAction enemy = objects.GetEnemyAcitonList().OrderByDescending(e => e.HP).First();
+        Assert.True(enemy.HP > 26, "an enemy that outlives the five hits: " + enemy.HP);
+        Assert.Equal(EDefenseAttribute.EN_ATTRIBUTE_TU, enemy.Data_.templete_.Attribute_);
+        int k = 0;
+        foreach (KeyValuePair<int, float> hero in heroes)
+        {
+            if (TowerAt(places[k]) == null)
+            {
+                scene.AddGold(200);
+                CTowerData data = new CTowerData();
+                data.templeteID = hero.Key;
+                scene.CreateNewTower(data, places[k]);
+            }
+            CTowerAction tower = TowerAt(places[k++]);
+            Assert.Equal(hero.Key, tower.Data.templeteID);
+            CBuffData hit = new CBuffData();
+            hit.Type_ = EBuffType.Normal;
+            hit.RangeType_ = EBuffRangeType.Single;
+            hit.BCKind_ = EBuffContinueKind.LifeDec;
+            hit.BuffValue_ = 5;
+            hit.ContinueTime_ = -1;
+            hit.FromAction_ = tower;
+            int hp = enemy.HP;
+            ISingleton<CSkillDataManager>.Instance().DamageByRangeSinge(enemy, hit, tower);
+            Assert.Equal(hp - (int)(5 * hero.Value), enemy.HP);
+        }
+        Assert.Empty(Engine.errors);
+    }
+
     // The server's record of a player past the first chapter who owns every hero of the tables.
     static string RepliesOfAPlayerWithEveryHero()
     {
