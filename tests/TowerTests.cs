@@ -39,15 +39,17 @@ public class TowerTests
         Game.StepUntil(() => Game.FindPath("UpgradeRoot_/UpgradeButton_") != null, 300, "the tower's menu");
     }
 
-    // Job: a tower is built on a free place when the gold is enough (孙悟空: 120), and refused when not; upgraded for
-    // the next level's price (200) once the gold is there, refused before; sold for half of all it cost, its place free
-    // again. The battle paused meanwhile, so that no kill adds gold.
+    // Job: a tower is built on a free place (its tower box's frame hidden while the tower stands) when the gold is enough
+    // (孙悟空: 120), and refused when not; upgraded for the next level's price (200) once the gold is there, refused
+    // before; sold for half of all it cost, its place free again. The battle paused meanwhile, so that no kill adds gold.
     [Fact]
     public void ATowerIsBuiltWithEnoughGoldUpgradedAndSoldForHalfItsCost()
     {
         CGameSceneControl scene = TheFirstLevelWithSunWukong();
         Assert.Equal("CWuKongTowerAction", TowerAt(30).GetType().Name);
         Assert.Equal(400 - 120, scene.iGold);
+        Assert.Null(Game.FindPath("TowerBoxRoot/30/center"));
+        Assert.NotNull(Game.FindPath("TowerBoxRoot/31/center"));
         Game.Touch("GamePauseButton");
         Assert.Equal(0, ISingleton<CSystemBattlenDataManager>.Instance().Speed_);
 
@@ -84,6 +86,7 @@ public class TowerTests
         Game.Touch("UpgradeRoot_/DestroyButton_");
         Assert.Null(TowerAt(30));
         Assert.Equal(gold - 200 + (120 + 200) / 2, scene.iGold);
+        Assert.NotNull(Game.FindPath("TowerBoxRoot/30/center"));
         Game.Touch("TowerBoxRoot/30");
         Assert.NotNull(Game.FindPath("TowerRoot_/0"));
         Assert.Empty(Engine.errors);
@@ -150,6 +153,65 @@ public class TowerTests
         return dir;
     }
 
+    // The player signs in, and takes the hero pack that the second chapter asks for.
+    static void ThePlayerWithEveryHeroDownloadsTheHeroPack()
+    {
+        Game.Start();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        NtUniSdk.Unity3d.SdkU3d.ntLogout();
+        Game.Touch("EnterYiXinGameButton_");
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        Game.Touch("prefab_ui_world_panel/1");
+        Game.Touch("prefab_ui_world_panel/1");
+        Game.StepUntil(() => Game.Shows("英雄资源包"), 300, "the offer");
+        Game.Touch("OkButton_");
+        Game.StepUntil(() => Game.Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+    }
+
+    // Job: the fortress level (高老庄·捣毁妖洞, ESceneType fortress mode): the enemies' lair stands on the field (its life
+    // half its Nature_config row's); touched, it is the target of the towers in range; their hits take its life, shown
+    // in the battle's progress; destroyed, the level is won. Four heroes beside it.
+    [Fact]
+    public void TheFortressIsTheTowersTargetAndDestroyedWinsTheLevel()
+    {
+        using (new Game.Servers(RepliesOfAPlayerWithEveryHero()))
+        {
+            ThePlayerWithEveryHeroDownloadsTheHeroPack();
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(1, 0, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.StepUntil(() => Game.FindPath("LevelList_1/item") != null, 3000, "the second chapter's levels");
+            Game.Touch("LevelList_1/item");
+            Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
+            Game.Touch("TowerGrid/01");
+            Game.Touch("StartBattleButton");
+            Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the selection's question");
+            Game.Touch("OkButton_");
+            Game.StepUntil(() => Game.FindPath("TotalCoinLabel") != null, 3000, "the battle");
+            Engine.Step(100);
+            CGameSceneControl scene = ISingleton<CGameSceneControl>.Instance();
+            Assert.Equal(ESceneType.EN_SCENE_FORTMODE, scene.SceneData_.SceneType);
+            CFortressAction fortress = ISingleton<CSceneDataManager>.Instance().FortressAction_;
+            Assert.NotNull(fortress);
+            Assert.Equal(1500, fortress.HP);
+            foreach (string place in new[] { "1", "27", "3", "29" })
+            {
+                Game.Touch("TowerBoxRoot/" + place);
+                Game.Touch("TowerRoot_/0");
+            }
+            Engine.Step(30);
+            Player.Touch.Click(fortress.Obj);
+            Game.StepUntil(() => fortress.HP < 1500, 3000, "the fortress hit");
+            Assert.Contains(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList(), t => t.AimTarget == fortress.Obj);
+            Engine.Step(30);
+            Assert.Equal(fortress.HP * 100 / 1500 + "%", Game.Label("FortressModeLabel"));
+            Game.StepUntil(() => Game.Find<CSystemWinSettleUIManager>() != null || Game.Find<CSystemGetLifeUIManager>() != null, 12000, "the battle's end");
+            Assert.Equal(0, fortress.HP);
+            Assert.NotNull(Game.Find<CSystemWinSettleUIManager>());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
     // Each hero's bullets: the bullet classes that its attack and its skill fire.
     static readonly string[] Bullets =
     {
@@ -175,17 +237,7 @@ public class TowerTests
     {
         using (new Game.Servers(RepliesOfAPlayerWithEveryHero()))
         {
-            Game.Start();
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-            NtUniSdk.Unity3d.SdkU3d.ntLogout();
-            Game.Touch("EnterYiXinGameButton_");
-            Game.Touch("EnterGameButton_");
-            Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-            Game.Touch("prefab_ui_world_panel/1");
-            Game.Touch("prefab_ui_world_panel/1");
-            Game.StepUntil(() => Game.Shows("英雄资源包"), 300, "the offer");
-            Game.Touch("OkButton_");
-            Game.StepUntil(() => Game.Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+            ThePlayerWithEveryHeroDownloadsTheHeroPack();
             Game.Touch("prefab_ui_world_panel/0");
             Game.Touch("prefab_ui_world_panel/0");
             Game.StepUntil(() => Game.FindPath("LevelList_2/item") != null, 3000, "the chapter's levels");
