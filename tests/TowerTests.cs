@@ -230,8 +230,8 @@ public class TowerTests
 
     // Job: every hero of the tables, built in a battle (the hero pack downloaded as the world map offers it), attacks
     // the enemies that come in range: its hits hurt them, its bullets are its own; its skill, released as the battle's
-    // skill button releases it, goes off, and the skills that hurt hurt. Four heroes at a time on the places beside the
-    // road of 花果山·黄风岭; each sold when its skill is done, the next hero built there.
+    // skill button releases it (when an enemy is in its range), goes off (its skill bullets among its bullets). Four heroes at a
+    // time on the places beside the road of 花果山·黄风岭; each sold when its skill is done, the next hero built there.
     [Fact]
     public void EveryHeroTowerAttacksWithItsBulletsAndItsSkill()
     {
@@ -278,7 +278,8 @@ public class TowerTests
                             scene.OnUpgradeOrDestroyHandleEvent(true, place);
                             onField.Remove(place);
                         }
-                        else if (firing == null && hit(tower, false) && tower.towerStatus != CTowerAction.TowerStatusType.ATTACKING)
+                        else if (firing == null && hit(tower, false) && tower.towerStatus != CTowerAction.TowerStatusType.ATTACKING
+                            && tower.AttackList.GetAttackObjList().Any(o => o != null && objects.GetEnemyByObj(o) != null))
                         {
                             firing = tower;
                             firedAt = Time.frameCount;

@@ -65,11 +65,12 @@ namespace UnityEngine
         public string name;
         public float length = 1f;
         public float normalizedTime;
+        public float speed = 1f;
         public WrapMode wrapMode;
     }
 
-    // Clips play over their length in game time: a second, or the length that the prefab's view gives the clip; the
-    // stand-in has no curves to apply.
+    // Clips play over their length in game time (a second, or the length that the prefab's view gives the clip) divided
+    // by their state's speed; the stand-in has no curves to apply.
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states_ = new Dictionary<string, AnimationState>();
@@ -94,7 +95,7 @@ namespace UnityEngine
             if (playing_ != name) return false;
             AnimationState s = this[name];
             WrapMode mode = s.wrapMode == 0 ? wrapMode : s.wrapMode;
-            return mode == WrapMode.Loop || Time.time - startedAt_ < s.length;
+            return mode == WrapMode.Loop || Time.time - startedAt_ < s.length / (s.speed > 0f ? s.speed : 1f);
         }
         public void Sample() { }
         internal void SetClipLength(string clip, float seconds) { lengths_[clip] = seconds; }

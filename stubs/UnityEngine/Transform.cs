@@ -49,7 +49,11 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parent_ == null ? localRotation : parent_.rotation * localRotation; }
-            set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
+            set
+            {
+                if (value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0) value = Quaternion.identity;  // Unity normalizes what it's given: new Quaternion() turns nothing
+                localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value;
+            }
         }
         public Vector3 position
         {

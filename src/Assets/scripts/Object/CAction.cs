@@ -172,6 +172,10 @@ namespace Calratec
         {
             CurStatusType_ = type;
             Play(name, WrapMode.Once);
+            if (Animation_ != null && Animation_[name] != null)
+            {
+                Animation_[name].speed = speed;
+            }
         }
 
         private void Play(string name, WrapMode mode)
