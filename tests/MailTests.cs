@@ -156,10 +156,11 @@ public class MailTests
         using (var servers = new Game.Servers(dir))
         {
             ANewPlayerOnTheWorldMap();
+            Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1060), 3000, "the mails asked for");
             Engine.Step(60);
             int diamonds = CGameData.Instance().GetAllDiamond(), food = Food(202);
 
-            // The server now forces a mail; the world map, entered again from a chapter, asks for the list.
+            // The server now forces a mail (the list's file rewritten once the world map's first asking is answered); the world map, entered again from a chapter, asks for the list.
             File.WriteAllText(Path.Combine(dir, "1060.json"), MailList(forced: true));
             Game.Touch("prefab_ui_world_panel/0");
             Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");

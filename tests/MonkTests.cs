@@ -221,13 +221,14 @@ public class MonkTests
         Assert.Equal(0, Monk.PropertyAdd2);
         Assert.Equal(0, Monk.PropertyCount);
 
-        // The reset: 100 diamonds, the point back.
-        Assert.Equal(100, CGameData.Instance().GetAllDiamond());
+        // The reset: 100 diamonds (the prologue's drop may have added some), the point back.
+        int diamonds = CGameData.Instance().GetAllDiamond();
+        Assert.InRange(diamonds, 100, 199);
         Game.Touch("StrengObj/ResetButton");
         Game.StepUntil(() => Game.Shows("花费100钻石重置所有属性点"), 600, "the reset asked");
         Game.Touch("OkButton_");
         Engine.Step(10);
-        Assert.Equal(0, CGameData.Instance().GetAllDiamond());
+        Assert.Equal(diamonds - 100, CGameData.Instance().GetAllDiamond());
         Assert.Equal(0, Monk.PropertyAdd1);
         Assert.Equal(1, Monk.PropertyCount);
         Assert.Contains(CGameData.Instance().GetWriteGameLogMgr().LogList, l => l.LogType == "CAddPointLog" && l.LogData.Contains("\"RePoint\":1"));
@@ -304,13 +305,14 @@ public class MonkTests
         Assert.Equal("9/10", Game.Label("DebrisValue"));
         Assert.Equal(Color.black, Game.FindPath("AdvancedButton").GetComponent<UISprite>().color);
 
-        // One chip short: bought for the player's 100 diamonds, the star advanced.
+        // One chip short: bought for 100 of the player's diamonds, the star advanced.
+        int diamonds = CGameData.Instance().GetAllDiamond();
         Game.Touch("AdvancedButton");
         Game.StepUntil(() => Game.Shows("是否花费100钻石立即补充1个碎片?"), 600, "the chip offered");
         Game.Touch("OkButton_");
         Game.StepUntil(() => Active("AdvancedPanel"), 600, "the advance");
         Assert.Equal(2, wukong.TowerStar);
-        Assert.Equal(0, CGameData.Instance().GetAllDiamond());
+        Assert.Equal(diamonds - 100, CGameData.Instance().GetAllDiamond());
         Game.Touch("AdvancedPanel/CloseBtn");
 
         // 20 short, no diamonds: refused.

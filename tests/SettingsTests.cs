@@ -236,7 +236,7 @@ public class SettingsTests
         Game.StepUntil(() => book.EnemyName.text == "黄风怪", 600, "the boss shown");
         Assert.Equal("黄风岭的大王，死后掉落金币", book.SkillDesc.text);
         Assert.Equal("401", book.SelectedFlag.transform.parent.name);
-        Game.StepUntil(() => Game.FindPath("ModelShow/prefab_enemy_huangfengguai_1(Clone)") != null, 600, "the boss's model");
+        Game.StepUntil(() => Game.FindPath("ModelShow/prefab_enemy_huangfengguai(Clone)") != null, 600, "the boss's model");
 
         Game.Touch("prefab_ui_enemypreview_panel/CloseButton");
         Game.StepUntil(() => Game.Find<CSystemEnemyPreviewUIManager>() == null, 600, "the book closed");
