@@ -9,39 +9,17 @@ using Xunit;
 // new-enemy notice) and the rules of the end (stars by the monk's life, tasks paid once, the best stars kept).
 public class BattleTests
 {
-    // From the program's start, through the prologue, the world map and the tower selection, into the first level's
-    // battle where the guide says to touch a free place.
-    static void TheFirstLevelsBattle()
-    {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.FollowGuide("选择第一关");
-        Game.FollowGuide("选择孙悟空出战");
-        Game.FollowGuide("开始战斗");
-        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
-        Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
-    }
-
-    static void Build(string place)
-    {
-        Game.Touch("TowerBoxRoot/" + place);
-        Game.Touch("TowerRoot_/0");
-    }
-
     // Job: the first level won with Sun Wukong on the guide's place and two more beside him: the win settlement shows
     // the level, its stars and tasks; the progress is saved, and the world map shows the level's stars and the next
     // level open.
     [Fact]
     public void TheFirstLevelIsWonAndTheMapShowsIt()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
-        Build("30");
-        Build("31");
-        Build("29");
+        Game.Build("30");
+        Game.Build("31");
+        Game.Build("29");
         Assert.Equal(3, ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList().Count);
         Game.StepUntil(() => Game.Find<CSystemWinSettleUIManager>() != null || Game.Find<CSystemGetLifeUIManager>() != null, 9000, "the battle's end");
         CSystemWinSettleUIManager win = Game.Find<CSystemWinSettleUIManager>();
@@ -76,9 +54,9 @@ public class BattleTests
     [Fact]
     public void TheFirstLevelIsLostWithNoHero()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
-        Build("30");
+        Game.Build("30");
         Engine.Step(30);
         Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
         Game.Touch("UpgradeRoot_/DestroyButton_");
@@ -100,11 +78,11 @@ public class BattleTests
     [Fact]
     public void TheBattleScreenShowsGoldWaveAndLifeAndTakesSpeedPauseAndSettings()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Assert.Equal("400", Game.Label("prefab_ui_game_panel/TotalCoinLabel"));
         Assert.Equal("10", Game.Label("BloodRoot/CrystalBlood_/BloodNumberLabel_"));
         Game.Touch("Control");
-        Build("30");
+        Game.Build("30");
         Game.StepUntil(() => Game.Label("prefab_ui_game_panel/TotalCoinLabel") == ISingleton<CGameSceneControl>.Instance().iGold.ToString(), 60, "the gold shown");
         Assert.Equal("280", Game.Label("prefab_ui_game_panel/TotalCoinLabel"));
         Game.StepUntil(() => Game.Label("prefab_ui_game_panel/WaveNumLabel") == "01/03", 3000, "the first wave");
@@ -168,9 +146,9 @@ public class BattleTests
     [Fact]
     public void TheBigSkillFillsWithEnergyAndAHeroCastsIt()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
-        Build("30");
+        Game.Build("30");
         CSystemGameSkillItemManager item = Game.Find<CSystemBattlenUIManager>().GetComponentsInChildren<CSystemGameSkillItemManager>().First(i => i.SkillId == 1);
         Assert.Equal(Color.white, item.Icon_.color);
 
@@ -207,7 +185,7 @@ public class BattleTests
     [Fact]
     public void ANewEnemyIsAnnouncedAndShown()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
         WinWithTheMonkHurt(0, 5);
         Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
@@ -221,9 +199,9 @@ public class BattleTests
         Game.Touch("StartBattleButton");
         Game.Touch("OkButton_");
         Game.StepUntil(() => Game.FindPath("BloodRoot/CrystalBlood_") != null && CGlobleConfig.IsCreateTower_, 3000, "the battle");
-        Build("31");
-        Build("33");
-        Build("57");
+        Game.Build("31");
+        Game.Build("33");
+        Game.Build("57");
         ISingleton<CSceneDataManager>.Instance().CrystalAction_.SetSuper(true);
         Assert.False(CGameData.Instance().IsGetLookEnemy(206));
         Game.StepUntil(() => Game.FindPath("BossCome") != null, 9000, "the notice");
@@ -249,7 +227,7 @@ public class BattleTests
     [Fact]
     public void StarsFollowTheMonksLifeAndAReplayKeepsTheBestAndPaysTheTasksOnce()
     {
-        TheFirstLevelsBattle();
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
         CSystemWinSettleUIManager win = WinWithTheMonkHurt(3, 5);
         Assert.Equal(2, win.WinStarList.Count(w => w.activeSelf));
@@ -287,9 +265,9 @@ public class BattleTests
     // stars lit; the diamonds paid: the tasks' that the test expects, and those found in the battle.
     static CSystemWinSettleUIManager WinWithTheMonkHurt(int hurt, int taskDiamonds, string target = null)
     {
-        Build("30");
-        Build("31");
-        Build("29");
+        Game.Build("30");
+        Game.Build("31");
+        Game.Build("29");
         if (target != null) Game.Touch(target);
         int diamonds = CGameData.Instance().GetAllDiamond();
         if (hurt > 0) Messenger.Broadcast<int>(ECrystalEventType.EN_ENEMY_ATTACK_CRYSTAL, hurt);

@@ -16,15 +16,15 @@ public class DailyTests
     [Fact]
     public void TheSignInGrantsTodaysRewardAndAMakeUpOnce()
     {
-        string replies = Replies(
+        string replies = Game.Replies(
             "1070.json", SignInfo(true, 2, 0),
             "1071.json", "{ \"s_time\": \"2015-06-04 10:00:00\" }",
             "1072.json", "{ \"s_time\": \"2015-06-04 10:01:00\" }");
         using (var servers = new Game.Servers(replies))
         {
-            AccountOnTheWorldMap(servers.Server);
+            Game.AccountOnTheWorldMap(servers.Server);
             int diamonds = CGameData.Instance().GetAllDiamond();
-            int food = CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == 202).Sum(g => g.Number);
+            int food = Game.Food(202);
             Game.Touch("prefab_ui_world_panel/GiftButton_");
             Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "the sign-in window");
             Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1071), 3000, "today's sign-in");
@@ -78,7 +78,7 @@ public class DailyTests
     [Fact]
     public void TheDailyTasksCountThePlayAndAFinishedOneIsClaimedOnce()
     {
-        string replies = Replies("1004.json", "{ \"status\": 0 }");
+        string replies = Game.Replies("1004.json", "{ \"status\": 0 }");
         using (var servers = new Game.Servers(replies))
         {
             TheFirstLevelWon();
@@ -136,13 +136,13 @@ public class DailyTests
     public void TheEveryDayRewardOfAChapterIsClaimedOnce()
     {
         string player = File.ReadAllText(Path.Combine(GameServer.Server.ShippedReplies, "1001.json")).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 4");
-        string replies = Replies("1001.json", player,
+        string replies = Game.Replies("1001.json", player,
             "1053.json", "{ \"custom_msgs\": [ { \"custom_id\": 1, \"star\": 3 }, { \"custom_id\": 2, \"star\": 2 }, { \"custom_id\": 3, \"star\": 1 } ] }",
             "1054.json", "{ \"task_msgs\": [ { \"task_id\": 11 }, { \"task_id\": 12 }, { \"task_id\": 13 } ] }",
             "1004.json", "{ \"status\": 0 }");
         using (var servers = new Game.Servers(replies))
         {
-            AccountOnTheWorldMap(servers.Server);
+            Game.AccountOnTheWorldMap(servers.Server);
             Game.Touch("prefab_ui_world_panel/0");
             Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null, 3000, "the chapter");
             Game.Touch("EveryDayRewardButton_");
@@ -290,22 +290,9 @@ public class DailyTests
     // A new player from the program's start (a guest's login), through the prologue and the first level, won with the guide's hero and two more, back on the world map.
     static void TheFirstLevelWon()
     {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.FollowGuide("选择第一关");
-        Game.FollowGuide("选择孙悟空出战");
-        Game.FollowGuide("开始战斗");
-        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
-        Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
+        Game.TheFirstLevelsBattle();
         Game.Touch("Control");
-        foreach (string place in new[] { "30", "31", "29" })
-        {
-            Game.Touch("TowerBoxRoot/" + place);
-            Game.Touch("TowerRoot_/0");
-        }
+        foreach (string place in new[] { "30", "31", "29" }) Game.Build(place);
         Game.StepUntil(() => Game.Find<CSystemWinSettleUIManager>() != null, 9000, "the win");
         Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
         Game.Touch("Control");
@@ -319,34 +306,5 @@ public class DailyTests
             + "{ \"item_id\": 101, \"item_num\": 20 }, { \"item_id\": 201, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 30 }, "
             + "{ \"item_id\": 202, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 50 }, { \"item_id\": 203, \"item_num\": 2 }, "
             + "{ \"item_id\": 303, \"item_num\": 1 } ] }";
-    }
-
-    // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
-    // world map, once the world map has asked for the mails (their reply would open the mail window in place of a
-    // window asked for before it comes).
-    static void AccountOnTheWorldMap(GameServer.Server server)
-    {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
-            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
-        Engine.Step(30);
-        NtUniSdk.Unity3d.SdkU3d.ntLogout();
-        Game.Touch("EnterYiXinGameButton_");
-        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
-        Game.Touch("EnterGameButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.StepUntil(() => server.Received.Any(r => r.Id == 1060), 3000, "the mails asked for");
-        Engine.Step(30);
-    }
-
-    // A replies folder of the test's own: the shipped replies and the files given (name, JSON, ...).
-    static string Replies(params string[] files)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-        return dir;
     }
 }

@@ -11,10 +11,7 @@ public class DownloadTests
     // The server's record of a player who has won the first chapter: the next level unlocked is the second chapter's first.
     static string RepliesOfAPlayerPastTheFirstChapter()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string file in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+        string dir = Game.Replies();
         string player = Path.Combine(dir, "1001.json");
         File.WriteAllText(player, File.ReadAllText(player).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 21"));
         return dir;

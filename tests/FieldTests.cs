@@ -249,7 +249,7 @@ public class FieldTests
 
     static int[] Foods()
     {
-        return new[] { 201, 202, 203, 204 }.Select(id => CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => (int)g.Number)).ToArray();
+        return new[] { 201, 202, 203, 204 }.Select(Game.Food).ToArray();
     }
 
     static Vector3 Round(Vector3 v) { return new Vector3((float)System.Math.Round(v.x), (float)System.Math.Round(v.y), (float)System.Math.Round(v.z)); }

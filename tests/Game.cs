@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Calratec;
 using UnityEngine;
 using Xunit;
 
@@ -150,4 +151,79 @@ public static class Game
         return Enumerable.Range(0, 3).Select(i => FindPath(level).transform.FindChild("StarList_" + i))
             .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
     }
+
+    // The login window, logged in: its button to enter the game shown.
+    public static void LoggedIn()
+    {
+        StepUntil(() => Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
+            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
+    }
+
+    // A new player from the program's start through the prologue to the world map (a new device logs in as a guest).
+    public static void ANewPlayerOnTheWorldMap(Type watcher = null)
+    {
+        Start();
+        if (watcher != null) UnityEngine.Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent(watcher).gameObject);
+        StepUntil(() => Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Touch("EnterGameButton_");
+        PlayPrologue();
+    }
+
+    // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
+    // world map, once the world map has asked for the mails (their reply would open the mail window in place of a
+    // window asked for before it comes).
+    public static void AccountOnTheWorldMap(GameServer.Server server)
+    {
+        Start();
+        LoggedIn();
+        Engine.Step(30);
+        NtUniSdk.Unity3d.SdkU3d.ntLogout();
+        Touch("EnterYiXinGameButton_");
+        StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
+        Touch("EnterGameButton_");
+        StepUntil(() => Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        StepUntil(() => server.Received.Any(r => r.Id == 1060), 3000, "the mails asked for");
+        Engine.Step(30);
+    }
+
+    // From the world map, through the tower selection as the guide leads, into the first level's battle where the
+    // guide says to touch a free place.
+    public static void TheFirstLevelsBattleFromTheWorldMap()
+    {
+        Touch("prefab_ui_world_panel/0");
+        FollowGuide("选择第一关");
+        FollowGuide("选择孙悟空出战");
+        FollowGuide("开始战斗");
+        FollowGuide("在空地上召唤英雄", "AllCollider");
+        StepUntil(() => Shows("点击空地"), 3000, "点击空地");
+    }
+
+    // From the program's start, through the prologue, the world map and the tower selection, into the first level's
+    // battle where the guide says to touch a free place.
+    public static void TheFirstLevelsBattle()
+    {
+        ANewPlayerOnTheWorldMap();
+        TheFirstLevelsBattleFromTheWorldMap();
+    }
+
+    // A hero built on a free place: the place touched, the first hero of the selection touched in its ring.
+    public static void Build(string place)
+    {
+        Touch("TowerBoxRoot/" + place);
+        Touch("TowerRoot_/0");
+    }
+
+    // A replies folder of the test's own: the shipped replies and the files given (name, JSON, ...).
+    public static string Replies(params string[] files)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
+            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
+        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
+        return dir;
+    }
+
+    // The player's goods of that id (the monk's food, the lottery's fruits 202), over all their stacks.
+    public static int Food(int id) { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => g.Number); }
 }

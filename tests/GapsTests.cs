@@ -17,7 +17,7 @@ public class GapsTests
     public void TheServersFlashSaleIsShownInTheShopWithItsLimit()
     {
         string now = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), end = DateTime.Now.AddHours(2).ToString("yyyy-MM-dd HH:mm:ss");
-        string replies = Replies("1065.json", "{ \"begin_time\": \"" + now + "\", \"end_time\": \"" + end + "\", "
+        string replies = Game.Replies("1065.json", "{ \"begin_time\": \"" + now + "\", \"end_time\": \"" + end + "\", "
             + "\"item_id_1\": 309, \"item_num_1\": 1, \"item_price_1\": 450, \"remain_item_num_1\": 1, "
             + "\"item_id_2\": 410, \"item_num_2\": 10, \"item_price_2\": 120, \"remain_item_num_2\": 1, "
             + "\"item_id_3\": 203, \"item_num_3\": 3, \"item_price_3\": 40, \"remain_item_num_3\": 1, "
@@ -25,7 +25,7 @@ public class GapsTests
         File.Delete(Path.Combine(replies, "1065.error.json"));
         using (var servers = new Game.Servers(replies))
         {
-            AccountOnTheWorldMap(servers.Server);
+            Game.AccountOnTheWorldMap(servers.Server);
             Assert.Contains(servers.Server.Received, r => r.Id == 1065);
             Game.Touch("prefab_ui_world_panel/ShopButton_");
             Game.Touch("prefab_ui_shop_panel/LimitButton");
@@ -55,7 +55,7 @@ public class GapsTests
     [Fact]
     public void TheGiftButtonsTipShowsTodaysSignInUntilItIsMade()
     {
-        string replies = Replies(
+        string replies = Game.Replies(
             "1070.json", "{ \"can_sign\": true, \"sign_times\": 1, \"suppl_sign_times\": 0, \"round\": 0, \"sign_total_index\": 2, \"sign_res_msg\": ["
                 + "{ \"item_id\": 101, \"item_num\": 20 }, { \"item_id\": 201, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 30 }, "
                 + "{ \"item_id\": 202, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 50 }, { \"item_id\": 203, \"item_num\": 2 }, "
@@ -63,7 +63,7 @@ public class GapsTests
             "1071.json", "{ \"s_time\": \"2015-06-04 10:00:00\" }");
         using (var servers = new Game.Servers(replies))
         {
-            AccountOnTheWorldMap(servers.Server);
+            Game.AccountOnTheWorldMap(servers.Server);
             Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/GiftButton_/Tips") != null, 600, "the gift's tip");
             Assert.Equal("1", Game.Label("prefab_ui_world_panel/GiftButton_/Tips/Label"));
 
@@ -115,33 +115,5 @@ public class GapsTests
         CGameData.Instance().SetDayCheckData();
         Assert.Equal(1, CGameData.Instance().GetDayCheckCanDevelop());
         Assert.Empty(Engine.errors);
-    }
-
-    // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
-    // world map, once the world map has asked for the mails.
-    static void AccountOnTheWorldMap(GameServer.Server server)
-    {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
-            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
-        Engine.Step(30);
-        NtUniSdk.Unity3d.SdkU3d.ntLogout();
-        Game.Touch("EnterYiXinGameButton_");
-        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
-        Game.Touch("EnterGameButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.StepUntil(() => server.Received.Any(r => r.Id == 1060), 3000, "the mails asked for");
-        Engine.Step(30);
-    }
-
-    // A replies folder of the test's own: the shipped replies and the files given (name, JSON, ...).
-    static string Replies(params string[] files)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-        return dir;
     }
 }

@@ -67,7 +67,7 @@ public class LoginTests
     [Fact]
     public void ALoginThatTheServerRefusesStaysOnTheLoginWindow()
     {
-        using (var servers = new Game.Servers(Replies("1012.json", "{ \"code\": \"401\", \"status\": \"1\", \"player_id\": \"-1\" }")))
+        using (var servers = new Game.Servers(Game.Replies("1012.json", "{ \"code\": \"401\", \"status\": \"1\", \"player_id\": \"-1\" }")))
         {
             Game.Start();
             AccountLogin();
@@ -92,7 +92,7 @@ public class LoginTests
             AccountLogin();
             EnterTheWorldMap();
             Game.Touch("ReturnButton_");
-            LoggedIn();
+            Game.LoggedIn();
 
             SdkLogout();
             Game.StepUntil(() => Player.Touch.Find("EnterYiXinGameButton_") != null, 3000, "the account login button");
@@ -109,11 +109,11 @@ public class LoginTests
     [Fact]
     public void TheServersCheckFailureForgetsTheSavedAccountAndReloadsTheLevel()
     {
-        using (new Game.Servers(Replies("1077.error.json", "{ \"code\": 12 }")))
+        using (new Game.Servers(Game.Replies("1077.error.json", "{ \"code\": 12 }")))
         {
             Game.Start();
             AccountLogin();
-            LoggedIn();
+            Game.LoggedIn();
             Game.Touch("EnterGameButton_");   // with an account, the game first asks for the undelivered orders (1077)
             Game.StepUntil(() => GameObject.Find("UIRoot") == null, 3000, "the level loaded again (the scene's objects gone)");
 
@@ -127,7 +127,7 @@ public class LoginTests
     [Fact]
     public void TheServersError902ShowsItsMessageUntilTouched()
     {
-        using (new Game.Servers(Replies("1043.error.json", "{ \"code\": 902 }")))
+        using (new Game.Servers(Game.Replies("1043.error.json", "{ \"code\": 902 }")))
         {
             Game.Start();
             Game.StepUntil(() => Game.Shows("补签次数超过上限！"), 3000, "the message");
@@ -143,16 +143,9 @@ public class LoginTests
     // it back to its account button; touching that signs in through the SDK, and the server checks the account (1012).
     static void AccountLogin()
     {
-        LoggedIn();
+        Game.LoggedIn();
         SdkLogout();
         Game.Touch("EnterYiXinGameButton_");
-    }
-
-    // The login window, logged in: its button to enter the game shown.
-    static void LoggedIn()
-    {
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
-            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
     }
 
     // The SDK's own logout (the user's choice in its float button, which the game shows once logged in), a moment after
@@ -165,19 +158,8 @@ public class LoginTests
 
     static void EnterTheWorldMap()
     {
-        LoggedIn();
+        Game.LoggedIn();
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-    }
-
-    // A replies folder of the test's own: the shipped replies and one file more.
-    static string Replies(string file, string json)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        File.WriteAllText(Path.Combine(dir, file), json);
-        return dir;
     }
 }

@@ -30,33 +30,11 @@ public class MailTests
             + "\"addresser\": \"" + From + "\", \"force\": " + (force ? "true" : "false") + " }";
     }
 
-    // A replies folder of the test's own: the shipped replies and the test's files.
-    static string Replies(params string[] files)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
-        return dir;
-    }
-
-    static int Food(int id) { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => g.Number); }
-
     // The mails whose taking the game's log holds.
     static long[] MailLogs()
     {
         return new[] { CGameData.Instance().GetReadGameLogMgr(), CGameData.Instance().GetWriteGameLogMgr() }.Distinct()
             .SelectMany(m => m.LogList).Select(l => l.GetLogData()).OfType<CMailDataLog>().Select(l => l.Mail_id).ToArray();
-    }
-
-    // From the program's start, through the prologue, to the world map.
-    static void ANewPlayerOnTheWorldMap()
-    {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
     }
 
     static void OpenTheMails()
@@ -70,11 +48,11 @@ public class MailTests
     [Fact]
     public void TheMailListShowsTheServersMailsAndANoticesTextAndLink()
     {
-        string dir = Replies("1060.json", MailList(),
+        string dir = Game.Replies("1060.json", MailList(),
             "1061.json", Details(7, "更新公告", "新版本&已经上线\\\\详情请看<U>http://news.example/1</U>"));
         using (var servers = new Game.Servers(dir))
         {
-            ANewPlayerOnTheWorldMap();
+            Game.ANewPlayerOnTheWorldMap();
             OpenTheMails();
             Assert.Equal("更新公告", Game.Label("ItemGridList/07/MailTitle"));
             Assert.Equal(From, Game.Label("ItemGridList/07/MailFrom"));
@@ -109,13 +87,13 @@ public class MailTests
     [Fact]
     public void AMailsAttachmentIsTakenOnce()
     {
-        string dir = Replies("1060.json", MailList(), "1061.json", Details(8, "西游福利", "送给大家的福利", "101_50|202_3"));
+        string dir = Game.Replies("1060.json", MailList(), "1061.json", Details(8, "西游福利", "送给大家的福利", "101_50|202_3"));
         using (var servers = new Game.Servers(dir))
         {
-            ANewPlayerOnTheWorldMap();
+            Game.ANewPlayerOnTheWorldMap();
             OpenTheMails();
             int diamonds = CGameData.Instance().GetAllDiamond();
-            int food = Food(202);
+            int food = Game.Food(202);
 
             Game.Touch("ItemGridList/08");
             Game.StepUntil(() => Game.Shows("送给大家的福利"), 3000, "the mail's details");
@@ -133,7 +111,7 @@ public class MailTests
             Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/Grid_/1") != null, 3000, "the goods received");
             Engine.Step(120);
             Assert.Equal(diamonds + 50, CGameData.Instance().GetAllDiamond());
-            Assert.Equal(food + 3, Food(202));
+            Assert.Equal(food + 3, Game.Food(202));
             Assert.Equal("钻石X50", Game.Label("prefab_ui_goodslist_panel/Grid_/0/Number"));
             Assert.Null(Game.FindPath("prefab_ui_mail_details_recevice_panel"));
             Assert.Null(Game.FindPath("ItemGridList/08"));
@@ -152,12 +130,12 @@ public class MailTests
     [Fact]
     public void AMailThatTheServerForcesIsGrantedOnTheWorldMap()
     {
-        string dir = Replies("1060.json", MailList(), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
+        string dir = Game.Replies("1060.json", MailList(), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
         using (var servers = new Game.Servers(dir))
         {
-            ANewPlayerOnTheWorldMap();
+            Game.ANewPlayerOnTheWorldMap();
             Engine.Step(60);
-            int diamonds = CGameData.Instance().GetAllDiamond(), food = Food(202);
+            int diamonds = CGameData.Instance().GetAllDiamond(), food = Game.Food(202);
 
             // The server now forces a mail; the world map, entered again from a chapter, asks for the list.
             File.WriteAllText(Path.Combine(dir, "1060.json"), MailList(forced: true));
@@ -170,7 +148,7 @@ public class MailTests
             Assert.Equal(new long[] { 9 }, servers.Server.Received.Where(r => r.Id == 1002).Select(r => ((pb_message.GainEmaiAppendReq)r.Message).email_id));
             Assert.Equal(new long[] { 9 }, MailLogs());
             Assert.Empty(ISingleton<CSystemMailDataManager>.Instance().HindMailDataList);
-            Assert.Equal(food + 2, Food(202));
+            Assert.Equal(food + 2, Game.Food(202));
             Assert.Equal(diamonds + 30, CGameData.Instance().GetAllDiamond());
             Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_world_panel/DiamondLabel_"));
 
@@ -187,7 +165,7 @@ public class MailTests
     [Fact]
     public void AchievementsAreCountedFromPlayAndOneDoneShowsItsNotice()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         Assert.Equal(1, Achievement(1).Number);
         Assert.Equal(1, Achievement(2).Number);
         Assert.False(Achievement(1).IsComplete);
@@ -198,22 +176,17 @@ public class MailTests
         Achievement(1).Number = 8;
         var done = new System.Collections.Generic.List<int>();
         Messenger.AddListener<int>(id => done.Add(id), ESystemEventType.EN_ACHIEVEMENT_COMPLETE);
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.FollowGuide("选择第一关");
-        Game.FollowGuide("选择孙悟空出战");
-        Game.FollowGuide("开始战斗");
-        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
-        Game.StepUntil(() => Game.Shows("点击空地"), 3000, "点击空地");
+        Game.TheFirstLevelsBattleFromTheWorldMap();
         Game.Touch("Control");
-        Build("30");
+        Game.Build("30");
         Assert.Equal(9, Achievement(1).Number);
         Assert.False(notice.activeSelf);
-        Build("31");
+        Game.Build("31");
         Assert.True(Achievement(1).IsComplete);
         Assert.True(notice.activeSelf);
         Assert.Equal("获得成就", Game.Label("AchievenmentPrefab/AchieveName"));
         Assert.Equal("初出茅庐", Game.Label("AchievenmentPrefab/AchieveDesc"));
-        Build("29");
+        Game.Build("29");
         Assert.Equal(10, Achievement(1).Number);
         Assert.Equal(new[] { 1 }, done);
         Assert.Empty(Engine.errors);
@@ -225,7 +198,7 @@ public class MailTests
     [Fact]
     public void ADoneAchievementIsClaimedOnce()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         for (int i = 0; i < 6; i++)
             CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         for (int i = 0; i < 9; i++) ISingleton<CGameDataManager>.Instance().AddTowerHandleEvent();   // as nine heroes built in battles
@@ -303,11 +276,5 @@ public class MailTests
     {
         Game.Touch("prefab_ui_world_panel/AchievementButton_");
         Game.StepUntil(() => Game.FindPath("SummonerGrid/2021") != null, 600, "the achievements");
-    }
-
-    static void Build(string place)
-    {
-        Game.Touch("TowerBoxRoot/" + place);
-        Game.Touch("TowerRoot_/0");
     }
 }

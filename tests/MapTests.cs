@@ -9,16 +9,6 @@ using Xunit;
 // offline as a guest.
 public class MapTests
 {
-    // A new player from the program's start through the prologue to the world map (a new device logs in as a guest).
-    static void ANewPlayerOnTheWorldMap(System.Type watcher = null)
-    {
-        Game.Start();
-        if (watcher != null) Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent(watcher).gameObject);
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
-    }
-
     static void OpenChapter(string index)
     {
         Game.Touch(index);
@@ -36,7 +26,7 @@ public class MapTests
     [Fact]
     public void TheWorldMapShowsTheChaptersTheirLevelsAndThePlayersNumbers()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
 
         Assert.Equal("texture_font_map_1", Game.Sprite("0/TitleDown_"));
         Assert.Equal("0/3", Game.Label("0/BattleRow/BattleLabel_"));
@@ -70,7 +60,7 @@ public class MapTests
     [Fact]
     public void EachButtonOfTheWorldMapOpensItsWindow()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         TouchEach(new Dictionary<string, string>
         {
             { "ShopButton_", "prefab_ui_shop_panel" }, { "AddDemondButton_", "prefab_ui_shop_panel" },
@@ -120,7 +110,7 @@ public class MapTests
     [Fact]
     public void ALevelChosenShowsItsTasksAndTheEnemiesThatCome()
     {
-        ANewPlayerOnTheWorldMap(typeof(BossWatcher));
+        Game.ANewPlayerOnTheWorldMap(typeof(BossWatcher));
         Assert.True(BossWatcher.Announced.Contains(401), "the boss warning for 黄风怪 in the prologue");
 
         Game.Touch("prefab_ui_world_panel/0");
@@ -174,7 +164,7 @@ public class MapTests
     [Fact]
     public void TheTowerSelectionTakesAHeroAndStartsTheBattle()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         Game.Touch("prefab_ui_world_panel/0");
         Game.FollowGuide("选择第一关");
         Game.StepUntil(() => Game.Shows("选择孙悟空出战"), 3000, "the tower selection");
@@ -206,7 +196,7 @@ public class MapTests
     [Fact]
     public void StarsAndUnlockingFollowTheProgress()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         CPlayerSceneProgress progress = CGameData.Instance().GetSceneProgress();
         Assert.True(progress.GetChoseSceneMedal(0).unlock);
         Assert.False(progress.GetChoseSceneMedal(1).unlock);
@@ -241,7 +231,7 @@ public class MapTests
     [Fact]
     public void TheSelectionStopsAtTheLevelsMost()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, 0, EMedalType.EN_MEDAL_GOLD, new[] { false, false, false }, true);
         CGameData.Instance().AddTower(2);
         CGameData.Instance().AddTower(3);
@@ -271,7 +261,7 @@ public class MapTests
     [Fact]
     public void ABattleNeedsStrengthAndALostOneCostsOne()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         CGameData.Instance().UserLife(CGameData.Instance().LifeNum);
         Assert.Equal(0, CGameData.Instance().LifeNum);
         int diamonds = CGameData.Instance().GetAllDiamond();

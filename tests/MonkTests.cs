@@ -9,19 +9,10 @@ using Xunit;
 // stand-ins: the game logs in offline as a guest and keeps its logs.
 public class MonkTests
 {
-    // A new player from the program's start through the prologue to the world map (a new device logs in as a guest).
-    static void ANewPlayerOnTheWorldMap()
-    {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
-    }
-
     // The heroes' book opens after 6 levels won: the progress as if won, the world map shown again.
     static void ANewPlayerWithSixLevelsWon()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         for (int i = 0; i < 6; i++)
             CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         Game.Touch("prefab_ui_world_panel/0");
@@ -50,7 +41,7 @@ public class MonkTests
     [Fact]
     public void TheMonkIsFedDigestsLevelsUpAndTakesAPoint()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         OpenTheMonksWindow();
         Assert.Equal("1", Game.Label("LevelLabel"));
         Assert.Equal("0/100", Game.Label("ExpLabel"));
@@ -117,7 +108,7 @@ public class MonkTests
     [Fact]
     public void ExpMakesLevelsAndUnlocksHisSkills()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         Assert.Equal(new[] { true, false, false, false }, Monk.SkillUnlockList);
 
         // One meal in him and 1090 exp earned; the game closed, started again two minutes later: the meal digested
@@ -158,18 +149,13 @@ public class MonkTests
     [Fact]
     public void HeCastsHisSkillsInABattle()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<SkillWatcher>().gameObject);
         Monk.Level = 5;
         Monk.InitTemplete();
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.FollowGuide("选择第一关");
-        Game.FollowGuide("选择孙悟空出战");
-        Game.FollowGuide("开始战斗");
-        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
-        Game.FollowGuide("点击空地");
-        Game.Touch("TowerBoxRoot/30");
-        Game.Touch("TowerRoot_/0");
+        Game.TheFirstLevelsBattleFromTheWorldMap();
+        Game.Touch("Control");
+        Game.Build("30");
         Engine.Step(30);
         Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
         Game.Touch("UpgradeRoot_/DestroyButton_");
@@ -200,7 +186,7 @@ public class MonkTests
     [Fact]
     public void PointsGoOnlyWhereTheyAreFree()
     {
-        ANewPlayerOnTheWorldMap();
+        Game.ANewPlayerOnTheWorldMap();
         OpenTheMonksWindow();
         Game.Touch("StrengButton");
         Game.StepUntil(() => Active("StrengObj/PropertyList0"), 600, "the strengthen page");

@@ -14,8 +14,7 @@ public class SettingsTests
     static void AtTheLogin()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
-            && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
+        Game.LoggedIn();
     }
 
     // A new player through the prologue to the world map.
@@ -24,17 +23,6 @@ public class SettingsTests
         AtTheLogin();
         Game.Touch("EnterGameButton_");
         Game.PlayPrologue();
-    }
-
-    // A replies folder of the test's own: the shipped replies and one file more.
-    static string Replies(string file, string json)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        File.WriteAllText(Path.Combine(dir, file), json);
-        return dir;
     }
 
     // The settings window's gift code typed and sent.
@@ -106,7 +94,7 @@ public class SettingsTests
     [Fact]
     public void AGiftCodeFromTheServerGivesItsGoods()
     {
-        using (var servers = new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        using (var servers = new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
         {
             AtTheLogin();
             Game.Touch("CustomerService");
@@ -129,7 +117,7 @@ public class SettingsTests
             Assert.Empty(Engine.errors);
         }
 
-        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"CodeError\" }")))
+        using (new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"CodeError\" }")))
         {
             AtTheLogin();
             int diamonds = CGameData.Instance().GetAllDiamond();
@@ -145,7 +133,7 @@ public class SettingsTests
     [Fact]
     public void HeroesFromAGiftCodeShowInTheGoodsInfo()
     {
-        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"302_1|301_1\" }")))
+        using (new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"302_1|301_1\" }")))
         {
             AtTheLogin();
             int chips = CGameData.Instance().GetTowerData(1).ChipNumber_;
@@ -181,14 +169,9 @@ public class SettingsTests
         OnTheWorldMap();
         CGameData.Instance().AddDiamond(500);
         int diamonds = CGameData.Instance().GetAllDiamond();
-        Game.Touch("prefab_ui_world_panel/0");
-        Game.FollowGuide("选择第一关");
-        Game.FollowGuide("选择孙悟空出战");
-        Game.FollowGuide("开始战斗");
-        Game.FollowGuide("在空地上召唤英雄", "AllCollider");
-        Game.FollowGuide("点击空地");
-        Game.Touch("TowerBoxRoot/30");
-        Game.Touch("TowerRoot_/0");
+        Game.TheFirstLevelsBattleFromTheWorldMap();
+        Game.Touch("Control");
+        Game.Build("30");
         Engine.Step(30);
         Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
         Game.Touch("UpgradeRoot_/DestroyButton_");
@@ -297,7 +280,7 @@ public class SettingsTests
     [Fact]
     public void AnAchievementCompletedPushesItsBanner()
     {
-        using (new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_500\" }")))
+        using (new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_500\" }")))
         {
             AtTheLogin();
             Assert.Null(Game.FindPath("UIPush/AchievenmentPrefab"));
@@ -316,7 +299,7 @@ public class SettingsTests
     [Fact]
     public void TheLogsAreWrittenAsThePlayerActsAndSent()
     {
-        using (var servers = new Game.Servers(Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        using (var servers = new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
         {
             AtTheLogin();
             SendGiftCode("TATA2015");
@@ -350,7 +333,7 @@ public class SettingsTests
         AtTheLogin();
         Assert.Contains(ISingleton<CGameDataConfig>.Instance().ReadGameLog(0).LogList, l => l.LogType == "CLoginRoleLog");
 
-        using (var servers = new Game.Servers(Replies("1043.json", "{ \"status\": 1 }")))
+        using (var servers = new Game.Servers(Game.Replies("1043.json", "{ \"status\": 1 }")))
         {
             Game.Restart();
             Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1043), 3000, "the login log sent");

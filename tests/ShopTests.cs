@@ -18,7 +18,7 @@ public class ShopTests
     [Fact]
     public void TheShopSellsTheLotteryAndTheLimitedItemsForDiamonds()
     {
-        using (var servers = new Game.Servers(Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-5\" }"), ("1076.json", "{ \"status\": 1 }"))))
+        using (var servers = new Game.Servers(Game.Replies("1075.json", "{ \"status\": 0, \"id\": \"ORDER-5\" }", "1076.json", "{ \"status\": 1 }")))
         {
             OnTheWorldMap();
             Game.Touch("prefab_ui_world_panel/ShopButton_");
@@ -27,12 +27,12 @@ public class ShopTests
             Assert.Equal("100", Game.Label("prefab_ui_shop_panel/OnceLabel"));
             Assert.Equal("900", Game.Label("prefab_ui_shop_panel/TenLabel"));
             Assert.Equal("首次购买必得英雄", Game.Label("prefab_ui_shop_panel/OnceDesc"));
-            int food = Food(), heroes = CGameData.Instance().TowerList_.Count(t => t.IsHave_);
+            int food = Game.Food(202), heroes = CGameData.Instance().TowerList_.Count(t => t.IsHave_);
 
             Game.Touch("FoodObj/BuyOnceButton");
             Game.StepUntil(() => Game.Shows("你获得了一个新英雄"), 600, "the new hero");
             Assert.Equal(400, CGameData.Instance().GetAllDiamond());
-            Assert.Equal(food + 1, Food());
+            Assert.Equal(food + 1, Game.Food(202));
             Assert.Equal("成功购买1个福寿果，赠送：", Game.Label("Balance/BuyLabel"));
             Assert.Single(Game.FindPath("Balance/DebrisGrid").GetComponentsInChildren<CSystemShopFoodItem>());
             Assert.Equal("赠送英雄或碎片", Game.Label("prefab_ui_shop_panel/OnceDesc"));
@@ -43,22 +43,22 @@ public class ShopTests
             Game.StepUntil(() => Game.FindPath("prefab_ui_order_panel") != null && Game.Label("prefab_ui_order_panel/PLabel") != "", 600, "the order window");
             Assert.Equal("购买10份粮草", Game.Label("prefab_ui_order_panel/PLabel"));
             Assert.Equal(400, CGameData.Instance().GetAllDiamond());
-            Assert.Equal(food + 1, Food());
+            Assert.Equal(food + 1, Game.Food(202));
 
             // The order confirmed: unpaid, nothing; paid by the test, the ten fruits' diamonds are granted and spent on
             // the ten draws at once, shown in the balance.
             Game.Touch("prefab_ui_order_panel/DetermineButton");
             Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1075), 600, "the order asked for");
             Engine.Step(300);
-            Assert.Equal(food + 1, Food());
+            Assert.Equal(food + 1, Game.Food(202));
             NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-5");
-            Game.StepUntil(() => Food() == food + 11, 600, "the ten fruits delivered");
+            Game.StepUntil(() => Game.Food(202) == food + 11, 600, "the ten fruits delivered");
             Assert.Equal("成功购买10个福寿果，赠送：", Game.Label("Balance/BuyLabel"));
             Assert.Equal(10, Game.FindPath("Balance/DebrisGrid").GetComponentsInChildren<CSystemShopFoodItem>().Length);
             Assert.Equal(400, CGameData.Instance().GetAllDiamond());
             NtUniSdk.Unity3d.SdkU3d.SetOrderPaidForTest("ORDER-5");
             Engine.Step(300);
-            Assert.Equal(food + 11, Food());
+            Assert.Equal(food + 11, Game.Food(202));
             NtUniSdk.Unity3d.SdkU3d.removeCheckedOrders("ORDER-5");
             Game.StepUntil(() => Game.FindPath("Balance/SureButton") != null, 600, "the balance");
             Engine.Step(120);
@@ -105,7 +105,7 @@ public class ShopTests
     [Fact]
     public void ARechargeOrderIsDeliveredOnceWhenPaidAndNeverWhileUnpaid()
     {
-        string replies = Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-1\" }"), ("1076.json", "{ \"status\": 1 }"));
+        string replies = Game.Replies("1075.json", "{ \"status\": 0, \"id\": \"ORDER-1\" }", "1076.json", "{ \"status\": 1 }");
         using (var servers = new Game.Servers(replies))
         {
             OnTheWorldMap();
@@ -154,7 +154,7 @@ public class ShopTests
             File.WriteAllText(Path.Combine(replies, "1077.json"),
                 "{ \"noget_pay_list\": [ { \"sn\": \"ORDER-2\", \"pay_channel\": \"zenvalor\", \"goodsid\": \"9\", \"goodscount\": 1, \"ordermoney\": 6 } ] }");
             Game.Restart();
-            LoggedIn();
+            Game.LoggedIn();
             Game.Touch("EnterGameButton_");
             Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
             int diamonds = CGameData.Instance().GetAllDiamond();
@@ -180,7 +180,7 @@ public class ShopTests
     [Fact]
     public void ThePremiumGiftAndStrengthAreBoughtByPaidOrdersOrDiamonds()
     {
-        string replies = Replies(("1075.json", "{ \"status\": 0, \"id\": \"ORDER-3\" }"), ("1076.json", "{ \"status\": 1 }"));
+        string replies = Game.Replies("1075.json", "{ \"status\": 0, \"id\": \"ORDER-3\" }", "1076.json", "{ \"status\": 1 }");
         using (var servers = new Game.Servers(replies))
         {
             OnTheWorldMap(() =>
@@ -331,33 +331,13 @@ public class ShopTests
     static void OnTheWorldMap(Action loggedIn = null)
     {
         Game.Start();
-        LoggedIn();
+        Game.LoggedIn();
         Engine.Step(30);
         NtUniSdk.Unity3d.SdkU3d.ntLogout();
         Game.Touch("EnterYiXinGameButton_");
-        LoggedIn();
+        Game.LoggedIn();
         if (loggedIn != null) loggedIn();
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
     }
-
-    static void LoggedIn()
-    {
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess
-            && Player.Touch.Find("EnterGameButton_") != null, 3000, "the login");
-    }
-
-    // A replies folder of the test's own: the shipped replies and the files given.
-    static string Replies(params (string file, string json)[] files)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string shipped in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
-        foreach (var f in files) File.WriteAllText(Path.Combine(dir, f.file), f.json);
-        return dir;
-    }
-
-    // The player's fruits (福寿果, goods 202), which the lottery gives.
-    static int Food() { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == 202).Sum(g => g.Number); }
 }
