@@ -176,10 +176,7 @@ public class DailyTests
     [Fact]
     public void TheNoviceRewardsAreClaimedOnceTheirTimeIsUp()
     {
-        Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-        Game.Touch("EnterGameButton_");
-        Game.PlayPrologue();
+        Game.ANewPlayerOnTheWorldMap();
         Engine.Step(60);
         Assert.Null(Game.FindPath("prefab_ui_world_panel/NovicesRewardReceive_"));
         Engine.SetPaused(true);
@@ -223,7 +220,7 @@ public class DailyTests
         Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 12, 17 }.Where(id => progress.GetNewbieGuideComplete(id)));
 
         Game.Restart();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
         progress = CGameData.Instance().GetNewbieGuideProgress();
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
@@ -255,7 +252,7 @@ public class DailyTests
     public void OneSignInADayProgressCountingAndTheGuidesOrder()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
 
         CDayCheckDataProgress days = new CDayCheckDataProgress { NowIndex_ = 3, GetCount = 1 };
         Assert.True(days.CanAddQianDao());

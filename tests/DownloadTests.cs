@@ -29,7 +29,7 @@ public class DownloadTests
         using (new Game.Servers(RepliesOfAPlayerPastTheFirstChapter()))
         {
             Game.Start();
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+            Game.LoginDone();
             NtUniSdk.Unity3d.SdkU3d.ntLogout();    // the player leaves the guest in the SDK's own window, to sign in
             Game.Touch("EnterYiXinGameButton_");
             Game.Touch("EnterGameButton_");
@@ -58,7 +58,7 @@ public class DownloadTests
 
             // Started again, the game knows the pack is there and loads its heroes' voices from the persistent data path.
             Game.Restart();
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login again");
+            Game.LoginDone("the login again");
             Game.Touch("EnterGameButton_");
             Game.StepUntil(() => ISingleton<CSceneResourceDataManager>.Instance().GetAudioAssetBundleObj("select_huangpao") != null, 3000, "the pack's voices");
             Assert.True(CGameData.Instance().IsDownLoadTower);
@@ -76,7 +76,7 @@ public class DownloadTests
             Game.Start();
             Game.StepUntil(() => Game.Find<CSystemUpdateUiManager>() != null, 3000, "the update check");
             Game.StepUntil(() => Game.Find<CSystemUpdateUiManager>() == null, 30, "the update window closed");
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+            Game.LoginDone();
 
             Assert.False(Game.Shows("更新"));
             Assert.Empty(Engine.errors);

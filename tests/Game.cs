@@ -152,6 +152,12 @@ public static class Game
             .Select(t => t != null && t.gameObject.activeSelf ? "*" : "-").ToArray();
     }
 
+    // The login window shown and its login done (a new device's, as a guest); its button to enter the game maybe not yet.
+    public static void LoginDone(string what = "the login")
+    {
+        StepUntil(() => Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, what);
+    }
+
     // The login window, logged in: its button to enter the game shown.
     public static void LoggedIn()
     {
@@ -164,7 +170,7 @@ public static class Game
     {
         Start();
         if (watcher != null) UnityEngine.Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent(watcher).gameObject);
-        StepUntil(() => Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        LoginDone();
         Touch("EnterGameButton_");
         PlayPrologue();
     }

@@ -86,7 +86,7 @@ public class GapsTests
     public void TheServersSaleByItsTimeAndOneSignInADayInTheTip()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
         CSystemShopDataManager shop = ISingleton<CSystemShopDataManager>.Instance();
         DateTime now = CGameData.Instance().GetPlayerGameShopLog().NowDateTime;
         FlashSaleTime sale = new FlashSaleTime { StartTime = now.AddHours(1), EndTime = now.AddHours(3) };

@@ -15,10 +15,7 @@ public class LoginTests
     {
         using (new Game.Servers())
         {
-            Game.Start();
-            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
-            Game.Touch("EnterGameButton_");
-            Game.PlayPrologue();
+            Game.ANewPlayerOnTheWorldMap();
 
             Assert.True(Calratec.CGameData.Instance().GetNewbieGuideProgress().GetNewbieGuideComplete(4));
             Assert.Empty(Engine.errors);

@@ -248,7 +248,7 @@ public class MailTests
     public void AchievementProgressCountsEachKindUpToItsGoal()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
         var done = new System.Collections.Generic.List<int>();
         Messenger.AddListener<int>(id => done.Add(id), ESystemEventType.EN_ACHIEVEMENT_COMPLETE);
         CGameDataManager play = ISingleton<CGameDataManager>.Instance();

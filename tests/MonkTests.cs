@@ -118,7 +118,7 @@ public class MonkTests
         Monk.DataTime = System.DateTime.Now.AddMinutes(-2).ToString();
         CGameDataConfig.Instance().WriteCrystalData(Monk);
         Game.Restart();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
         Assert.Equal(5, Monk.Level);

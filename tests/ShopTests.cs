@@ -282,7 +282,7 @@ public class ShopTests
     public void PricesAgainstBalancesTheLimitedItemsLimitTheSalesDaysAndTheOrderTables()
     {
         Game.Start();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && CGlobleConfig.IsLoginSuccess, 3000, "the login");
+        Game.LoginDone();
         CSystemShopDataManager shop = ISingleton<CSystemShopDataManager>.Instance();
         int diamonds = CGameData.Instance().GetAllDiamond();
         Assert.True(shop.CheckDiamond(diamonds));
