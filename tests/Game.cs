@@ -212,6 +212,17 @@ public static class Game
         TheFirstLevelsBattleFromTheWorldMap();
     }
 
+    // From the world map into the first level's battle with no hero on the field: the guide's hero built and sold at once.
+    public static void TheFirstLevelsBattleWithNoHero()
+    {
+        TheFirstLevelsBattleFromTheWorldMap();
+        Touch("Control");
+        Build("30");
+        Engine.Step(30);
+        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+        Touch("UpgradeRoot_/DestroyButton_");
+    }
+
     // A hero built on a free place: the place touched, the first hero of the selection touched in its ring.
     public static void Build(string place)
     {

@@ -153,12 +153,7 @@ public class MonkTests
         Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<SkillWatcher>().gameObject);
         Monk.Level = 5;
         Monk.InitTemplete();
-        Game.TheFirstLevelsBattleFromTheWorldMap();
-        Game.Touch("Control");
-        Game.Build("30");
-        Engine.Step(30);
-        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
-        Game.Touch("UpgradeRoot_/DestroyButton_");
+        Game.TheFirstLevelsBattleWithNoHero();
         Game.StepUntil(() => SkillWatcher.Casts.Count >= 2, 9000, "two casts of 金钵");
         Assert.InRange(SkillWatcher.Casts[1] - SkillWatcher.Casts[0], 25f, 26f);
         Assert.Empty(Engine.errors);

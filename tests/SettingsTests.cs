@@ -169,12 +169,7 @@ public class SettingsTests
         OnTheWorldMap();
         CGameData.Instance().AddDiamond(500);
         int diamonds = CGameData.Instance().GetAllDiamond();
-        Game.TheFirstLevelsBattleFromTheWorldMap();
-        Game.Touch("Control");
-        Game.Build("30");
-        Engine.Step(30);
-        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
-        Game.Touch("UpgradeRoot_/DestroyButton_");
+        Game.TheFirstLevelsBattleWithNoHero();
         Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 9000, "the monk's life gone");
         Assert.Equal("500", Game.Label("prefab_ui_recover_panel/PriceLabel"));
         Assert.Equal("texture_font_y1", Game.Sprite("prefab_ui_recover_panel/FuHuoLabel_"));
