@@ -191,15 +191,16 @@ public class BattleTests
 
         Assert.Empty(Engine.errors);
 
-        // Restarted from the battle's settings: back to the level's tower selection, the hero kept, a strength spent.
-        // (The selection opens twice on the way, the first closed while it moves the kept hero into place: an error
-        // logged, left to the window framework's owner.)
+        // Restarted from the battle's settings: back to the level's tower selection (once), the hero kept, a strength
+        // spent.
         Game.Touch("OptionButton");
         Game.Touch("RestartButton");
         Game.StepUntil(() => Game.FindPath("SelectTowerItem0/Tower") != null && Game.Label("LevelNumber") != "", 3000, "the selection again");
+        Engine.Step(60);
         Assert.Equal("1-1", Game.Label("LevelNumber"));
         Assert.Null(Game.Find<CSystemGameUIManager>());
         Assert.Equal(4, CGameData.Instance().LifeNum);
+        Assert.Empty(Engine.errors);
     }
     // Job: an enemy never met before: when it first comes, the battle screen's notice shows it; touched, the new-enemy
     // window shows its name, element and skill with the game stopped, and its close button goes on. Met in the first

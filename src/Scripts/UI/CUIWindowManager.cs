@@ -282,7 +282,9 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
     }
 
     /// <summary>
-    /// 在当前窗口之上显示一个窗口: 已创建的(被隐藏的)重新显示, 否则用已下载的界面预制体创建(没下载的先下载)
+    /// 在当前窗口之上显示一个窗口: 已创建的(被隐藏的)重新显示, 否则用已下载的界面预制体创建.
+    /// 界面资源只由 DownloadUIResource(载入界面)按场景类型下载; 这个类型的资源不在(已随场景切换释放)就不显示:
+    /// 如战斗里重玩/再来时 OnChoseSceneItem 只记下关卡, 选塔界面由载入界面在战场地图之后打开
     /// </summary>
     /// <param name="depth">在窗口层级之上再加的面板深度</param>
     public void AddShowWindow(EUIWindowType type, EUIWindowID id, int depth = 0)
@@ -305,14 +307,7 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
         Object asset = ISingleton<CSceneResourceDataManager>.Instance().GetUIAssetBundleObj(type, res.BundleName_);
         if (asset == null)
         {
-            //界面资源还没下载: 下载完再显示
-            DownloadBundle(type, res.BundleName_, delegate()
-            {
-                if (ISingleton<CSceneResourceDataManager>.Instance().GetUIAssetBundleObj(type, res.BundleName_) != null)
-                {
-                    AddShowWindow(type, id, depth);
-                }
-            });
+            Logger.i("界面资源不在, 不显示: " + id);
             return;
         }
 
