@@ -72,7 +72,8 @@ public class BattleTests
     }
 
     // Job: the first level lost with no hero on the field: the guide's hero built (the enemies come) and sold at once;
-    // the monk's life runs out, the revival declined, the fail settlement shows; the level stays unwon.
+    // the monk's life runs out, the revival declined, the fail settlement shows; the level stays unwon. Its retry goes
+    // back to the level's tower selection (once), the hero kept.
     [Fact]
     public void TheFirstLevelIsLostWithNoHero()
     {
@@ -90,6 +91,11 @@ public class BattleTests
         Game.StepUntil(() => Game.Find<CSystemFailSettleUIManager>() != null, 600, "the fail settlement");
         Assert.Equal(0, CGameData.Instance().GetSceneProgress().WinLevel);
 
+        Game.Touch("ReBackButton");
+        Game.StepUntil(() => Game.FindPath("SelectTowerItem0/Tower") != null && Game.Label("LevelNumber") != "", 3000, "the selection again");
+        Engine.Step(60);
+        Assert.Equal("1-1", Game.Label("LevelNumber"));
+        Assert.Null(Game.Find<CSystemFailSettleUIManager>());
         Assert.Empty(Engine.errors);
     }
     // Job: the battle screen: the level's gold, wave and the monk's life (his blood bar's number) shown and kept up
