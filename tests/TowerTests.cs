@@ -228,9 +228,18 @@ public class TowerTests
         "CErLangShenTowerAction>CErLangShenSkillBulletAction", "CGuanYinTowerAction>CGuanYinBulletAction",
     };
 
+    // The heroes whose skills hurt what they reach (their skill damage, TowerSkillDamage, in a hit, a bullet or a group buff).
+    static readonly string[] SkillsThatHurt =
+    {
+        "CWuKongTowerAction", "CLongMaTowerAction", "CHuangPaoTowerAction", "CWenShuTowerAction", "CZhiZhuTowerAction",
+        "CHeiXiongJingTowerAction", "CBaiGuTowerAction", "CHongHaiErTowerAction", "CTuDiGongTowerAction", "CMiLeFoTowerAction",
+        "CBaJieTowerAction", "CTieShanTowerAction", "CHuLiJingTowerAction", "CKongQueTowerAction", "CNeZhaTowerActioncs",
+        "CLeiZhenZiTowerAction", "CShaHeShangTowerAction",
+    };
+
     // Job: every hero of the tables, built in a battle (the hero pack downloaded as the world map offers it), attacks
     // the enemies that come in range: its hits hurt them, its bullets are its own; its skill, released as the battle's
-    // skill button releases it (when an enemy is in its range), goes off (its skill bullets among its bullets). Four heroes at a
+    // skill button releases it (when an enemy is in its range), goes off (its skill bullets among its bullets), and the skills that hurt hurt. Four heroes at a
     // time on the places beside the road of 花果山·黄风岭; each sold when its skill is done, the next hero built there.
     [Fact]
     public void EveryHeroTowerAttacksWithItsBulletsAndItsSkill()
@@ -302,6 +311,7 @@ public class TowerTests
             Assert.Equal(Enumerable.Range(1, 25), done.Select(t => t.Data.templeteID).OrderBy(id => id));
             Assert.All(done, t => Assert.True(hit(t, false), t.GetType().Name + " hurts what comes in range"));
             Assert.All(done, t => Assert.True(released.Contains(t), t.GetType().Name + "'s skill goes off"));
+            Assert.All(done.Where(t => SkillsThatHurt.Contains(t.GetType().Name)), t => Assert.True(hit(t, true), t.GetType().Name + "'s skill hurts"));
             Assert.All(Bullets, b => Assert.Contains(b, bullets));
             Assert.Empty(Engine.errors);
         }
