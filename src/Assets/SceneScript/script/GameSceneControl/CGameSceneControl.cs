@@ -1285,7 +1285,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
         {
             fStartTime_ = Time.time;
 
-            CEnemyManager Manager = SceneObj_.gameObject.AddComponent<CEnemyManager>();
+            CEnemyLimitTimeManager Manager = SceneObj_.gameObject.AddComponent<CEnemyLimitTimeManager>();
             Manager.SetInfo(SceneData_, SceneData_.MapDiff);
         }
         else
