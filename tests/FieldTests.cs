@@ -217,6 +217,64 @@ public class FieldTests
         }
     }
 
+    // Job: the time-limited level (the second chapter's first, Scene_config type 2, 120 s), reached by a player past the
+    // first chapter through the hero pack: its enemies come by the limited-time manager (CEnemyLimitTimeManager, not
+    // CEnemyManager) once the first hero stands, and the battle ends as that manager and the time rule it.
+    [Fact]
+    public void TheTimeLimitedLevelsEnemiesComeByItsOwnManagerAndTheBattleEnds()
+    {
+        string dir = Game.Replies();
+        string player = System.IO.Path.Combine(dir, "1001.json");
+        System.IO.File.WriteAllText(player, System.IO.File.ReadAllText(player).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 21"));
+        using (new Game.Servers(dir))
+        {
+            Game.Start();
+            Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
+            Game.LoginDone();
+            NtUniSdk.Unity3d.SdkU3d.ntLogout();
+            Game.Touch("EnterYiXinGameButton_");
+            Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
+            Game.Touch("EnterGameButton_");
+            Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.StepUntil(() => Game.Shows("英雄资源包"), 300, "the offer");
+            Game.Touch("OkButton_");
+            Game.StepUntil(() => Game.Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the second chapter");
+            Game.Touch("LevelList_0/item");
+            Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
+            Game.Touch("TowerGrid/01");
+            Game.Touch("TowerGrid/02");
+            Game.Touch("StartBattleButton");
+            Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the question of too few heroes");
+            Game.Touch("OkButton_");
+            Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == 21
+                && CGlobleConfig.IsCreateTower_, 3000, "the battle");
+            Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
+
+            Build(48, 0);
+            GameObject scene = CGameSceneControl.Instance().SceneObj_.gameObject;
+            Assert.NotNull(scene.GetComponent<CEnemyLimitTimeManager>());
+            Assert.Null(scene.GetComponent<CEnemyManager>());
+            Game.StepUntil(() => Watcher.Seen.Count > 0, 600, "the first enemy");
+            Assert.Equal(202, Watcher.Seen[0].Id);
+
+            // The first wave's six 奔波儿灞, unhurt by the one hero, walk their road again and again and take no life; at
+            // 120 s the time is over: the revival is offered, then the fail settlement, and the manager is gone.
+            Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 12000, "the time over");
+            Assert.InRange(Time.time - CGameSceneControl.Instance().fStartTime_, 120.4f, 121f);
+            Assert.Equal(Enumerable.Repeat(202, 6), Watcher.Seen.Select(e => e.Id));
+            Assert.Equal(10, (int)Monk.CurHp_);
+            Game.Touch("prefab_ui_recover_panel/CloseButton_");
+            Game.StepUntil(() => Game.Find<CSystemFailSettleUIManager>() != null, 600, "the fail settlement");
+            Engine.Step();
+            Assert.True(scene.GetComponent<CEnemyLimitTimeManager>() == null, "the limited-time manager destroyed");
+            Assert.Empty(Engine.errors);
+        }
+    }
+
     // A slowing buff as a hero's skill gives it, through the skills' own delivery.
     static void Slow(CEnemyAction enemy, EBuffContinueKind kind, float rate, float seconds)
     {
