@@ -236,11 +236,7 @@ public class FieldTests
             Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
             Game.Touch("EnterGameButton_");
             Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-            Game.Touch("prefab_ui_world_panel/1");
-            Game.Touch("prefab_ui_world_panel/1");
-            Game.StepUntil(() => Game.Shows("英雄资源包"), 300, "the offer");
-            Game.Touch("OkButton_");
-            Game.StepUntil(() => Game.Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+            Game.TakeTheHeroPack();
             Game.Touch("prefab_ui_world_panel/1");
             Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the second chapter");
             Game.Touch("LevelList_0/item");

@@ -243,4 +243,15 @@ public static class Game
 
     // The player's goods of that id (the monk's food, the lottery's fruits 202), over all their stacks.
     public static int Food(int id) { return CGameData.Instance().GetCrystalData().GoodsList.Where(g => g.ID == id).Sum(g => g.Number); }
+
+    // The second chapter on the world map, touched twice (the first touch scrolls to it), asks for the hero pack: taken
+    // and downloaded.
+    public static void TakeTheHeroPack()
+    {
+        Touch("prefab_ui_world_panel/1");
+        Touch("prefab_ui_world_panel/1");
+        StepUntil(() => Shows("英雄资源包"), 300, "the offer");
+        Touch("OkButton_");
+        StepUntil(() => Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+    }
 }

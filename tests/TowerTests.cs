@@ -162,11 +162,7 @@ public class TowerTests
         Game.Touch("EnterYiXinGameButton_");
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.Touch("prefab_ui_world_panel/1");
-        Game.Touch("prefab_ui_world_panel/1");
-        Game.StepUntil(() => Game.Shows("英雄资源包"), 300, "the offer");
-        Game.Touch("OkButton_");
-        Game.StepUntil(() => Game.Find<CSystemDownLoadResourceUIManager>() == null && CGameData.Instance().IsDownLoadTower, 3000, "the download");
+        Game.TakeTheHeroPack();
     }
 
     // Job: the fortress level (高老庄·捣毁妖洞, ESceneType fortress mode): the enemies' lair stands on the field (its life
