@@ -170,18 +170,14 @@ public class DailyTests
         }
     }
 
-    // Job: the novice rewards (the world map's gift for new players, NovicesReward_config): their time counted when the
-    // game comes back to the screen (the app sent to the background and back); the first (10 diamonds, after a minute
-    // from the start) claimed once; the second (3 八豆糍肠) shown with its five minutes to wait, not claimable yet.
+    // Job: the novice rewards (the world map's gift for new players, NovicesReward_config): the login starts their
+    // countdown (EN_UI_NOVICESREWARD_STARTTIME) and the game keeps it each second; the first (10 diamonds, a minute
+    // from the last taken) claimed once; the second (3 八豆糍肠) with its five minutes running on the world map, not
+    // claimable yet; the return to the login window (EN_UI_NOVICESREWARD_ENDTIME) stops the countdown.
     [Fact]
     public void TheNoviceRewardsAreClaimedOnceTheirTimeIsUp()
     {
         Game.ANewPlayerOnTheWorldMap();
-        Engine.Step(60);
-        Assert.Null(Game.FindPath("prefab_ui_world_panel/NovicesRewardReceive_"));
-        Engine.SetPaused(true);
-        Engine.Step(10);
-        Engine.SetPaused(false);
         Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/NovicesRewardReceive_") != null, 600, "the reward ready");
 
         int diamonds = CGameData.Instance().GetAllDiamond();
@@ -195,7 +191,11 @@ public class DailyTests
         Game.Touch("prefab_ui_goodslist_panel/CloseButton");
         Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() == null && Game.FindPath("prefab_ui_goodslist_panel") == null, 600, "the windows closed");
 
-        // The next one waits its five minutes: the receive button does nothing.
+        // The next one's five minutes run on the world map (the clock's seconds); its receive button does nothing yet.
+        Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/NovicesRewardTime_") != null, 600, "the next one's time");
+        string time = Game.Label("prefab_ui_world_panel/NovicesRewardTime_");
+        Assert.Matches("^00:0[45]:[0-5][0-9]$", time);
+        Game.StepUntil(() => Game.Label("prefab_ui_world_panel/NovicesRewardTime_") != time, 3000, "the time running");
         Game.Touch("prefab_ui_world_panel/NovicesRewardButton_");
         Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() != null, 600, "the next novice reward");
         Assert.Equal("3", Game.Label("prefab_ui_novicesreward_panel/GoodsNumber"));
@@ -206,6 +206,14 @@ public class DailyTests
         Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
         Assert.True(CGameData.Instance().GetPlayerGameShopLog().GetNovicesRewardComplete(1));
         Assert.False(CGameData.Instance().GetPlayerGameShopLog().GetNovicesRewardComplete(2));
+        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, true);
+
+        // Back to the login window: the countdown stops.
+        Game.Touch("prefab_ui_world_panel/ReturnButton_");
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null, 3000, "the login window");
+        time = ISingleton<CSystemNovicesRewardDataManager>.Instance().TimeShow;
+        for (int i = 0; i < 15; i++) { Engine.Step(10); System.Threading.Thread.Sleep(100); }
+        Assert.Equal(time, ISingleton<CSystemNovicesRewardDataManager>.Instance().TimeShow);
         Assert.Empty(Engine.errors);
     }
 

@@ -28,6 +28,31 @@ public class CGameMain : MonoBehaviour
         gameInit_ = new CGameInit();
         IsCanNetWork_ = false;
         StartCoroutine(CheckIp());
+        Messenger.AddListener(OnNovicesRewardStartTime, EUIEventType.EN_UI_NOVICESREWARD_STARTTIME);
+        Messenger.AddListener(OnNovicesRewardEndTime, EUIEventType.EN_UI_NOVICESREWARD_ENDTIME);
+    }
+
+    /// <summary>
+    /// 新手有礼倒计时 开始:读取当前奖励,每秒刷新时间
+    /// </summary>
+    void OnNovicesRewardStartTime()
+    {
+        ISingleton<CSystemNovicesRewardDataManager>.Instance().InitData();
+        CancelInvoke("UpdateNovicesRewardTime");
+        InvokeRepeating("UpdateNovicesRewardTime", 0, 1);
+    }
+
+    /// <summary>
+    /// 新手有礼倒计时 结束
+    /// </summary>
+    void OnNovicesRewardEndTime()
+    {
+        CancelInvoke("UpdateNovicesRewardTime");
+    }
+
+    void UpdateNovicesRewardTime()
+    {
+        ISingleton<CSystemNovicesRewardDataManager>.Instance().UpDateTime();
     }
 
     public void OnGetPlayerIpHandleEvent(Sellelio.Unity.Net.Client.ProtobufCommand command)
@@ -296,6 +321,8 @@ public class CGameMain : MonoBehaviour
         Logger.i("DestroyAll");
        
         gameInit_.RemoveListener();
+        Messenger.RemoveListener(OnNovicesRewardStartTime, EUIEventType.EN_UI_NOVICESREWARD_STARTTIME);
+        Messenger.RemoveListener(OnNovicesRewardEndTime, EUIEventType.EN_UI_NOVICESREWARD_ENDTIME);
         gameInit_ = null;
         CGlobleConfig.IsLoginZenvaLor = false;
         CGlobleConfig.IsLoginSuccess = false;
