@@ -41,7 +41,7 @@ public class BattleTests
         Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
         Game.Touch("Control");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
-        Assert.Equal("1/3", Game.Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("1/20", Game.Label("0/BattleRow/BattleLabel_"));
         Game.Touch("prefab_ui_world_panel/0");
         Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_1/item") != null, 3000, "the chapter's levels");
         Assert.Equal(stars, Game.Stars("LevelList_0/item").Count(x => x == "*"));

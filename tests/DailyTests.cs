@@ -128,16 +128,14 @@ public class DailyTests
     }
 
     // Job: the every-day reward of a chapter (the chapter screen's reward button): an account with the first chapter's
-    // three levels won; the server says none of today's three rewards is taken; the reward for the levels won offers
-    // its heroes' chips (Map_config: 401, 402), one chosen and claimed: the server asked (1004, chapter 1's first
-    // reward), two chips granted once, the reward shown taken; the rewards for the stars and the tasks, not reached,
-    // show their progress.
+    // twenty levels won, a star each; the server says none of today's three rewards is taken; the reward for the levels
+    // won offers its heroes' chips (Map_config: 401, 402), one chosen and claimed: the server asked (1004, chapter 1's
+    // first reward), two chips granted once, the reward shown taken; the rewards for the stars and the tasks, not
+    // reached, show their progress.
     [Fact]
     public void TheEveryDayRewardOfAChapterIsClaimedOnce()
     {
-        string player = File.ReadAllText(Path.Combine(GameServer.Server.ShippedReplies, "1001.json")).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 4");
-        string replies = Game.Replies("1001.json", player,
-            "1053.json", "{ \"custom_msgs\": [ { \"custom_id\": 1, \"star\": 3 }, { \"custom_id\": 2, \"star\": 2 }, { \"custom_id\": 3, \"star\": 1 } ] }",
+        string replies = Game.RepliesOfLevelsWon(20,
             "1054.json", "{ \"task_msgs\": [ { \"task_id\": 11 }, { \"task_id\": 12 }, { \"task_id\": 13 } ] }",
             "1004.json", "{ \"status\": 0 }");
         using (var servers = new Game.Servers(replies))
@@ -150,7 +148,7 @@ public class DailyTests
             Engine.Step(30);
             CSystemRewardItem[] rewards = Game.Find<CSystemEveryDayRewardUIManager>().RewardGrid.GetComponentsInChildren<CSystemRewardItem>();
             Assert.Equal(new[] { true, false, false }, rewards.Select(r => r.Receive.activeSelf));
-            Assert.Equal(new[] { "(6/9)", "(3/9)" }, rewards.Skip(1).Select(r => r.Schedule.text));
+            Assert.Equal(new[] { "(20/60)", "(3/60)" }, rewards.Skip(1).Select(r => r.Schedule.text));
             Assert.Equal(new[] { "texture_goods_1_0", "texture_goods_2_0" }, rewards[0].DebrisGrid.GetComponentsInChildren<CSystemRewardDebrisItem>().Select(d => d.Hero.spriteName));
 
             // Nothing claimed before a hero's chips are chosen; Sun Wukong's chosen and claimed.

@@ -8,15 +8,6 @@ using Xunit;
 // the web stand-in into the persistent data path, with its gift of diamonds; and the update check at login.
 public class DownloadTests
 {
-    // The server's record of a player who has won the first chapter: the next level unlocked is the second chapter's first.
-    static string RepliesOfAPlayerPastTheFirstChapter()
-    {
-        string dir = Game.Replies();
-        string player = Path.Combine(dir, "1001.json");
-        File.WriteAllText(player, File.ReadAllText(player).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 21"));
-        return dir;
-    }
-
     // The diamonds that the world map or a chapter's levels show.
     static string Diamonds()
     {
@@ -26,7 +17,7 @@ public class DownloadTests
     [Fact]
     public void TheHeroPackThatTheWorldMapOffersDownloadsFromTheWebAndGrantsItsDiamondsOnce()
     {
-        using (new Game.Servers(RepliesOfAPlayerPastTheFirstChapter()))
+        using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
         {
             Game.Start();
             Game.LoginDone();

@@ -82,6 +82,23 @@ public class FieldTests
         }
     }
 
+    // Job: a level past the third (1-4, of the first chapter's twenty) replayed by a player past the chapter and won: its
+    // own three waves from LevelEnemy_config (奔波儿灞, 灞波儿奔, 白鹿精) walk the chapter's first road; the win settlement.
+    [Fact]
+    public void ALevelPastTheThirdIsPlayedToItsWin()
+    {
+        using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
+        {
+            ALevelsBattle(4);
+            Assert.Equal("00/03", Game.Label("WaveNumLabel"));
+            PlayToTheEnd(30, 33, 29, 31, 35);
+
+            Assert.Equal("1-4", Game.Find<CSystemWinSettleUIManager>().LevelNameLabel_.text);
+            Assert.Equal(new[] { 202, 203, 206 }, Watcher.Seen.Select(s => s.Id).Distinct().OrderBy(i => i));
+            Assert.Empty(Engine.errors);
+        }
+    }
+
     // Job: the third level lost with no hero (the first built, so that the enemies come, and sold at once): the waves
     // walk their road from its start to the monk, and each enemy that reaches him takes his life; at none, the revival
     // is offered, then the fail settlement; the level stays unwon.
@@ -223,10 +240,7 @@ public class FieldTests
     [Fact]
     public void TheTimeLimitedLevelsEnemiesComeByItsOwnManagerAndTheBattleEnds()
     {
-        string dir = Game.Replies();
-        string player = System.IO.Path.Combine(dir, "1001.json");
-        System.IO.File.WriteAllText(player, System.IO.File.ReadAllText(player).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 21"));
-        using (new Game.Servers(dir))
+        using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
         {
             Game.Start();
             Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);

@@ -175,7 +175,7 @@ public static class Game
         PlayPrologue();
     }
 
-    // An account that the server knows (1001.json: 500 diamonds, three levels won), logged in through the SDK, on the
+    // An account that the server knows (1001.json: 500 diamonds, two levels won), logged in through the SDK, on the
     // world map, once the world map has asked for the mails (their reply would open the mail window in place of a
     // window asked for before it comes).
     public static void AccountOnTheWorldMap(GameServer.Server server)
@@ -239,6 +239,18 @@ public static class Game
             File.Copy(shipped, Path.Combine(dir, Path.GetFileName(shipped)));
         for (int i = 0; i < files.Length; i += 2) File.WriteAllText(Path.Combine(dir, files[i]), files[i + 1]);
         return dir;
+    }
+
+    // A replies folder of the server's record of a player with that many levels won, one star each: 1001's
+    // unlock_custom one more, 1053 listing them (custom_id = (chapter - 1) * 20 + level); 20 is the first chapter won.
+    // Then the files given.
+    public static string RepliesOfLevelsWon(int won, params string[] files)
+    {
+        string player = File.ReadAllText(Path.Combine(GameServer.Server.ShippedReplies, "1001.json"))
+            .Replace("\"unlock_custom\": 3", "\"unlock_custom\": " + (won + 1));
+        string customs = "{ \"custom_msgs\": ["
+            + string.Join(",", Enumerable.Range(1, won).Select(i => "{ \"custom_id\": " + i + ", \"star\": 1 }")) + "] }";
+        return Replies(new[] { "1001.json", player, "1053.json", customs }.Concat(files).ToArray());
     }
 
     // The player's goods of that id (the monk's food, the lottery's fruits 202), over all their stacks.

@@ -201,7 +201,7 @@ public class MailTests
     {
         Game.ANewPlayerOnTheWorldMap();
         for (int i = 0; i < 6; i++)
-            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, i, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         for (int i = 0; i < 9; i++) ISingleton<CGameDataManager>.Instance().AddTowerHandleEvent();   // as nine heroes built in battles
         Assert.True(Achievement(1).IsComplete);
         Game.Touch("prefab_ui_world_panel/0");

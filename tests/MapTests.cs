@@ -29,8 +29,8 @@ public class MapTests
         Game.ANewPlayerOnTheWorldMap();
 
         Assert.Equal("texture_font_map_1", Game.Sprite("0/TitleDown_"));
-        Assert.Equal("0/3", Game.Label("0/BattleRow/BattleLabel_"));
-        Assert.Equal("0/9", Game.Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("0/20", Game.Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("0/60", Game.Label("0/TaskRow/TaskLabel_"));
         Assert.Equal("texture_font_map_2", Game.Sprite("1/TitleDown_"));
         Assert.Null(Game.FindPath("1/BattleRow"));
         Assert.Equal(CGameData.Instance().GetAllDiamond().ToString(), Game.Label("prefab_ui_world_panel/DiamondLabel_"));
@@ -76,7 +76,7 @@ public class MapTests
         Assert.Null(Game.FindPath("prefab_ui_world_panel/AchievementButton_"));
         Assert.Null(Game.FindPath("prefab_ui_world_panel/HeroPreviewButton_"));
         for (int i = 0; i < 6; i++)
-            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, i, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         OpenChapter("prefab_ui_world_panel/0");
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
         Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/HeroPreviewButton_") != null, 3000, "the world map again");
@@ -191,8 +191,38 @@ public class MapTests
         Assert.Empty(Engine.errors);
     }
 
-    // Rule: a level won takes its medal's stars and opens the next; the chapter's last opens the next chapter; a replay
-    // with fewer stars keeps the best. The world map and the chapter show it.
+    // Rule: the second chapter opens by the server's record of levels won (1001's unlock_custom, 1053): with the first
+    // chapter's twenty won, it shows its progress and, touched, offers the hero pack; with nineteen, it stays locked, a
+    // touch does nothing, and the first chapter's twentieth level is the one to play. The first chapter lists twenty.
+    [Theory]
+    [InlineData(20)]
+    [InlineData(19)]
+    public void TheSecondChapterOpensWhenTheRecordHasTheFirstChapterWon(int won)
+    {
+        using (var servers = new Game.Servers(Game.RepliesOfLevelsWon(won)))
+        {
+            Game.AccountOnTheWorldMap(servers.Server);
+            Assert.Equal(won + "/20", Game.Label("0/BattleRow/BattleLabel_"));
+            Assert.Equal(won == 20, Game.FindPath("1/BattleRow") != null);
+
+            OpenChapter("prefab_ui_world_panel/0");
+            Assert.Null(Game.FindPath("LevelList_20"));
+            Assert.Equal(won == 20 ? new[] { "*", "-", "-" } : new[] { "-", "-", "-" }, Game.Stars("LevelList_19/item"));
+            Assert.Equal(won == 19, Game.FindPath("LevelList_19/item/ChoseAtIndex_") != null);
+            Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
+            Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map again");
+
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.Touch("prefab_ui_world_panel/1");
+            Engine.Step(60);
+            Assert.Equal(won == 20, Game.Shows("英雄资源包"));
+            Assert.Null(Game.Find<CSystemSceneUiManager>());
+            Assert.Empty(Engine.errors);
+        }
+    }
+
+    // Rule: a level won takes its medal's stars and opens the next; the chapter's last (its twentieth) opens the next
+    // chapter; a replay with fewer stars keeps the best. The world map and the chapter show it.
     [Fact]
     public void StarsAndUnlockingFollowTheProgress()
     {
@@ -216,13 +246,15 @@ public class MapTests
         Assert.Equal("texture_Scenelevel_Mark_Atbattle", Game.Sprite("LevelList_2/item/LevelSprite_"));
         Assert.NotNull(Game.FindPath("LevelList_2/item/ChoseAtIndex_"));
 
-        progress.UpdateLevelProcess(0, 2, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
+        for (int i = 2; i < 19; i++) progress.UpdateLevelProcess(0, i, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
+        Assert.False(progress.GetChoseSceneMedal(1).unlock);
+        progress.UpdateLevelProcess(0, 19, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
         Assert.True(progress.GetChoseSceneMedal(1).unlock);
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("1/BattleRow") != null, 3000, "the world map again");
-        Assert.Equal("3/3", Game.Label("0/BattleRow/BattleLabel_"));
-        Assert.Equal("2/9", Game.Label("0/TaskRow/TaskLabel_"));
-        Assert.Equal("0/3", Game.Label("1/BattleRow/BattleLabel_"));
+        Assert.Equal("20/20", Game.Label("0/BattleRow/BattleLabel_"));
+        Assert.Equal("2/60", Game.Label("0/TaskRow/TaskLabel_"));
+        Assert.Equal("0/20", Game.Label("1/BattleRow/BattleLabel_"));
         Assert.Empty(Engine.errors);
     }
 

@@ -14,7 +14,7 @@ public class MonkTests
     {
         Game.ANewPlayerOnTheWorldMap();
         for (int i = 0; i < 6; i++)
-            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, i, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         Game.Touch("prefab_ui_world_panel/0");
         Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");

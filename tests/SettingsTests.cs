@@ -43,7 +43,7 @@ public class SettingsTests
         AtTheLogin();
         Game.Touch("SettingButton_");
         Game.StepUntil(() => Game.Find<CSystemSettingUIManager>() != null && Game.FindPath("UserIDLabel") != null && Game.Label("UserIDLabel") != "", 600, "the settings");
-        Assert.Equal("0/6", Game.Label("SceneCup"));
+        Assert.Equal("0/40", Game.Label("SceneCup"));
         Assert.Equal("0", Game.Label("KillEnemy"));
         Assert.Equal("ID:" + CGameData.Instance().GetPlayerDeviceData().UseID, Game.Label("UserIDLabel"));
         Assert.Null(Game.FindPath("Accounts"));
@@ -193,7 +193,7 @@ public class SettingsTests
     {
         OnTheWorldMap();
         for (int i = 0; i < 6; i++)
-            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(i / 3, i % 3, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
+            CGameData.Instance().GetSceneProgress().UpdateLevelProcess(0, i, EMedalType.EN_MEDAL_NORMAL, new bool[3], true);
         Game.Touch("prefab_ui_world_panel/0");
         Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");

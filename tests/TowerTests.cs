@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Calratec;
 using UnityEngine;
@@ -142,15 +141,8 @@ public class TowerTests
     // The server's record of a player past the first chapter who owns every hero of the tables.
     static string RepliesOfAPlayerWithEveryHero()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "tataxiyou-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        foreach (string file in Directory.GetFiles(GameServer.Server.ShippedReplies))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-        string player = Path.Combine(dir, "1001.json");
-        File.WriteAllText(player, File.ReadAllText(player).Replace("\"unlock_custom\": 3", "\"unlock_custom\": 21"));
-        File.WriteAllText(Path.Combine(dir, "1057.json"), "{ \"playerHeros\": [" + string.Join(",", Enumerable.Range(1, 25)
+        return Game.RepliesOfLevelsWon(20, "1057.json", "{ \"playerHeros\": [" + string.Join(",", Enumerable.Range(1, 25)
             .Select(i => "{ \"player_id\": 10001, \"hero_id\": " + i + ", \"stat\": 1 }")) + "] }");
-        return dir;
     }
 
     // The player signs in, and takes the hero pack that the second chapter asks for.
