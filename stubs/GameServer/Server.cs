@@ -1,7 +1,9 @@
 // Stand-in for the game server: TCP on 127.0.0.1, frames as the Sellelio stand-in writes them (Frame). It answers each
 // request under its id with the reply kept for that id in its replies folder, <repliesDir>/<id>.json: JSON filled into the
 // message type that the game's own CProtoBufferDecode gives for that id; with no file, an empty message of that type (an
-// empty body if the decoder knows no type). <repliesDir>/<id>.error.json instead answers the request under EN_NW_ERROR,
+// empty body if the decoder knows no type). A reply kept for a value of a field of the request,
+// <repliesDir>/<id>.<field>=<value>.json (e.g. 1054.type=2.json, 1061.email_id=7.json, 1032.code=TATA2015.json), is
+// used before <id>.json. <repliesDir>/<id>.error.json instead answers the request under EN_NW_ERROR,
 // as the server refuses a request: JSON filled into that id's type (ErrorMsg: code, msg). No other logic. It keeps, per
 // connection, what it received, for tests to read.
 using System;
@@ -11,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json;
 using Sellelio.Unity.Net.Client;
@@ -123,7 +126,7 @@ namespace GameServer
                     string from;
                     int replyId = id;
                     if (File.Exists(ErrorFile(id))) replyId = (int)ENetWorkCommand.EN_NW_ERROR;
-                    byte[] reply = replyId == id ? Reply(id, out from) : Reply(replyId, ErrorFile(id), out from);
+                    byte[] reply = replyId == id ? Reply(id, ReplyFile(request), out from) : Reply(replyId, ErrorFile(id), out from);
                     Frame.Write(stream, replyId, reply);
                     Say("connection " + c.Number + ": " + request + " -> " + from);
                 }
@@ -136,10 +139,16 @@ namespace GameServer
             c.client_.Dispose();
         }
 
-        /// <summary>The reply's body for id: <RepliesDir>/<id>.json filled into the decoder's type for id, else that type empty.</summary>
-        public byte[] Reply(int id, out string from)
+        // <RepliesDir>/<id>.<field>=<value>.json for the first field of the request whose value has a reply, else <id>.json.
+        string ReplyFile(Request request)
         {
-            return Reply(id, Path.Combine(RepliesDir, id + ".json"), out from);
+            if (request.Message != null)
+                foreach (PropertyInfo field in request.Message.GetType().GetProperties())
+                {
+                    string file = Path.Combine(RepliesDir, request.Id + "." + field.Name + "=" + field.GetValue(request.Message) + ".json");
+                    if (File.Exists(file)) return file;
+                }
+            return Path.Combine(RepliesDir, request.Id + ".json");
         }
 
         // <RepliesDir>/<id>.error.json: the server's error (EN_NW_ERROR) in answer to the request id.
@@ -148,6 +157,7 @@ namespace GameServer
             return Path.Combine(RepliesDir, id + ".error.json");
         }
 
+        // The reply's body for id: file filled into the decoder's type for id, else that type empty.
         byte[] Reply(int id, string file, out string from)
         {
             Type type = ReplyType(id);
