@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: makes the streaming assets, builds the scene, runs frames paced to the clock, and reads
-// typed input as the touch screen: `click NAME` (a touch on the active object of that name or path), `tree` (the screen),
+// typed input as the touch screen: `click NAME` (a touch on the active object of that name or path), `type NAME TEXT`
+// (the text of the active label of that name or path set, as the phone's keyboard types into it), `tree` (the screen),
 // `pause`/`resume` (the app sent to the background and back), `logout` (the user's logout in the SDK's own float button),
 // `quit`. The game's log goes to stderr.
 using System;
@@ -48,13 +49,19 @@ namespace Player
                     if (go == null) Console.WriteLine("no active object " + arg);
                     else { Touch.Click(go); Console.WriteLine("clicked " + Touch.PathOf(go)); }
                     break;
+                case "type":
+                    string name = arg.Split(' ')[0];
+                    GameObject field = Touch.Find(name);
+                    if (field == null || field.GetComponent<UILabel>() == null) Console.WriteLine("no active label " + name);
+                    else { Touch.Type(field, arg.Substring(name.Length).Trim()); Console.WriteLine("typed into " + Touch.PathOf(field)); }
+                    break;
                 case "tree": Console.Write(Touch.Tree()); break;
                 case "pause": Engine.SetPaused(true); break;
                 case "resume": Engine.SetPaused(false); break;
                 case "logout": NtUniSdk.Unity3d.SdkU3d.ntLogout(); break;
                 case "quit": Engine.quitRequested = true; break;
                 case "": break;
-                default: Console.WriteLine("commands: click NAME, tree, pause, resume, logout, quit"); break;
+                default: Console.WriteLine("commands: click NAME, type NAME TEXT, tree, pause, resume, logout, quit"); break;
             }
             Console.Out.Flush();
         }
@@ -76,6 +83,12 @@ namespace Player
             UICamera.Notify(go, "OnPress", true);
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
+        }
+
+        // The phone's keyboard: the text typed into a label (as NGUI's input fills its label).
+        public static void Type(GameObject go, string text)
+        {
+            go.GetComponent<UILabel>().text = text;
         }
 
         public static string PathOf(GameObject go)
