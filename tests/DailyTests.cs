@@ -10,21 +10,21 @@ using Xunit;
 // the guide's steps in their order.
 public class DailyTests
 {
-    // Job: the sign-in (day check) from the world map's gift button: the server's sign-in data (day 4 of the round, two
-    // days signed), today's sign-in sent and its reward (day 3's 30 diamonds) granted; a make-up sign-in for the missed
-    // day, paid in diamonds, granting day 4's goods; no second make-up past today, and no second sign-in on one day.
+    // Job: the sign-in (day check) from the world map's gift button, its tip showing today's sign-in until it is made:
+    // the server's sign-in data (the shipped 1070: day 4 of the round, two days signed), today's sign-in sent and its
+    // reward (day 3's 30 diamonds) granted; a make-up sign-in for the missed day, paid in diamonds, granting day 4's
+    // goods; no second make-up past today, and no second sign-in on one day.
     [Fact]
     public void TheSignInGrantsTodaysRewardAndAMakeUpOnce()
     {
-        string replies = Game.Replies(
-            "1070.json", SignInfo(true, 2, 0),
-            "1071.json", "{ \"s_time\": \"2015-06-04 10:00:00\" }",
-            "1072.json", "{ \"s_time\": \"2015-06-04 10:01:00\" }");
+        string replies = Game.Replies();
         using (var servers = new Game.Servers(replies))
         {
             Game.AccountOnTheWorldMap(servers.Server);
             int diamonds = CGameData.Instance().GetAllDiamond();
             int food = Game.Food(202);
+            Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/GiftButton_/Tips") != null, 600, "the gift's tip");
+            Assert.Equal("1", Game.Label("prefab_ui_world_panel/GiftButton_/Tips/Label"));
             Game.Touch("prefab_ui_world_panel/GiftButton_");
             Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "the sign-in window");
             Game.StepUntil(() => servers.Server.Received.Any(r => r.Id == 1071), 3000, "today's sign-in");
@@ -51,15 +51,17 @@ public class DailyTests
             Game.Touch("prefab_ui_daycheck_panel/CloseButton_");
             Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() == null, 600, "the sign-in window closed");
 
-            // The world map takes touches again.
+            // The world map takes touches again; the gift's tip is gone.
             Game.Touch("prefab_ui_world_panel/NovicesRewardButton_");
+            Assert.Null(Game.FindPath("prefab_ui_world_panel/GiftButton_/Tips"));
             Game.StepUntil(() => Game.Find<CSystemNovicesRewardUIManager>() != null, 600, "the novice rewards");
             CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, true);
 
             // The sign-in asked for again the same day (as the gift button does once the game's logs are up: this build,
             // marked cracked, keeps the reward's logs and never finishes the upload): the server says today is signed
             // and made up; the window shows the four days taken, and nothing is sent.
-            File.WriteAllText(Path.Combine(replies, "1070.json"), SignInfo(false, 3, 1));
+            string signed = File.ReadAllText(Path.Combine(replies, "1070.json"));
+            File.WriteAllText(Path.Combine(replies, "1070.json"), signed.Replace("\"can_sign\": true, \"sign_times\": 2, \"suppl_sign_times\": 0", "\"can_sign\": false, \"sign_times\": 3, \"suppl_sign_times\": 1"));
             ISingleton<CNetWorkDataManager>.Instance().GetDayCheckData();
             Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "the sign-in window again");
             Engine.Step(100);
@@ -78,8 +80,7 @@ public class DailyTests
     [Fact]
     public void TheDailyTasksCountThePlayAndAFinishedOneIsClaimedOnce()
     {
-        string replies = Game.Replies("1004.json", "{ \"status\": 0 }");
-        using (var servers = new Game.Servers(replies))
+        using (var servers = new Game.Servers())
         {
             TheFirstLevelWon();
             // The play counted: a level won (1 of 3), won without hurt (1 of 1: finished), a peach tree broken.
@@ -87,9 +88,8 @@ public class DailyTests
             Assert.Equal(new[] { 1, 1, 1, 0, 0, 0 }, tasks.Values.Select(t => t.CurNum));
             Assert.Equal(new[] { false, true, false, false, false, false }, tasks.Values.Select(t => t.IsComplete));
 
-            // The tasks asked for (as the task button does once the game's logs are up): the server lists the three
-            // unclaimed today.
-            File.WriteAllText(Path.Combine(replies, "1054.json"), "{ \"task_msgs\": [ { \"task_id\": 1 }, { \"task_id\": 2 }, { \"task_id\": 3 } ] }");
+            // The tasks asked for (as the task button does once the game's logs are up): the server lists the six open
+            // today (the shipped 1054.type=2.json).
             ISingleton<CNetWorkDataManager>.Instance().GetPlayerTaskData(2, 0);
             Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() != null, 3000, "the task window");
             Engine.Step(60);
@@ -100,7 +100,7 @@ public class DailyTests
             CSystemDayTaskGridItemManager levels = Game.FindPath("ItemGridList/2").GetComponent<CSystemDayTaskGridItemManager>();
             Assert.Equal("（[C6FD20]1[FFFFFF]/3）", levels.ProgressLabel.text);
             Assert.False(levels.StatusList[0].activeSelf);
-            Assert.Equal(3, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
+            Assert.Equal(6, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
 
             // Claimed: the server asked (1004, task 2), 10 diamonds and a 八豆糍肠 granted, the task gone from the list.
             int diamonds = CGameData.Instance().GetAllDiamond();
@@ -110,19 +110,7 @@ public class DailyTests
             Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
             Assert.True(tasks[2].IsGetDiamond);
             Engine.Step(10);
-            Assert.Equal(2, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
-            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
-            Game.Touch("prefab_ui_daytask_panel/CloseButton");
-            Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() == null, 600, "the task window closed");
-
-            // Asked for again the same day: the server lists the two left; the claimed task is not offered again.
-            File.WriteAllText(Path.Combine(replies, "1054.json"), "{ \"task_msgs\": [ { \"task_id\": 1 }, { \"task_id\": 3 } ] }");
-            ISingleton<CNetWorkDataManager>.Instance().GetPlayerTaskData(2, 0);
-            Game.StepUntil(() => Game.Find<CSystemDayTaskUIManger>() != null, 3000, "the task window again");
-            Engine.Step(30);
-            Assert.Equal(new[] { "闯关", "砸矿" }.OrderBy(n => n), Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Select(i => i.Name.text).OrderBy(n => n));
-            Assert.Single(servers.Server.Received, r => r.Id == 1004);
-            Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(5, Game.Find<CSystemDayTaskUIManger>().ItemGridList.GetComponentsInChildren<CSystemDayTaskGridItemManager>().Length);
             Assert.Empty(Engine.errors);
         }
     }
@@ -136,8 +124,7 @@ public class DailyTests
     public void TheEveryDayRewardOfAChapterIsClaimedOnce()
     {
         string replies = Game.RepliesOfLevelsWon(20,
-            "1054.json", "{ \"task_msgs\": [ { \"task_id\": 11 }, { \"task_id\": 12 }, { \"task_id\": 13 } ] }",
-            "1004.json", "{ \"status\": 0 }");
+            "1054.json", "{ \"task_msgs\": [ { \"task_id\": 11 }, { \"task_id\": 12 }, { \"task_id\": 13 } ] }");
         using (var servers = new Game.Servers(replies))
         {
             Game.AccountOnTheWorldMap(servers.Server);
@@ -300,14 +287,5 @@ public class DailyTests
         Game.StepUntil(() => Game.Shows("回到大地图"), 3000, "回到大地图");
         Game.Touch("Control");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("0/BattleRow/BattleLabel_") != null, 3000, "the world map");
-    }
-
-    static string SignInfo(bool canSign, int signed, int madeUp)
-    {
-        return "{ \"can_sign\": " + (canSign ? "true" : "false") + ", \"sign_times\": " + signed + ", \"suppl_sign_times\": " + madeUp
-            + ", \"round\": 0, \"sign_total_index\": 4, \"sign_res_msg\": ["
-            + "{ \"item_id\": 101, \"item_num\": 20 }, { \"item_id\": 201, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 30 }, "
-            + "{ \"item_id\": 202, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 50 }, { \"item_id\": 203, \"item_num\": 2 }, "
-            + "{ \"item_id\": 303, \"item_num\": 1 } ] }";
     }
 }

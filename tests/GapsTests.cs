@@ -50,35 +50,6 @@ public class GapsTests
         }
     }
 
-    // Job: the world map's gift button shows in its tip the sign-in that can be made today (1); the sign-in made from
-    // the gift (the server's day 2, nothing signed yet), the tip is gone.
-    [Fact]
-    public void TheGiftButtonsTipShowsTodaysSignInUntilItIsMade()
-    {
-        string replies = Game.Replies(
-            "1070.json", "{ \"can_sign\": true, \"sign_times\": 1, \"suppl_sign_times\": 0, \"round\": 0, \"sign_total_index\": 2, \"sign_res_msg\": ["
-                + "{ \"item_id\": 101, \"item_num\": 20 }, { \"item_id\": 201, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 30 }, "
-                + "{ \"item_id\": 202, \"item_num\": 2 }, { \"item_id\": 101, \"item_num\": 50 }, { \"item_id\": 203, \"item_num\": 2 }, "
-                + "{ \"item_id\": 303, \"item_num\": 1 } ] }",
-            "1071.json", "{ \"s_time\": \"2015-06-04 10:00:00\" }");
-        using (var servers = new Game.Servers(replies))
-        {
-            Game.AccountOnTheWorldMap(servers.Server);
-            Game.StepUntil(() => Game.FindPath("prefab_ui_world_panel/GiftButton_/Tips") != null, 600, "the gift's tip");
-            Assert.Equal("1", Game.Label("prefab_ui_world_panel/GiftButton_/Tips/Label"));
-
-            Game.Touch("prefab_ui_world_panel/GiftButton_");
-            Game.StepUntil(() => Game.FindPath("prefab_ui_goodslist_panel/CloseButton") != null, 3000, "today's reward");
-            Game.Touch("prefab_ui_goodslist_panel/CloseButton");
-            Game.Touch("prefab_ui_daycheck_panel/CloseButton_");
-            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() == null, 600, "the sign-in window closed");
-            Engine.Step(60);
-            Assert.Null(Game.FindPath("prefab_ui_world_panel/GiftButton_/Tips"));
-            Assert.Single(servers.Server.Received, r => r.Id == 1071);
-            Assert.Empty(Engine.errors);
-        }
-    }
-
     // Rules, on a new device offline: the server's flash sale is the shop's sale, its state by the time (not started,
     // selling, over), an empty one (the server's 806) no sale; the day check's tip counts today's sign-in until it is
     // made, and the game data's load opens it again once the day has turned (at 5 o'clock) since the last sign-in.

@@ -12,24 +12,6 @@ public class MailTests
 {
     const string From = "西游取经委员会";
 
-    // The server's mail list: a notice (7) and a mail with an attachment (8); the forced mail (9) when asked for.
-    static string MailList(bool forced = false)
-    {
-        return "{ \"simple_email_msg_list\": [ "
-            + "{ \"id\": 7, \"time\": \"2015-01-01\", \"titel\": \"更新公告\", \"addresser\": \"" + From + "\", \"is_read\": false }, "
-            + "{ \"id\": 8, \"time\": \"2015-01-02\", \"titel\": \"西游福利\", \"addresser\": \"" + From + "\", \"is_read\": false }"
-            + (forced ? ", { \"id\": 9, \"time\": \"2015-01-03\", \"titel\": \"补偿\", \"addresser\": \"" + From + "\", \"force\": true }" : "")
-            + " ] }";
-    }
-
-    // A mail's details as the server sends them (EmaiMsg): an attachment is "goods_number|goods_number".
-    static string Details(int id, string title, string content, string append = null, bool force = false)
-    {
-        return "{ \"email_id\": " + id + ", \"titel\": \"" + title + "\", \"content\": \"" + content + "\", \"create_time\": \"2015-01-02\", "
-            + "\"is_append\": " + (append != null ? "true" : "false") + ", \"append\": \"" + (append ?? "") + "\", "
-            + "\"addresser\": \"" + From + "\", \"force\": " + (force ? "true" : "false") + " }";
-    }
-
     // The mails whose taking the game's log holds.
     static long[] MailLogs()
     {
@@ -43,14 +25,13 @@ public class MailTests
         Game.StepUntil(() => Game.FindPath("ItemGridList/07") != null, 3000, "the mail list");
     }
 
-    // Job: the mail list from the server (each mail's title, sender, date, the new-mail mark); a notice's details: its
-    // title and text, its link underlined, the link opened by a touch on the text; read, it closes and is marked read.
+    // Job: the mail list from the server (the shipped 1060: each mail's title, sender, date, the new-mail mark); a
+    // notice's details (1061.email_id=7.json): its title and text, its link underlined, the link opened by a touch on
+    // the text; read, it closes and is marked read.
     [Fact]
     public void TheMailListShowsTheServersMailsAndANoticesTextAndLink()
     {
-        string dir = Game.Replies("1060.json", MailList(),
-            "1061.json", Details(7, "更新公告", "新版本&已经上线\\\\详情请看<U>http://news.example/1</U>"));
-        using (var servers = new Game.Servers(dir))
+        using (var servers = new Game.Servers())
         {
             Game.ANewPlayerOnTheWorldMap();
             OpenTheMails();
@@ -82,13 +63,12 @@ public class MailTests
         }
     }
 
-    // Job: a mail's attachment taken: its goods shown in its details, granted once at the touch on the receive button
-    // (the server told), the mail gone from the list, the goods received shown; the taking logged to the server.
+    // Job: a mail's attachment taken (the shipped mail 8): its goods shown in its details, granted once at the touch on
+    // the receive button (the server told), the mail gone from the list, the goods received shown; the taking logged.
     [Fact]
     public void AMailsAttachmentIsTakenOnce()
     {
-        string dir = Game.Replies("1060.json", MailList(), "1061.json", Details(8, "西游福利", "送给大家的福利", "101_50|202_3"));
-        using (var servers = new Game.Servers(dir))
+        using (var servers = new Game.Servers())
         {
             Game.ANewPlayerOnTheWorldMap();
             OpenTheMails();
@@ -130,7 +110,7 @@ public class MailTests
     [Fact]
     public void AMailThatTheServerForcesIsGrantedOnTheWorldMap()
     {
-        string dir = Game.Replies("1060.json", MailList(), "1061.json", Details(9, "补偿", "维护补偿", "101_30|202_2", force: true));
+        string dir = Game.Replies("1061.email_id=9.json", "{ \"email_id\": 9, \"content\": \"维护补偿\", \"is_append\": true, \"append\": \"101_30|202_2\", \"force\": true }");
         using (var servers = new Game.Servers(dir))
         {
             Game.ANewPlayerOnTheWorldMap();
@@ -139,7 +119,7 @@ public class MailTests
             int diamonds = CGameData.Instance().GetAllDiamond(), food = Game.Food(202);
 
             // The server now forces a mail (the list's file rewritten once the world map's first asking is answered); the world map, entered again from a chapter, asks for the list.
-            File.WriteAllText(Path.Combine(dir, "1060.json"), MailList(forced: true));
+            File.WriteAllText(Path.Combine(dir, "1060.json"), "{ \"simple_email_msg_list\": [ { \"id\": 7 }, { \"id\": 8 }, { \"id\": 9, \"force\": true } ] }");
             Game.Touch("prefab_ui_world_panel/0");
             Game.StepUntil(() => Game.FindPath("prefab_ui_scenelevel_panel/ReturnButton_") != null, 3000, "the chapter");
             Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");

@@ -31,7 +31,7 @@ public class SettingsTests
         Game.Touch("SettingButton_");
         Game.Touch("ExchangeCode");
         Game.StepUntil(() => Game.Find<CSystemSettingUIManager>().CodePanel.gameObject.activeSelf, 60, "the code panel");
-        Game.Find<CSystemSettingUIManager>().Input.text = code;
+        Player.Touch.Type(Game.FindPath("Input"), code);
         Game.Touch("SureButton");
     }
 
@@ -88,13 +88,13 @@ public class SettingsTests
         Assert.Empty(Engine.errors);
     }
 
-    // Job: customer service and gift codes with the server: the customer service window (a guest's); a gift code sent
-    // (1032), the server's goods given (20 diamonds, 2 foods) and shown in the goods list; a code that the server
-    // refuses shows its reason.
+    // Job: customer service and gift codes with the server: the customer service window (a guest's); the shipped gift
+    // code sent (1032), the server's goods given (20 diamonds, 2 foods) and shown in the goods list; another code, which
+    // the server refuses (CodeError), shows its reason.
     [Fact]
     public void AGiftCodeFromTheServerGivesItsGoods()
     {
-        using (var servers = new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        using (var servers = new Game.Servers())
         {
             AtTheLogin();
             Game.Touch("CustomerService");
@@ -114,16 +114,11 @@ public class SettingsTests
             Assert.Equal(foods + 2, CGameData.Instance().GetCrystalData().GoodsList.Single(g => g.ID == 201).Number);
             Game.Touch("prefab_ui_goodslist_panel/CloseButton");
             Game.StepUntil(() => Game.Find<CSystemGoodsListUiManager>() == null, 600, "the goods list closed");
-            Assert.Empty(Engine.errors);
-        }
 
-        using (new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"CodeError\" }")))
-        {
-            AtTheLogin();
-            int diamonds = CGameData.Instance().GetAllDiamond();
-            SendGiftCode("WRONG");
+            Player.Touch.Type(Game.FindPath("Input"), "WRONG");
+            Game.Touch("SureButton");
             Game.StepUntil(() => Game.Shows("礼包码错误，请重新输入！"), 600, "the refusal");
-            Assert.Equal(diamonds, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(diamonds + 20, CGameData.Instance().GetAllDiamond());
             Assert.Empty(Engine.errors);
         }
     }
@@ -294,7 +289,7 @@ public class SettingsTests
     [Fact]
     public void TheLogsAreWrittenAsThePlayerActsAndSent()
     {
-        using (var servers = new Game.Servers(Game.Replies("1032.json", "{ \"status\": \"OK\", \"items\": \"101_20|201_2\" }")))
+        using (var servers = new Game.Servers())
         {
             AtTheLogin();
             SendGiftCode("TATA2015");
