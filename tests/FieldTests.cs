@@ -234,53 +234,85 @@ public class FieldTests
         }
     }
 
-    // Job: the time-limited level (the second chapter's first, Scene_config type 2, 120 s), reached by a player past the
-    // first chapter through the hero pack: its enemies come by the limited-time manager (CEnemyLimitTimeManager, not
-    // CEnemyManager) once the first hero stands, and the battle ends as that manager and the time rule it.
+    // From the program's start, a player past the first chapter (the hero pack taken) into the time-limited level (the
+    // second chapter's first, Scene_config type 2, 120 s) with the account's first two heroes.
+    static void TheTimeLimitedLevelsBattle()
+    {
+        Game.Start();
+        Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
+        Game.LoginDone();
+        NtUniSdk.Unity3d.SdkU3d.ntLogout();
+        Game.Touch("EnterYiXinGameButton_");
+        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
+        Game.TakeTheHeroPack();
+        Game.Touch("prefab_ui_world_panel/1");
+        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the second chapter");
+        Game.Touch("LevelList_0/item");
+        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
+        Game.Touch("TowerGrid/01");
+        Game.Touch("TowerGrid/02");
+        Game.Touch("StartBattleButton");
+        Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the question of too few heroes");
+        Game.Touch("OkButton_");
+        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == 21
+            && CGlobleConfig.IsCreateTower_, 3000, "the battle");
+        Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
+    }
+
+    // Its one wave (LevelEnemy_config 21011-21014), each kind at its own appearance time.
+    static readonly int[] TheTimeLimitedLevelsEnemies = new[] { 202, 203, 204, 205 }
+        .SelectMany(id => Enumerable.Repeat(id, id == 205 ? 3 : 6)).ToArray();
+
+    // Job: the time-limited level won: heroes built along its road as the gold comes kill every enemy of its wave before
+    // the time is out -> the win settlement; home, the second chapter shows its second level open.
     [Fact]
-    public void TheTimeLimitedLevelsEnemiesComeByItsOwnManagerAndTheBattleEnds()
+    public void TheTimeLimitedLevelIsWonWhenItsEnemiesAreKilledInTime()
     {
         using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
         {
-            Game.Start();
-            Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
-            Game.LoginDone();
-            NtUniSdk.Unity3d.SdkU3d.ntLogout();
-            Game.Touch("EnterYiXinGameButton_");
-            Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
-            Game.Touch("EnterGameButton_");
+            TheTimeLimitedLevelsBattle();
+            PlayToTheEnd(44, 42, 46, 40, 20, 18, 22, 16);
+            Assert.NotNull(Game.Find<CSystemWinSettleUIManager>());
+            Assert.InRange(Time.time - CGameSceneControl.Instance().fStartTime_, 30f, 120f);
+            Assert.Equal(TheTimeLimitedLevelsEnemies, Watcher.Seen.Select(e => e.Id));
+            Assert.Equal(21, CGameData.Instance().GetSceneProgress().WinLevel);
+            Game.Touch("HomeButton");
             Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-            Game.TakeTheHeroPack();
             Game.Touch("prefab_ui_world_panel/1");
-            Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the second chapter");
-            Game.Touch("LevelList_0/item");
-            Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
-            Game.Touch("TowerGrid/01");
-            Game.Touch("TowerGrid/02");
-            Game.Touch("StartBattleButton");
-            Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the question of too few heroes");
-            Game.Touch("OkButton_");
-            Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == 21
-                && CGlobleConfig.IsCreateTower_, 3000, "the battle");
-            Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
+            Game.Touch("prefab_ui_world_panel/1");
+            Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_1/item") != null, 3000, "the second chapter");
+            Assert.Equal("texture_Scenelevel_Mark_Atbattle", Game.Sprite("LevelList_1/item/LevelSprite_"));
+            Assert.Empty(Engine.errors);
+        }
+    }
 
+    // Job: the time-limited level lost: its enemies come by the limited-time manager (CEnemyLimitTimeManager, not
+    // CEnemyManager) once the first hero stands; that hero sold at once, they walk their road again and again and take
+    // no life; at 120 s the time is over: the revival is offered, then the fail settlement, and the manager is gone.
+    [Fact]
+    public void TheTimeLimitedLevelIsLostWhenItsTimeIsOut()
+    {
+        using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
+        {
+            TheTimeLimitedLevelsBattle();
             Build(48, 0);
             GameObject scene = CGameSceneControl.Instance().SceneObj_.gameObject;
             Assert.NotNull(scene.GetComponent<CEnemyLimitTimeManager>());
             Assert.Null(scene.GetComponent<CEnemyManager>());
-            Game.StepUntil(() => Watcher.Seen.Count > 0, 600, "the first enemy");
-            Assert.Equal(202, Watcher.Seen[0].Id);
-
-            // The first wave's six 奔波儿灞, unhurt by the one hero, walk their road again and again and take no life; at
-            // 120 s the time is over: the revival is offered, then the fail settlement, and the manager is gone.
+            Engine.Step(30);
+            Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+            Game.Touch("UpgradeRoot_/DestroyButton_");
             Game.StepUntil(() => Game.Find<CSystemGetLifeUIManager>() != null, 12000, "the time over");
             Assert.InRange(Time.time - CGameSceneControl.Instance().fStartTime_, 120.4f, 121f);
-            Assert.Equal(Enumerable.Repeat(202, 6), Watcher.Seen.Select(e => e.Id));
+            Assert.Equal(TheTimeLimitedLevelsEnemies, Watcher.Seen.Select(e => e.Id));
             Assert.Equal(10, (int)Monk.CurHp_);
             Game.Touch("prefab_ui_recover_panel/CloseButton_");
             Game.StepUntil(() => Game.Find<CSystemFailSettleUIManager>() != null, 600, "the fail settlement");
             Engine.Step();
             Assert.True(scene.GetComponent<CEnemyLimitTimeManager>() == null, "the limited-time manager destroyed");
+            Assert.Equal(20, CGameData.Instance().GetSceneProgress().WinLevel);
             Assert.Empty(Engine.errors);
         }
     }
