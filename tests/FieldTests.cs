@@ -10,8 +10,9 @@ using Xunit;
 public class FieldTests
 {
     // From the program's start, the account login and the world map, into a level's battle with the account's first
-    // two heroes (孙悟空, 白龙马), once the start's count is over and heroes may be built.
-    static void ALevelsBattle(int level)
+    // two heroes (孙悟空, 白龙马), once the start's count is over and heroes may be built. The second chapter's first (the
+    // time-limited level) through the hero pack, its start confirmed with fewer than its four heroes.
+    static void ALevelsBattle(int level, int chapter = 1)
     {
         Game.Start();
         Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
@@ -22,14 +23,21 @@ public class FieldTests
         Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
         Game.Touch("EnterGameButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.Touch("prefab_ui_world_panel/0");
+        if (chapter == 2) Game.TakeTheHeroPack();
+        Game.Touch("prefab_ui_world_panel/" + (chapter - 1));
         Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the chapter's levels");
         Game.Touch("LevelList_" + (level - 1) + "/item");
         Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
         Game.Touch("TowerGrid/01");
         Game.Touch("TowerGrid/02");
         Game.Touch("StartBattleButton");
-        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == level && Game.FindPath("WaveNumLabel") != null
+        if (chapter == 2)
+        {
+            Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the question of too few heroes");
+            Game.Touch("OkButton_");
+        }
+        int id = (chapter - 1) * 20 + level;
+        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == id && Game.FindPath("WaveNumLabel") != null
             && CGlobleConfig.IsCreateTower_, 3000, "the battle");
     }
 
@@ -234,33 +242,6 @@ public class FieldTests
         }
     }
 
-    // From the program's start, a player past the first chapter (the hero pack taken) into the time-limited level (the
-    // second chapter's first, Scene_config type 2, 120 s) with the account's first two heroes.
-    static void TheTimeLimitedLevelsBattle()
-    {
-        Game.Start();
-        Object.DontDestroyOnLoad(new GameObject("Watcher").AddComponent<Watcher>().gameObject);
-        Game.LoginDone();
-        NtUniSdk.Unity3d.SdkU3d.ntLogout();
-        Game.Touch("EnterYiXinGameButton_");
-        Game.StepUntil(() => CGlobleConfig.IsLoginSuccess && Player.Touch.Find("EnterGameButton_") != null, 3000, "the account login");
-        Game.Touch("EnterGameButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
-        Game.TakeTheHeroPack();
-        Game.Touch("prefab_ui_world_panel/1");
-        Game.StepUntil(() => Game.Find<CSystemSceneUiManager>() != null && Game.FindPath("LevelList_0/item") != null, 3000, "the second chapter");
-        Game.Touch("LevelList_0/item");
-        Game.StepUntil(() => Game.Find<CSystemSelectTowerUIManager>() != null && Game.Label("LevelNumber") != "", 3000, "the tower selection");
-        Game.Touch("TowerGrid/01");
-        Game.Touch("TowerGrid/02");
-        Game.Touch("StartBattleButton");
-        Game.StepUntil(() => Game.Shows("出战英雄个数不足4个"), 300, "the question of too few heroes");
-        Game.Touch("OkButton_");
-        Game.StepUntil(() => CGameSceneControl.Instance().SceneData_ != null && CGameSceneControl.Instance().SceneData_.ID == 21
-            && CGlobleConfig.IsCreateTower_, 3000, "the battle");
-        Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
-    }
-
     // Its one wave (LevelEnemy_config 21011-21014), each kind at its own appearance time.
     static readonly int[] TheTimeLimitedLevelsEnemies = new[] { 202, 203, 204, 205 }
         .SelectMany(id => Enumerable.Repeat(id, id == 205 ? 3 : 6)).ToArray();
@@ -272,7 +253,8 @@ public class FieldTests
     {
         using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
         {
-            TheTimeLimitedLevelsBattle();
+            ALevelsBattle(1, 2);
+            Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
             PlayToTheEnd(44, 42, 46, 40, 20, 18, 22, 16);
             Assert.NotNull(Game.Find<CSystemWinSettleUIManager>());
             Assert.InRange(Time.time - CGameSceneControl.Instance().fStartTime_, 30f, 120f);
@@ -296,7 +278,8 @@ public class FieldTests
     {
         using (new Game.Servers(Game.RepliesOfLevelsWon(20)))
         {
-            TheTimeLimitedLevelsBattle();
+            ALevelsBattle(1, 2);
+            Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, CGameSceneControl.Instance().SceneData_.SceneType);
             Build(48, 0);
             GameObject scene = CGameSceneControl.Instance().SceneObj_.gameObject;
             Assert.NotNull(scene.GetComponent<CEnemyLimitTimeManager>());
