@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 
@@ -61,7 +62,16 @@ public class ZipHelper
 
     static void ExtractEntry(ZipArchiveEntry entry, string targetDir, bool overWrite)
     {
-        string path = Path.Combine(targetDir, entry.FullName);
+        string root = Path.GetFullPath(targetDir);
+        if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+        {
+            root += Path.DirectorySeparatorChar;
+        }
+        string path = Path.GetFullPath(Path.Combine(root, entry.FullName));
+        if (!path.StartsWith(root, StringComparison.Ordinal))
+        {
+            return;
+        }
         if (entry.Name == string.Empty)
         {
             // 目录
