@@ -53,10 +53,14 @@ public class BundleManager : MonoBehaviour
     {
         if (PluginManager.needClear)
         {
-            var res = _cache.Values.OrderByDescending(bundle => 1f);
+            var res = _cache.OrderByDescending(bundle => 1f);
             var enumerator = res.GetEnumerator();
             if (enumerator.MoveNext())
-                Destroy(enumerator.Current.res);
+            {
+                var entry = enumerator.Current;
+                Destroy(entry.Value.res);
+                _cache.Remove(entry.Key);
+            }
             Resources.UnloadUnusedAssets();
             System.GC.Collect();
             PluginManager.CheckNeedClear();
@@ -74,9 +78,13 @@ public class BundleManager : MonoBehaviour
             bundle.nealyTime = Time.time;
             bundle.count++;
             bundle.res = www.assetBundle.mainAsset;
-                _cache.Add(_currentRequest.path, bundle);
+                _cache[_currentRequest.path] = bundle;
             if (_currentRequest.callback != null)
                 _currentRequest.callback(bundle.res);
+        }
+        else if (_currentRequest.callback != null)
+        {
+            _currentRequest.callback(null);
         }
         www.Dispose();
         www = null;
@@ -92,7 +100,7 @@ public class BundleManager : MonoBehaviour
 
     public void Load(string name, System.Type type, System.Action<Object> callback)
     {
-        string path = "assets/StreamingAssets/asset/" + name;
+        string path = CGlobleConfig.RES_PATH_PRFIX + "asset/" + name;
         Bundle bundle = null;
         if (_cache.TryGetValue(path, out bundle))
         {
