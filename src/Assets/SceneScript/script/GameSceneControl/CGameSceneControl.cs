@@ -281,9 +281,9 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
                 if (SceneData_.ID == 0)
                 {
 
-                    if (!TowerSkillTimeList.ContainsKey(item.Value))
+                    if (!TowerSkillTimeList.ContainsKey(item.Value / 100))
                     {
-                        TowerSkillTimeList.Add(item.Value, -100);
+                        TowerSkillTimeList.Add(item.Value / 100, -100);
 
                     }
                 }
@@ -535,8 +535,8 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
                 if (SceneData_.ID == 0)
                 {
                     CTowerData TowerData = new CTowerData();
-                    TowerData.SetTemplete(ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(item.Value));
-                    TowerData.templeteID = item.Value;
+                    TowerData.SetTemplete(ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(item.Value / 100));
+                    TowerData.templeteID = item.Value / 100;
                     CreateTower(TowerData, index, 3);
                 }
                 else
@@ -575,10 +575,10 @@ public class CGameSceneControl : ISingleton<CGameSceneControl>
             for (int i = 0; i < SceneData_.EnemyList_[RandomWave].EnemyList.Count; i++)
             {
                 num = num + (SceneData_.EnemyList_[RandomWave].EnemyList[i].Hp_ * SceneData_.EnemyList_[RandomWave].EnemyList[i].Amount_);
-                num = (int)((float)num * SceneData_.MapDiff);
                 time = time + (SceneData_.EnemyList_[RandomWave].EnemyList[i].IntervalTime_ * SceneData_.EnemyList_[RandomWave].EnemyList[i].Amount_);
             }
 
+            num = (int)((float)num * SceneData_.MapDiff);
             BossData.Hp_ = num;
             BossData.enemyTempleteId_ = BossData.ID;
             BossData.templete_ = ISingleton<CEnemyTempleteConfig>.Instance().GetEnemyTempleteByItemID(BossData.ID);
