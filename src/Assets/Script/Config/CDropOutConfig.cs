@@ -83,6 +83,8 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
                 EnemyList_.Add (data);
                 break;
             }
+
+            DropOutTable_ [data.ID] = data;
         }
 
         Messenger.Broadcast<object> (ESystemEventType.EN_CONFIG_COMPLETE, this);
@@ -143,6 +145,8 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
                 EnemyList_.Add (data);
                 break;
             }
+
+            DropOutTable_ [data.ID] = data;
         }
 
         asset.Unload (true);
