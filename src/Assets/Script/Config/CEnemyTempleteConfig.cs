@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Calratec;
@@ -46,18 +47,18 @@ public class CEnemyTempleteConfig : ISingleton<CEnemyTempleteConfig>
             data.towerID = int.Parse (sVec [i++].StringIsNullOrEmpty ());
             data.attribute = int.Parse (sVec [i++].StringIsNullOrEmpty ());
             data.skillid = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.speed = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.speed = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.hurtvalue = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.modelScale= float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.modelScale= float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.prefabName= sVec [i++].StringIsNullOrEmpty ();
             data.skinName = sVec [i++].StringIsNullOrEmpty ();
             data.strDesc = sVec [i++].StringIsNullOrEmpty ();
-            data.scalevalue = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.bloodCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.speedCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.illustratedModelScale = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.scalevalue = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.bloodCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.speedCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.illustratedModelScale = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.limitLevel = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.LimitBloodValue = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.LimitBloodValue = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.deadvoice = sVec [i++].StringIsNullOrEmpty ();
             data.skillName = sVec [i++].StringIsNullOrEmpty ();
 
@@ -94,18 +95,18 @@ public class CEnemyTempleteConfig : ISingleton<CEnemyTempleteConfig>
             data.towerID = int.Parse (sVec [i++].StringIsNullOrEmpty ());
             data.attribute = int.Parse (sVec [i++].StringIsNullOrEmpty ());
             data.skillid = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.speed = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.speed = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.hurtvalue = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.modelScale = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.modelScale = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.prefabName = sVec [i++].StringIsNullOrEmpty ();
             data.skinName = sVec [i++].StringIsNullOrEmpty ();
             data.strDesc = sVec [i++].StringIsNullOrEmpty ();
-            data.scalevalue = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.bloodCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.speedCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.illustratedModelScale = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.scalevalue = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.bloodCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.speedCoefficient = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
+            data.illustratedModelScale = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.limitLevel = int.Parse (sVec [i++].StringIsNullOrEmpty ());
-            data.LimitBloodValue = float.Parse (sVec [i++].StringIsNullOrEmpty ());
+            data.LimitBloodValue = float.Parse (sVec [i++].StringIsNullOrEmpty (), CultureInfo.InvariantCulture);
             data.deadvoice = sVec [i++].StringIsNullOrEmpty ();
             data.skillName = sVec [i++].StringIsNullOrEmpty ();
 
