@@ -147,6 +147,7 @@ namespace Calratec
 			}
 			
 			//完成度判断
+			bool wasCpl = process.isCpl;
 			if(process.isCpl == false)
 			{
 				if(iscomplete)
@@ -155,7 +156,7 @@ namespace Calratec
 					iWinLevel_++;
 				}
 			}
-			process.isCpl = iscomplete;
+			process.isCpl = process.isCpl || iscomplete;
 			
 			//奖牌等级判断
 			if(type > process.isGM)
@@ -191,7 +192,10 @@ namespace Calratec
 					ProgressList_[(int)(sceneindex+1)].unlock = true;
 				}
 				
-				WinScene+=1;
+				if(!wasCpl && iscomplete)
+				{
+					WinScene+=1;
+				}
 				if(WinScene > 6)//6 mapconfig
 				{
 					WinScene = 6;//6 mapconfig
