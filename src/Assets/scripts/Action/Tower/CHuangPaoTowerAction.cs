@@ -51,6 +51,7 @@ namespace Calratec
                 buffData = new CBuffData();
             }
 
+            buffData = new CBuffData();
             buffData.RangeType_ = EBuffRangeType.Group;
             buffData.Type_ = EBuffType.Normal;
             buffData.BCKind_ = EBuffContinueKind.LifeDec;
