@@ -79,6 +79,7 @@ namespace Calratec
             }
             else
             {
+                tempAttackTarget = null;
                 float attackRange = (float)Data.GetTemplete().SkillList_[0].ValueList[2];
                 float range = 0;
                 List<CEnemyAction> ActionList = ISingleton<CObjectDataManager>.instance.GetEnemyAcitonList();
