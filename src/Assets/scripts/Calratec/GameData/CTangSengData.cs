@@ -251,7 +251,7 @@ namespace Calratec
 			double MaxTime=Strength*(int)CGlobleConfig.MaxEatTime;
 			
 			if(seconds>MaxTime){
-				return true;
+				return Strength>0 && Level<(int)CGlobleConfig.MaxLevel;
 			}else{
 				if(seconds>=RecoverTime_){
 					int num=(int)((seconds-RecoverTime_)/(int)CGlobleConfig.MaxEatTime)+1;
@@ -309,7 +309,7 @@ namespace Calratec
 					//执行日志系统的记录
 					CGameData.Instance().GetWriteGameLogMgr().CreateDigestionLog(Strength,Exp);
 					CGameData.Instance().SaveWriteGameLogData();
-					RecoverTime_=(float)((seconds-RecoverTime_)%(int)CGlobleConfig.MaxEatTime);
+					RecoverTime_=(float)((int)CGlobleConfig.MaxEatTime-(seconds-RecoverTime_)%(int)CGlobleConfig.MaxEatTime);
 					Upgrade();
 				
                 }
