@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 using LitJson;
@@ -48,7 +49,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
             taskData.Type = (ETaskType)Type;
             taskData.TaskData1_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             taskData.TaskData2_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            taskData.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
+            taskData.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
             taskData.GetDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             TaskTable_.Add(taskData.ID, taskData);
         }
@@ -85,7 +86,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
             taskData.Type = (ETaskType)Type;
             taskData.TaskData1_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             taskData.TaskData2_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            taskData.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
+            taskData.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
             taskData.GetDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             TaskTable_.Add(taskData.ID, taskData);
         }
