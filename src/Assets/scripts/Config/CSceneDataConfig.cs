@@ -52,9 +52,9 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
             Pair.SceneType = (ESceneType)int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
             Pair.isRandomTower = System.Convert.ToBoolean(int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++])));
             Pair.MaxWave = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), System.Globalization.CultureInfo.InvariantCulture);
             Pair.GetGold = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), System.Globalization.CultureInfo.InvariantCulture);
             Pair.RandomBossNum = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
             string natueStr = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             var json = JsonMapper.ToObject(natueStr);
@@ -227,9 +227,9 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
             Pair.SceneType = (ESceneType)int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
             Pair.isRandomTower = System.Convert.ToBoolean(int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++])));
             Pair.MaxWave = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), System.Globalization.CultureInfo.InvariantCulture);
             Pair.GetGold = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), System.Globalization.CultureInfo.InvariantCulture);
             Pair.RandomBossNum = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
             string natueStr = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             var json = JsonMapper.ToObject(natueStr);
