@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -47,10 +48,10 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
             Pair.strDesc1 = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.strDesc2 = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.NeedLevel = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
             Pair.SkillAttackPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.SkillHitPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.SkillContiPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
@@ -87,10 +88,10 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
             Pair.strDesc1 = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.strDesc2 = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.NeedLevel = int.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
-            Pair.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]));
+            Pair.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
+            Pair.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(words[index++]), CultureInfo.InvariantCulture);
             Pair.SkillAttackPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.SkillHitPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
             Pair.SkillContiPrefab_ = CUtilityFunction.StringIsNullOrEmpty(words[index++]);
