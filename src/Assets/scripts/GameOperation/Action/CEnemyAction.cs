@@ -229,7 +229,7 @@ namespace Calratec
                     }
                     if (this.TransPointList_ == this.NewTransPointList_)
                     {
-                        if ((((i % 2) == 1) && !back) || (((i % 2) == 2) && back))
+                        if ((((i % 2) == 1) && !back) || (((i % 2) == 0) && back))
                         {
                             return true;
                         }
