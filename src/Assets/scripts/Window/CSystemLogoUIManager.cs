@@ -58,8 +58,8 @@ public class CSystemLogoUIManager : MonoBehaviour
             }
             obj.AssetBundleObj.Unload(false);
             ISingleton<CAudioManager>.Instance().PlayAudio("logo");
-            StartCoroutine(ShowLogin());
         }
+        StartCoroutine(ShowLogin());
     }
 
     private void FontsCompleteCallBack(SAssetResult obj, EDownLoadResult result)
