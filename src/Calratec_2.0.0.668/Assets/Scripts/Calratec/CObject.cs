@@ -51,6 +51,7 @@ namespace Calratec
                     if (ISingleton<CSceneResourceDataManager>.Instance().GetAssetBundleObj(ResourceName)!= null)
                     {
                         Obj_ = Object.Instantiate(ISingleton<CSceneResourceDataManager>.Instance().GetAssetBundleObj(ResourceName)) as GameObject;
+                        ObjLayer_ = Obj_.layer;
                         Obj_.transform.position = initPosition;
                         if (Interface_!=null)
                         {
@@ -147,6 +148,7 @@ namespace Calratec
                     if (ISingleton<CSceneResourceDataManager>.Instance().GetAssetBundleObj(SkinName) != null)
                     {
                         Obj_ = Object.Instantiate(ISingleton<CSceneResourceDataManager>.Instance().GetAssetBundleObj(SkinName)) as GameObject;
+                        ObjLayer_ = Obj_.layer;
                         Obj_.transform.position = initPosition;
                         if (Interface_ != null)
                         {
