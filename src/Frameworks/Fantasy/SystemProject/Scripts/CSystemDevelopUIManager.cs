@@ -224,8 +224,8 @@ public class CSystemDevelopUIManager : CBaseWindow {
 	void OnButtonCallBack(GameObject Obj) {
 		if (Obj == CloseButton) {
 			ISingleton<CAudioManager>.Instance().PlayAudio("button");
+			TweenEnd();
 			if (IsComplete_) {
-				TweenEnd();
 				if (TangSengPrefab_ != null) {
 					DestroyImmediate(TangSengPrefab_, true);
 				}
@@ -283,10 +283,14 @@ public class CSystemDevelopUIManager : CBaseWindow {
 				return;
 			} else if (result >= 1) {
 				ISingleton<CSystemTangSengDataManager>.Instance().SaveData();
-				if (preStrength == 0) {
-					CurTangSengObj.SetActive(false);
+				if (preStrength == 0 && TangSengObj_ != null) {
+					if (CurTangSengObj != null) {
+						CurTangSengObj.SetActive(false);
+					}
 					CurTangSengObj = TangSengObj_;
 					CurTangSengObj.SetActive(true);
+					TangSengAction_ = CurTangSengObj.GetComponent<CAction>();
+					ShowTangSengStatus();
 				}
 			}
 			
@@ -519,7 +523,7 @@ public class CSystemDevelopUIManager : CBaseWindow {
 				GoodsList[i].transform.FindChild("SatiationNumber").GetComponent<UILabel>().text = "饱食+" + ISingleton<CSystemTangSengDataManager>.Instance().TangSengData_.GoodsList[i].GetTemplete().Data_;
 				GoodsList[i].transform.FindChild("Have").gameObject.SetActive(true);
 				GoodsList[i].transform.FindChild("Add").gameObject.SetActive(false);
-			} else {
+			} else if (i < ISingleton<CSystemTangSengDataManager>.Instance().TangSengData_.GoodsList.Count) {
 				GoodsList[i].transform.FindChild("Have/Icon").GetComponent<UISprite>().spriteName = "texture_goods_" + ISingleton<CSystemTangSengDataManager>.Instance().TangSengData_.GoodsList[i].ID + "_0";
 				GoodsList[i].transform.FindChild("Have/Label").GetComponent<UILabel>().text = ISingleton<CSystemTangSengDataManager>.Instance().TangSengData_.GoodsList[i].Number.ToString();
 				GoodsList[i].transform.FindChild("SatiationNumber").GetComponent<UILabel>().color = Color.gray;
