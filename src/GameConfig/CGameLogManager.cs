@@ -580,7 +580,7 @@ namespace Calratec
             old_accountid = CGameData.Instance().GetPlayerDeviceData().Old_Account_id;
             create_time = CGameData.Instance().GetPlayerDeviceData().CreateTime;
             role_level = CGameData.Instance().GetCrystalData().Level;
-
+            logout_time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
             hero_list = JsonMapper.ToJson(CGameData.Instance().GetHaveTowerList());
         }  
