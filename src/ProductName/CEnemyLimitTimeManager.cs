@@ -56,7 +56,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
    
     void  GetTotalEnemyCount()
     {
-        for (int i = 0; i < sceneModel.EnemyList_.Count; i++)
+        for (int i = currentWave - 1; i < currentWave && i < sceneModel.EnemyList_.Count; i++)
         {
 
 
@@ -153,9 +153,10 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         yield return new WaitForSeconds(appearTime);
         if (enemyData != null)
         {
-            enmeyNumber = 1;
-            while (enmeyNumber <= enemyData.Amount_)
+            int number = 1;
+            while (number <= enemyData.Amount_)
             {
+                enmeyNumber = number;
 
                 if (enemyData.templete_.EnemyType_ == EnemyType.EnemyBoss
                     || enemyData.templete_.EnemyType_ == EnemyType.TowerBoss
@@ -168,7 +169,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
                 {
                     yield return StartCoroutine(InitEnemy(enemyData, enemyData.IntervalTime_));
                 }
-                enmeyNumber++;
+                number++;
             }
         }
         else
@@ -181,8 +182,9 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
     IEnumerator InitEnemy(CEnemyData enemyData, float time)
     {
         bool flag = true;//出场无敌
+        int number = enmeyNumber;
 
-        if (enmeyNumber != 1)
+        if (number != 1)
         {
             yield return new WaitForSeconds(time);
         }
@@ -196,7 +198,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         if (ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
         {
             CEnemyAction action = new CEnemyAction(enemyData, ExistEnemyNumber, Vector3.zero,
-                enmeyNumber == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_, 1);//不区分路径 
+                number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_, 1);//不区分路径 
             ISingleton<CObjectDataManager>.Instance().AddAction(action);
         }
         yield return null;
@@ -205,14 +207,16 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
     IEnumerator InitBoss(CEnemyData enemyData, float time)
     {
         bool flag = true;
-        if (enmeyNumber != 1)
+        int number = enmeyNumber;
+        if (number != 1)
         {
             yield return new WaitForSeconds(time);
         }
+        CurEnmeyCount_++;
         if (ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
         {
             CBossAction action = new CBossAction(enemyData, ExistEnemyNumber, Vector3.zero,
-                enmeyNumber == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_);
+                number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_);
             ISingleton<CObjectDataManager>.Instance().AddAction(action);
         }
         yield return null;
