@@ -255,7 +255,7 @@ namespace Calratec
 				bool isOtherHalo = false;
 				List<CEnemyAction> enemyActionList = ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList();
 				for (int i = 0; i < enemyActionList.Count; i++) {
-					if (enemyActionList[i] != enemyAction && IsExistHalo(enemyActionList[i].SkillType_)) {
+					if (enemyActionList[i] != enemyAction && enemyActionList[i].SkillType_ == enemyAction.SkillType_) {
 						isOtherHalo = true;
 						break;
 					}
