@@ -56,6 +56,8 @@ namespace Calratec
             if (attackTarget != null)
             {
                 TargetTag_ = attackTarget.tag;
+                EnemyTargetList_.Clear();
+                NatrueTargetList_.Clear();
                 GameObject TempObj = null;
                 //添加任务可攻击列表
                 //敌人
