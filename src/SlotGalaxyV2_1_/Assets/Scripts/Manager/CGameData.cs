@@ -358,7 +358,7 @@ namespace Calratec
             }
             else if (data2.Date>data1.Date)//第二天
             {
-                if (data2.Hour<5)
+                if (data2.Hour<5&&data2.Date==data1.Date.AddDays(1)&&data1.Hour>=5)
                 {
                     return false;
                 }
@@ -705,7 +705,7 @@ namespace Calratec
                         if (LifeRecoverTime_!=0)
                         {
                             LifeNum_++;
-                            LifeRecoverTime_=CGlobleConfig.MaxLifeTime-re;
+                            LifeRecoverTime_=CGlobleConfig.MaxLifeTime-(re-LifeRecoverTime_);
                         }
                         else
                         {
@@ -725,11 +725,16 @@ namespace Calratec
                             LifeNum_++;
                             LifeRecoverTime_=CGlobleConfig.MaxLifeTime-re % CGlobleConfig.MaxLifeTime+LifeRecoverTime_;
                         }
+                        else
+                        {
+                            LifeRecoverTime_=LifeRecoverTime_-re % CGlobleConfig.MaxLifeTime;
+                        }
                     }
                 }
 
                 if (LifeNum_>=CGlobleConfig.maxLifeNum)
                 {
+                    LifeNum_=CGlobleConfig.maxLifeNum;
                     LifeRecoverTime_=0;
                 }
                 ISingleton<CGameDataConfig>.Instance().WritePlayerData(Instance_);
