@@ -520,14 +520,14 @@ public class CSystemHeroInfoUIManager : CBaseWindow
 
     private void SetCompound()
     {
-        if (this.HeroData_ != null && this.ModelObj != null)
+        if (this.HeroData_ != null)
         {
             if (this.HeroData_.ChipNumber_ >= this.HeroData_.NeedChipNum_)
             {
                 this.HeroData_.ChipNumber_ -= this.HeroData_.NeedChipNum_;
                 CGameData.Instance().SetHaveTowerList();
             }
-            this.ModelObj.SetActive(false);
+            if (this.ModelObj != null) this.ModelObj.SetActive(false);
             List<CSellGoods> list = new List<CSellGoods>();
             CSellGoods cSellGoods = new CSellGoods();
             cSellGoods.item_id = 400 + this.HeroData_.templeteID;
@@ -548,13 +548,13 @@ public class CSystemHeroInfoUIManager : CBaseWindow
 
     private void SetAdvanced()
     {
-        if (this.HeroData_ != null && this.ModelObj != null)
+        if (this.HeroData_ != null)
         {
             if (this.HeroData_.ChipNumber_ >= CGlobleConfig.GetHeroDebrisMax(this.HeroData_.TowerStar))
             {
                 this.HeroData_.ChipNumber_ -= CGlobleConfig.GetHeroDebrisMax(this.HeroData_.TowerStar);
             }
-            this.ModelObj.SetActive(false);
+            if (this.ModelObj != null) this.ModelObj.SetActive(false);
             this.AdvancedPanel.gameObject.SetActive(true);
             this.AdvancedPanel.gameObject.GetComponent<CSystemHeroAdvancedUIManager>().SetAdvancedInfo(this.HeroData_);
             List<CSellGoods> list = new List<CSellGoods>();
