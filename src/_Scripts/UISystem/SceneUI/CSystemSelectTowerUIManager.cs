@@ -491,7 +491,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow
         }
 
         // 刷新出战防御塔面板
-        if (mustnum > 0 && mustnum < this.SceneData_.MaxTower)
+        if (mustnum > 0 && mustnum <= this.SceneData_.MaxTower)
         {
             for (int i = 0; i < mustnum; ++i)
             {
