@@ -44,7 +44,7 @@ public class CSystemUpdateDataManager : ISingleton<CSystemUpdateDataManager>
                 {
                     if (VesionData.vesion.Equals(Data.VesionInfoList[i].vesion))
                     {
-                        VesionCount = i;
+                        VesionCount = i + 1;
                         isOk = true;
                         if (Data.VesionInfoList[i].IsAllDownload)
                         {
