@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using LitJson;
 using System.Text;
@@ -50,7 +51,7 @@ public class COrderEgameConfig : ISingleton<COrderEgameConfig>
 			order.PLabel                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
 			order.PayTips                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
 	        order.OrderName                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
-			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]));
+			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]), CultureInfo.InvariantCulture);
 			order.Pamount                = int.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]));
 
 			OrderTable_.Add(order.PID, order);
@@ -84,7 +85,7 @@ public class COrderEgameConfig : ISingleton<COrderEgameConfig>
 			order.PLabel                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
 			order.PayTips                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
 			order.OrderName                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
-			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]));
+			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]), CultureInfo.InvariantCulture);
 			order.Pamount                = int.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]));
 
 			OrderTable_.Add(order.PID, order);

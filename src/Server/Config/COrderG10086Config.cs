@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using LitJson;
 using System.Text;
@@ -48,7 +49,7 @@ public class COrderG10086Config : ISingleton<COrderG10086Config>
 			order.PLabel                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
 			order.PayTips                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
 	        order.OrderName                 = CUtilityFunction.StringIsNullOrEmpty(val[index++]);
-			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]));
+			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]), CultureInfo.InvariantCulture);
 			order.Pamount                = int.Parse(CUtilityFunction.StringIsNullOrEmpty(val[index++]));
 
 			OrderTable_.Add(order.PID, order);
@@ -82,7 +83,7 @@ public class COrderG10086Config : ISingleton<COrderG10086Config>
 			order.PLabel                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
 			order.PayTips                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
 			order.OrderName                 = CUtilityFunction.StringIsNullOrEmpty(str[index++]);
-			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]));
+			order.PPrice                 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]), CultureInfo.InvariantCulture);
 			order.Pamount                = int.Parse(CUtilityFunction.StringIsNullOrEmpty(str[index++]));
 
 			OrderTable_.Add(order.PID, order);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -61,9 +62,9 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
                 levelEnemyTable.templete_ = castmp;
             }
             levelEnemyTable.EnemyRoadId_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-            levelEnemyTable.AppearTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+            levelEnemyTable.AppearTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
             levelEnemyTable.Amount_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-            levelEnemyTable.IntervalTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+            levelEnemyTable.IntervalTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
             levelEnemyTable.SilverCoin_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
             levelEnemyTable.Hp_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
             levelEnemyTable.IsGetEnergy_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++])) == 1 ? true : false;
@@ -113,9 +114,9 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
                 levelEnemyTable.templete_ = castmp;
             }
             levelEnemyTable.EnemyRoadId_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-            levelEnemyTable.AppearTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+            levelEnemyTable.AppearTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
             levelEnemyTable.Amount_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-            levelEnemyTable.IntervalTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+            levelEnemyTable.IntervalTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
             levelEnemyTable.SilverCoin_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
             levelEnemyTable.Hp_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
             levelEnemyTable.IsGetEnergy_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++])) == 1 ? true : false;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -72,15 +73,15 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
                     #endregion
                     lc.SpecialPieces_ = items;
                 }
-                lc.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+                lc.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
                 lc.OnceDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
                 lc.TenDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+                lc.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
                 lc.HeroPrice = new int[3];
 
                 lc.HeroPrice[0] = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
@@ -142,15 +143,15 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
                     #endregion
                     lc.SpecialPieces_ = items;
                 }
-                lc.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+                lc.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
                 lc.OnceDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
                 lc.TenDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
-                lc.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));
+                lc.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
+                lc.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]), CultureInfo.InvariantCulture);
                 lc.HeroPrice = new int[3];
 
                 lc.HeroPrice[0] = int.Parse(CUtilityFunction.StringIsNullOrEmpty(splits[i++]));

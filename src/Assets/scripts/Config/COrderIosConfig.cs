@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
@@ -59,7 +60,7 @@ public class COrderIosConfig : ISingleton<COrderIosConfig>
             OrderData.PLabel = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.PayTips = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.OrderName = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
-            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
+            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]), CultureInfo.InvariantCulture);
             OrderData.Pamount = int.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
 
             OrderTable_.Add(OrderData.PID, OrderData);
@@ -106,7 +107,7 @@ public class COrderIosConfig : ISingleton<COrderIosConfig>
             OrderData.PLabel = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.PayTips = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.OrderName = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
-            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
+            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]), CultureInfo.InvariantCulture);
             OrderData.Pamount = int.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
 
             OrderTable_.Add(OrderData.PID, OrderData);

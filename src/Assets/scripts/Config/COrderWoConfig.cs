@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
@@ -58,7 +59,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
             OrderData.PLabel = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.PayTips = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.OrderName = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
-            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
+            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]), CultureInfo.InvariantCulture);
             OrderData.Pamount = int.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
 
             OrderTable_.Add(OrderData.PID, OrderData);
@@ -105,7 +106,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
             OrderData.PLabel = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.PayTips = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
             OrderData.OrderName = CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]);
-            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
+            OrderData.PPrice = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]), CultureInfo.InvariantCulture);
             OrderData.Pamount = int.Parse(CUtilityFunction.StringIsNullOrEmpty(data[nTempIndex++]));
 
             OrderTable_.Add(OrderData.PID, OrderData);

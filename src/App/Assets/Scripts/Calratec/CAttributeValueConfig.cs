@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -36,17 +37,17 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig>
 
             string[] data = line.Split(new char[] { '\t' });
             List<float> VList = new List<float>();
-            float v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            float v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
 
             MapTable_.Add(MapTable_.Count, VList);
@@ -75,17 +76,17 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig>
 
             string[] data = line.Split(new char[] { '\t' });
             List<float> VList = new List<float>();
-            float v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            float v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
-            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]));
+            v = float.Parse(CUtilityFunction.StringIsNullOrEmpty(data[index++]), CultureInfo.InvariantCulture);
             VList.Add(v);
 
             MapTable_.Add(MapTable_.Count, VList);

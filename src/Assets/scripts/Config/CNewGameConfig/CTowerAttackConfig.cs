@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
@@ -46,15 +47,15 @@ public class CTowerAttackConfig : ISingleton<CTowerAttackConfig>
             towerAttackData.Id_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             towerAttackData.DetailDesc_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);
             towerAttackData.ValueList_ = new float[9];
-            towerAttackData.ValueList_[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-			towerAttackData.ValueList_[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[4] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-			towerAttackData.ValueList_[5] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[6] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[7] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-			towerAttackData.ValueList_[8] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
+            towerAttackData.ValueList_[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+			towerAttackData.ValueList_[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[4] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+			towerAttackData.ValueList_[5] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[6] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[7] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+			towerAttackData.ValueList_[8] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
 
 			towerAttackData.AttackEffect_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);
 			towerAttackData.HurtEffect_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);
@@ -92,15 +93,15 @@ public class CTowerAttackConfig : ISingleton<CTowerAttackConfig>
             towerAttackData.Id_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
             towerAttackData.DetailDesc_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);
             towerAttackData.ValueList_ = new float[9];
-            towerAttackData.ValueList_[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[4] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[5] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[6] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[7] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
-            towerAttackData.ValueList_[8] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]));
+            towerAttackData.ValueList_[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[4] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[5] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[6] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[7] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
+            towerAttackData.ValueList_[8] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[i++]), CultureInfo.InvariantCulture);
 
             towerAttackData.AttackEffect_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);
             towerAttackData.HurtEffect_ = CUtilityFunction.StringIsNullOrEmpty(strs[i++]);

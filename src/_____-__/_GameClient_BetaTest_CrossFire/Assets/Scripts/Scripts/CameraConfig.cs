@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -37,9 +38,9 @@ public class CameraConfig : ISingleton<CameraConfig>
             Cameras camera = new Cameras();
             String[] field = records.Split('\t');
             camera.resolutionName_ = CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]);
-            camera.sceneCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]));
-            camera.uiCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]));
-            camera.QSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]));
+            camera.sceneCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]), CultureInfo.InvariantCulture);
+            camera.uiCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]), CultureInfo.InvariantCulture);
+            camera.QSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(field[configIndex++]), CultureInfo.InvariantCulture);
 
             CameraTable_.Add(camera.resolutionName_, camera);
 
