@@ -53,6 +53,7 @@ namespace Calratec
 			    buffData.ContinueTime_ = -1;
 			    buffData.Range_    = 0f;
 			    buffData.SkillHitPrefab_  = Data.GetTemplete().TowerAttackData_.HurtEffect_;
+			    buffData.IsSKillBuff_ = bIsSkillAttack_;
 			    buffData.FromAction_ = this;
 
 			    if(ISingleton<CSkillDataManager>.instance.Ishappen(Data.GetTemplete().TowerAttackData_.ValueList_[0]))
