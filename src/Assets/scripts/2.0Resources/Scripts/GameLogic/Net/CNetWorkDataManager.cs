@@ -1482,6 +1482,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         req.role_level = log.role_level.ToString();
         req.udid = log.udid;
         req.c_time = CreateTime;
+        req.logout_time = log.logout_time;
         req.hero_list = log.hero_list;
         int Command = (int)ENetWorkCommand.EN_NW_LOG_USER_LOGOUT;
         long playerID = CGameData.Instance().GetPlayerDeviceData().UseID;
