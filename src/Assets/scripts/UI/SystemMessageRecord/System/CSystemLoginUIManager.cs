@@ -418,6 +418,7 @@ public class CSystemLoginUIManager : CBaseWindow
 				ISingleton<CSceneResourceDataManager>.Instance().AddAudioResource(content[i].name, content[i]);
 			}
 			obj.AssetBundleObj.Unload(false);
+		}
 
 			if(!CGameData.Instance().GetNewbieGuideProgress().IsOverNewbieGuide && 
 				!CGameData.Instance().GetNewbieGuideProgress().GetNewbieGuideComplete(4))
@@ -441,7 +442,6 @@ public class CSystemLoginUIManager : CBaseWindow
 				ISingleton<CUIWindowManager>.Instance().DownloadUIResource(EUIWindowType.EN_UI_World, 
 				   EUIWindowID.EN_UIWID_WORLD_PANEL, EUIWindowType.EN_UI_NULL, EUIWindowID.EN_UIWID_NULL, true);	
 			}
-		}	
 	}
 
 	void LoginIn()
