@@ -1,3 +1,4 @@
+using System.Globalization;
 using Calratec;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,31 @@ public class StartTests
         Assert.False(Game.Find<CSystemLogoUIManager>() != null, "the logo is gone");
         Assert.NotEmpty(ISingleton<COrderIosConfig>.Instance().GetOrderTable());
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void TheTablesDecimalsAreReadAlikeOnAPhoneWhoseLocaleWritesACommaForThePoint()
+    {
+        CultureInfo was = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Game.Start();
+            Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null, 2000);
+
+            CTowerTemplete wukong = ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(1);
+            Assert.Equal(2.5f, wukong.AtkRange_0_);
+            Assert.Equal(0.9f, wukong.AttackInterval_1_);
+            Assert.Equal(1.5f, ISingleton<CLevelEnemyConfig>.Instance().GetEnemyByItemID(21).IntervalTime_);
+            Assert.Empty(Engine.errors);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = was;
+        }
     }
 
     [Fact]
