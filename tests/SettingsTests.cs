@@ -243,6 +243,17 @@ public class SettingsTests
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("prefab_ui_world_panel/LifeLabel_") != null, 3000, "the world map");
         Game.StepUntil(() => Game.Label("prefab_ui_world_panel/LifeLabel_") == "3/5", 120, "3/5");
         Assert.Equal(3, CGameData.Instance().LifeNum);
+
+        // 58 minutes away with 4, the next due in 100 s: two would come, but no more than 5.
+        CGameData.Instance().AddLife(1);
+        CGameData.Instance().LifeRecoverTime = 100;
+        CGameData.Instance().DataTime = DateTime.Now.AddMinutes(-58).ToString();
+        ISingleton<CGameDataConfig>.Instance().WritePlayerData(CGameData.Instance());
+        Game.Restart();
+        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
+        Game.Touch("EnterGameButton_");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("prefab_ui_world_panel/LifeLabel_") != null, 3000, "the world map");
+        Assert.Equal(5, CGameData.Instance().LifeNum);
         Assert.Empty(Engine.errors);
     }
 
