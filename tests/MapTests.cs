@@ -250,6 +250,9 @@ public class MapTests
         Assert.False(progress.GetChoseSceneMedal(1).unlock);
         progress.UpdateLevelProcess(0, 19, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
         Assert.True(progress.GetChoseSceneMedal(1).unlock);
+        Assert.Equal(1, progress.WinScene);
+        progress.UpdateLevelProcess(0, 19, EMedalType.EN_MEDAL_NORMAL, new[] { false, false, false }, true);
+        Assert.Equal(1, progress.WinScene);
         Game.Touch("prefab_ui_scenelevel_panel/ReturnButton_");
         Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("1/BattleRow") != null, 3000, "the world map again");
         Assert.Equal("20/20", Game.Label("0/BattleRow/BattleLabel_"));
