@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Calratec;
 using UnityEngine;
@@ -164,14 +165,21 @@ public class BattleTests
         Assert.True(Game.FindPath("ChoseSkillManager/SpriteList0") != null, "a pip lit");
         Assert.Equal(energy, Enumerable.Range(0, 5).Count(i => Game.FindPath("ChoseSkillManager/SpriteList" + i) != null));
 
+        CTowerAction hero = ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0];
+        var skillHits = new List<bool>();
+        Callback<SBattleDamage> hit = d => { if (d.FromAction == hero) skillHits.Add(d.Buff.IsSKillBuff_); };
+        Messenger.AddListener<SBattleDamage>(hit, ETowerEventType.EN_TOWER_SKILL_BUFF);
         Game.Touch("ChoseSkillManager/SKillButton");
         Assert.True(ISingleton<CSceneDataManager>.Instance().IsChoseSkill_);
         Assert.Equal(0f, Time.timeScale);
-        Player.Touch.Click(ISingleton<CObjectDataManager>.Instance().GetTowerAcitonList()[0].Obj);
+        Player.Touch.Click(hero.Obj);
         Game.StepUntil(() => control.EnergyNumber_ == energy - 1, 600, "the energy spent");
         Assert.False(ISingleton<CSceneDataManager>.Instance().IsChoseSkill_);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(energy - 1, Enumerable.Range(0, 5).Count(i => Game.FindPath("ChoseSkillManager/SpriteList" + i) != null));
+        // His hits after the skill's are his normal ones again, not the skill's.
+        Game.StepUntil(() => skillHits.SkipWhile(skill => !skill).Any(skill => !skill), 1200, "a normal hit after the skill");
+        Messenger.RemoveListener<SBattleDamage>(hit, ETowerEventType.EN_TOWER_SKILL_BUFF);
 
         Assert.Empty(Engine.errors);
 
