@@ -5,10 +5,10 @@ using Calratec;
 using UnityEngine;
 using Xunit;
 
-// Members that the first commit left empty, written from their callers: the server's flash sale handed to the shop
-// (CSystemShopDataManager.SetFlashSaleData), and the day check's part of the game data's load and of the world map's
-// tips (CGameData.SetDayCheckData, GetDayCheckCanDevelop); and the rules they rest on.
-public class GapsTests
+// The server's flash sale handed to the shop (CSystemShopDataManager.SetFlashSaleData), and the day check's part of the
+// game data's load and of the world map's tips (CGameData.SetDayCheckData, GetDayCheckCanDevelop); and the rules they
+// rest on.
+public class FlashSaleAndDayCheckTests
 {
     // Job: the server's flash sale: the world map asks the server for it (1065) beside the mails; the shop's limited-time
     // page shows the server's four items (not FlashSale_config's) with their prices and the sale's time left; an item
