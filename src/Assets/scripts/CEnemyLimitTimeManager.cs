@@ -9,7 +9,6 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
     public int Id = 0;
     int selectWave = 0;//多少波
 
-    int enmeyNumber;//怪物的数量，用于修饰延时
     int enemyDeadCount = 0;//当前波数怪物死亡数量
 
     int ExistEnemyNumber = 0;//目前存在的所有怪物数量 
@@ -153,23 +152,22 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         yield return new WaitForSeconds(appearTime);
         if (enemyData != null)
         {
-            int number = 1;
-            while (number <= enemyData.Amount_)
+            int enmeyNumber = 1;
+            while (enmeyNumber <= enemyData.Amount_)
             {
-                enmeyNumber = number;
 
                 if (enemyData.templete_.EnemyType_ == EnemyType.EnemyBoss
                     || enemyData.templete_.EnemyType_ == EnemyType.TowerBoss
                     || enemyData.templete_.EnemyType_ == EnemyType.RandomBoss
                     )
                 {
-                    yield return StartCoroutine(InitBoss(enemyData, enemyData.IntervalTime_));
+                    yield return StartCoroutine(InitBoss(enemyData, enmeyNumber, enemyData.IntervalTime_));
                 }
                 else
                 {
-                    yield return StartCoroutine(InitEnemy(enemyData, enemyData.IntervalTime_));
+                    yield return StartCoroutine(InitEnemy(enemyData, enmeyNumber, enemyData.IntervalTime_));
                 }
-                number++;
+                enmeyNumber++;
             }
         }
         else
@@ -179,12 +177,11 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         }
     }
 
-    IEnumerator InitEnemy(CEnemyData enemyData, float time)
+    IEnumerator InitEnemy(CEnemyData enemyData, int enemy_number, float time)
     {
         bool flag = true;//出场无敌
-        int number = enmeyNumber;
 
-        if (number != 1)
+        if (enemy_number != 1)
         {
             yield return new WaitForSeconds(time);
         }
@@ -198,17 +195,16 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         if (ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
         {
             CEnemyAction action = new CEnemyAction(enemyData, ExistEnemyNumber, Vector3.zero,
-                number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_, 1);//不区分路径 
+                enemy_number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_, 1);//不区分路径 
             ISingleton<CObjectDataManager>.Instance().AddAction(action);
         }
         yield return null;
     }
 
-    IEnumerator InitBoss(CEnemyData enemyData, float time)
+    IEnumerator InitBoss(CEnemyData enemyData, int enemy_number, float time)
     {
         bool flag = true;
-        int number = enmeyNumber;
-        if (number != 1)
+        if (enemy_number != 1)
         {
             yield return new WaitForSeconds(time);
         }
@@ -216,7 +212,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
         if (ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
         {
             CBossAction action = new CBossAction(enemyData, ExistEnemyNumber, Vector3.zero,
-                number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_);
+                enemy_number == 1 && enemyData.IsGetEnergy_ == flag, ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1], ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_);
             ISingleton<CObjectDataManager>.Instance().AddAction(action);
         }
         yield return null;
