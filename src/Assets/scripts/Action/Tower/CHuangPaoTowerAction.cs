@@ -46,11 +46,6 @@ namespace Calratec
 
         private void AttackNormal()
         {
-            if(buffData == null)
-            {
-                buffData = new CBuffData();
-            }
-
             buffData = new CBuffData();
             buffData.RangeType_ = EBuffRangeType.Group;
             buffData.Type_ = EBuffType.Normal;
