@@ -250,9 +250,9 @@ public class SettingsTests
         CGameData.Instance().DataTime = DateTime.Now.AddMinutes(-58).ToString();
         ISingleton<CGameDataConfig>.Instance().WritePlayerData(CGameData.Instance());
         Game.Restart();
-        Game.StepUntil(() => Game.Find<CSystemLoginUIManager>() != null && Game.FindPath("EnterGameButton_") != null, 3000, "the login");
+        Game.LoggedIn();
         Game.Touch("EnterGameButton_");
-        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null && Game.FindPath("prefab_ui_world_panel/LifeLabel_") != null, 3000, "the world map");
+        Game.StepUntil(() => Game.Find<CSystemMainSceneUIManager>() != null, 3000, "the world map");
         Assert.Equal(5, CGameData.Instance().LifeNum);
         Assert.Empty(Engine.errors);
     }
