@@ -70,6 +70,20 @@ public class DailyTests
             Assert.Single(servers.Server.Received, r => r.Id == 1071);
             Assert.Single(servers.Server.Received, r => r.Id == 1072);
             Assert.Equal(diamonds + 10, CGameData.Instance().GetAllDiamond());
+
+            // Two days to make up and the make-up touched twice before the server answers: one is sent, for the first
+            // missed day (day 3's 30 diamonds); the second touch takes no day.
+            Game.Touch("prefab_ui_daycheck_panel/CloseButton_");
+            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() == null, 600, "the sign-in window closed again");
+            File.WriteAllText(Path.Combine(replies, "1070.json"), signed.Replace("\"can_sign\": true, \"sign_times\": 2, \"suppl_sign_times\": 0", "\"can_sign\": false, \"sign_times\": 1, \"suppl_sign_times\": 1"));
+            ISingleton<CNetWorkDataManager>.Instance().GetDayCheckData();
+            Game.StepUntil(() => Game.Find<CSystemDayCheckUIManager>() != null, 3000, "two days to make up");
+            Game.Touch("Retroactive_/AddQianDaoButton_");
+            Player.Touch.Click(Player.Touch.Find("Retroactive_/AddQianDaoButton_"));
+            Game.StepUntil(() => Game.Shows("钻石X30"), 600, "the first missed day's goods");
+            Assert.Equal(diamonds + 20, CGameData.Instance().GetAllDiamond());
+            Assert.Equal(3, Game.Find<CSystemDayCheckUIManager>().QianDaoItem_.Count(i => i.isGetGift_.activeSelf));
+            Assert.Equal(2, servers.Server.Received.Count(r => r.Id == 1072));
             Assert.Empty(Engine.errors);
         }
     }

@@ -34,13 +34,10 @@ public class CSystemDayCheckUIManager : CBaseWindow
         if (!ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.IsGetToday)
         {
             //----------    当天还没签到      
-            if (ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao() && !IsSendRequest_)
+            if (CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_ && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())            //如果有网络
             {
                 IsSendRequest_ = true;
-                if (CNetWorkManager.GetInstance().IsHaveNetWork())            //如果有网络
-                {
-                    ISingleton<CNetWorkDataManager>.Instance().SendDoDayCheck();        //请求今天签到
-                }
+                ISingleton<CNetWorkDataManager>.Instance().SendDoDayCheck();        //请求今天签到
             }
 
             ShowWeekInfo();
@@ -124,13 +121,10 @@ public class CSystemDayCheckUIManager : CBaseWindow
 
             if (CGameData.Instance().GetAllDiamond() >= (int)CGlobleConfig.AddCheckGold)
             {
-                if (ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())                  //增加签到 
+                if (CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_ && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())                  //增加签到 
                 {
-                    if (CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_)
-                    {
-                        IsSendRequest_ = true;
-                        ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
-                    }
+                    IsSendRequest_ = true;
+                    ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
                 }
             }
             else
@@ -306,13 +300,10 @@ public class CSystemDayCheckUIManager : CBaseWindow
     {
         CGameData.Instance().AddDiamond((int)CGlobleConfig.AddCheckGold, false);
         CGameData.Instance().GetWriteGameLogMgr().CreatePrepaidLog(int.Parse(info.productId), (int)CGlobleConfig.AddCheckGold, info.productCurrentPrice, string.Empty, (int)info.orderStatus, info.orderDesc, info.orderChannel, info.orderId);
-        if (ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())                  //增加签到 
+        if (CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_ && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())                  //增加签到 
         {
-            if (CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_)
-            {
-                IsSendRequest_ = true;
-                ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
-            }
+            IsSendRequest_ = true;
+            ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
         }
 
     }
