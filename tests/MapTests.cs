@@ -52,6 +52,14 @@ public class MapTests
         Game.Touch("LevelList_1/item");
         Engine.Step(60);
         Assert.Null(Game.Find<CSystemSelectTowerUIManager>());
+
+        // A locked level's gift gives nothing; the level at battle then gives its own (Scene_config: 2 八豆糍肠).
+        int food = Game.Food(201);
+        Game.Touch("LevelList_1/item/GiftIcon_");
+        Game.Touch("LevelList_0/item/GiftIcon_");
+        Game.StepUntil(() => Game.Shows("八豆糍肠X2"), 600, "the level's gift");
+        Assert.Equal(food + 2, Game.Food(201));
+        Assert.Null(Game.FindPath("LevelList_0/item/GiftIcon_"));
         Assert.Empty(Engine.errors);
     }
 

@@ -146,9 +146,9 @@ public class CLevelItemUiManager : MonoBehaviour
             {
                 return;
             }
-            ISingleton<CSystemChoseSceneDataManager>.Instance().IsOpenPack_ = true;
             if (isAtBattle_)
             {
+                ISingleton<CSystemChoseSceneDataManager>.Instance().IsOpenPack_ = true;
                 if (!CGameData.Instance().IsDownLoadTower)
                 {
                     if (ISingleton<CSystemChoseSceneDataManager>.Instance().SceneProgress_.ID == 1 && LevelIndex_ == 10)
