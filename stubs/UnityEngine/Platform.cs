@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static void Reset() { timeScale = 1f; deltaTime = 0; time = 0; realtimeSinceStartup = 0; frameCount = 0; }
     }
 
-    public enum RuntimePlatform { Android }
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public static class Application
     {

@@ -299,6 +299,10 @@ public class CSystemLoginUIManager : CBaseWindow
 		{
 			CSdkManager.CallAndroidAPI("EnterCustomerService", token);
 		}
+		else if(Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			GoToKeFu(token);
+		}
 	}
 
 
